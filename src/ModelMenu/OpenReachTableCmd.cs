@@ -2,7 +2,6 @@ using System;
 using ESRI.ArcGIS.Desktop.AddIns;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Framework;
-using WashControls;
 using WashGUI_ArcMap10.Forms;
 
 namespace WashGUI_ArcMap10.ModelMenu
