@@ -89,7 +89,7 @@ namespace WashGUI_ArcMap10
             }
             // Releasing the recycling cursor frees its COM hold on the table instead of waiting
             // for garbage collection.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(cur);
+            Util.ReleaseComObject(cur);
             _PopulatedTableIndices = true;
         }
 
@@ -109,7 +109,7 @@ namespace WashGUI_ArcMap10
                 if (x != null && x != IndexLink.NULL) x.FeatureIndex = row.OID;
                 row = cur.NextFeature();
             }
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(cur);
+            Util.ReleaseComObject(cur);
             _PopulatedFeatureIndices = true;
         }
     }

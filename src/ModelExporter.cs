@@ -212,7 +212,7 @@ namespace WashGUI_ArcMap10
                     return;
                 }
                 ExportTable(path, tbl);
-                Marshal.ReleaseComObject(tbl);
+                Util.ReleaseComObject(tbl);
             }
             catch (Exception ex)
             {
@@ -341,7 +341,7 @@ namespace WashGUI_ArcMap10
                 sw.Write(sb.ToString());
                 sw.Close();
 
-                Marshal.ReleaseComObject(cur);
+                Util.ReleaseComObject(cur);
 
                 Debug.Print("Finished Export to " + path + " at " + DateTime.Now.ToLongTimeString());
             }
@@ -450,7 +450,7 @@ namespace WashGUI_ArcMap10
                 sw.Write(sb.ToString());
                 sw.Close();
 
-                Marshal.ReleaseComObject(cur);
+                Util.ReleaseComObject(cur);
             }
             catch (Exception ex)
             {
@@ -524,7 +524,7 @@ namespace WashGUI_ArcMap10
                             }
                             aRow = conCur.NextRow();
                         }
-                        Marshal.ReleaseComObject(conCur);
+                        Util.ReleaseComObject(conCur);
                     }
                     else if (ud.Equals("D", StringComparison.CurrentCultureIgnoreCase))
                     {
@@ -548,13 +548,13 @@ namespace WashGUI_ArcMap10
                             }
                             aRow = conCur.NextRow();
                         }
-                        Marshal.ReleaseComObject(conCur);
+                        Util.ReleaseComObject(conCur);
                     }
 
                     f = cur.NextFeature();
                 }
                 //write the file
-                Marshal.ReleaseComObject(cur);
+                Util.ReleaseComObject(cur);
 
 
                 for (idx = 0; idx < reachCon.Count; idx++)
@@ -563,7 +563,7 @@ namespace WashGUI_ArcMap10
                 }
                 sw.Close();
 
-                Marshal.ReleaseComObject(rcTable);
+                Util.ReleaseComObject(rcTable);
 
                 //Now write the outflow points
                 sw = new StreamWriter(path + @"\Outflow_Points.csv");
@@ -583,7 +583,7 @@ namespace WashGUI_ArcMap10
                     sw.WriteLine(crf.get_Value(idx).ToString());
                     crf = fcur.NextFeature();
                 }
-                Marshal.ReleaseComObject(fcur);
+                Util.ReleaseComObject(fcur);
 
                 sw.Close();
             }
@@ -648,12 +648,12 @@ namespace WashGUI_ArcMap10
                         sw.Write(FormatField(row, "WIDTH") + ", ");
                         sw.WriteLine(FormatField(row, "ROUGHNESS"));
                     }
-                    Marshal.ReleaseComObject(fc);
+                    Util.ReleaseComObject(fc);
                     row = c.NextRow();
                     sw.Flush();
                 }
 
-                Marshal.ReleaseComObject(c);
+                Util.ReleaseComObject(c);
                 sw.Close();
 
                 //Export Gates
@@ -785,12 +785,12 @@ namespace WashGUI_ArcMap10
                         sw.Write(FormatField(row, "CLOSING_TIME") + ", ");
                         sw.WriteLine(FormatField(row, "OPENING_TIME"));
                     }
-                    Marshal.ReleaseComObject(fc);
+                    Util.ReleaseComObject(fc);
                     row = c.NextRow();
                     sw.Flush();
                 }
 
-                Marshal.ReleaseComObject(c);
+                Util.ReleaseComObject(c);
                 sw.Close();
 
                 //Export Pumps
@@ -958,12 +958,12 @@ namespace WashGUI_ArcMap10
                         }
                         sw.WriteLine(FormatField(row, "TIME_SERIES_FILE"));
                     }
-                    Marshal.ReleaseComObject(fc);
+                    Util.ReleaseComObject(fc);
                     row = c.NextRow();
                     sw.Flush();
                 }
 
-                Marshal.ReleaseComObject(c);
+                Util.ReleaseComObject(c);
                 sw.Close();
 
                 //Export Weirs
@@ -1028,12 +1028,12 @@ namespace WashGUI_ArcMap10
                         // files.
                         sw.WriteLine(FormatField(row, "COEF") + ", ");
                     }
-                    Marshal.ReleaseComObject(fc);
+                    Util.ReleaseComObject(fc);
                     row = c.NextRow();
                     sw.Flush();
                 }
 
-                Marshal.ReleaseComObject(c);
+                Util.ReleaseComObject(c);
                 sw.Close();
             }
             catch (Exception ex)
@@ -1068,7 +1068,7 @@ namespace WashGUI_ArcMap10
                     sw.WriteLine(FormatRowCol(row, idIdx) + ", " + FormatField(row, fileNameIdx));
                     row = c.NextRow();
                 }
-                Marshal.ReleaseComObject(c);
+                Util.ReleaseComObject(c);
                 sw.Close();
 
 
@@ -1083,7 +1083,7 @@ namespace WashGUI_ArcMap10
                     sw.WriteLine(row.get_Value(idIdx).ToString() + ", " + FormatField(row, fileNameIdx));
                     row = c.NextRow();
                 }
-                Marshal.ReleaseComObject(c);
+                Util.ReleaseComObject(c);
                 sw.Close();
 
             }
@@ -1141,7 +1141,7 @@ namespace WashGUI_ArcMap10
                     sw.WriteLine(FormatRowCol(row, idIdx) + ", " + outName + ", " + FormatField(row, optIdx));
                     row = c.NextRow();
                 }
-                Marshal.ReleaseComObject(c);
+                Util.ReleaseComObject(c);
                 sw.Close();
 
                 sw = new StreamWriter(path + @"\OutputControl_ReachSeg.csv");
@@ -1165,7 +1165,7 @@ namespace WashGUI_ArcMap10
                     sw.WriteLine(row.get_Value(idIdx).ToString() + ", " + outName + ", " + FormatField(row, optIdx));
                     row = c.NextRow();
                 }
-                Marshal.ReleaseComObject(c);
+                Util.ReleaseComObject(c);
                 sw.Close();
 
                 sw = new StreamWriter(path + @"\OutputControl_Reservoir.csv");
@@ -1189,7 +1189,7 @@ namespace WashGUI_ArcMap10
                     sw.WriteLine(row.get_Value(idIdx).ToString() + ", " + outName + ", " + FormatField(row, optIdx));
                     row = c.NextRow();
                 }
-                Marshal.ReleaseComObject(c);
+                Util.ReleaseComObject(c);
                 sw.Close();
             }
             catch (Exception ex)
@@ -1285,14 +1285,14 @@ namespace WashGUI_ArcMap10
                                 wrtr.WriteLine("{0}, {1}, {2}", wg.get_Value(rowIdx), wg.get_Value(colIdx), area1.Area / area2.Area);
                                 wg = washCur.NextFeature();
                             }
-                            Marshal.ReleaseComObject(washCur);
+                            Util.ReleaseComObject(washCur);
                             washCur = null;
                             wrtr.Flush();
                         }
 
                         op = opCur.NextFeature();
                     }
-                    Marshal.ReleaseComObject(opCur);
+                    Util.ReleaseComObject(opCur);
                     opCur = null;
                     sw.Flush();
                 }
@@ -1523,8 +1523,8 @@ namespace WashGUI_ArcMap10
                 }
             }
 
-            Marshal.ReleaseComObject(cur);
-            Marshal.ReleaseComObject(tbl);
+            Util.ReleaseComObject(cur);
+            Util.ReleaseComObject(tbl);
 
             //Gates
             tbl = Util.GetWashModelTable(WashTable.Structure_Gate);
@@ -1566,8 +1566,8 @@ namespace WashGUI_ArcMap10
                 r = cur.NextRow();
             }
 
-            Marshal.ReleaseComObject(cur);
-            Marshal.ReleaseComObject(tbl);
+            Util.ReleaseComObject(cur);
+            Util.ReleaseComObject(tbl);
 
             //Point Sources
             tbl = Util.GetWashModelTable(WashTable.PointSource);
@@ -1626,8 +1626,8 @@ namespace WashGUI_ArcMap10
                 r = cur.NextRow();
             }
 
-            Marshal.ReleaseComObject(cur);
-            Marshal.ReleaseComObject(tbl);
+            Util.ReleaseComObject(cur);
+            Util.ReleaseComObject(tbl);
 
             //Transport
             tbl = Util.GetWashModelTable(WashTable.Transport);
@@ -1670,7 +1670,7 @@ namespace WashGUI_ArcMap10
                 r = cur.NextRow();
             }
 
-            Marshal.ReleaseComObject(cur);
+            Util.ReleaseComObject(cur);
             qf.WhereClause = "TransOpt = 'F'";
             cur = tbl.Search(qf, false);
             r = cur.NextRow();
@@ -1706,8 +1706,8 @@ namespace WashGUI_ArcMap10
                 r = cur.NextRow();
             }
 
-            Marshal.ReleaseComObject(cur);
-            Marshal.ReleaseComObject(tbl);
+            Util.ReleaseComObject(cur);
+            Util.ReleaseComObject(tbl);
 
             return sb.ToString();
         }

@@ -168,7 +168,7 @@ namespace WashGUI_ArcMap10
                         }
                         row = c.NextRow();
                     }
-                    Marshal.ReleaseComObject(c);
+                    Util.ReleaseComObject(c);
                 }
                 #endregion
 
@@ -274,7 +274,7 @@ namespace WashGUI_ArcMap10
                         FOut.WriteLine(row.get_Value(gridRowField).ToString() + ", " + row.get_Value(gridColField).ToString() + ", " + (IDList.IndexOf(thisID) + 1).ToString());
                         row = cursor.NextRow();
                     }
-                    Marshal.ReleaseComObject(cursor);
+                    Util.ReleaseComObject(cursor);
                     FOut.Close();
                 }
             }
@@ -375,7 +375,7 @@ namespace WashGUI_ArcMap10
                     }
                 }
                 #endregion
-                Marshal.ReleaseComObject(cursor);
+                Util.ReleaseComObject(cursor);
 
                 int gridRow, gridCol;
                 for (int i = 0; i < uniqueIDs.Count; i++)
@@ -617,7 +617,7 @@ namespace WashGUI_ArcMap10
                     sw.WriteLine(row.get_Value(gridRowField).ToString() + ", " + row.get_Value(gridColField).ToString() + ", " + (IDList.IndexOf(thisID) + 1).ToString());
                     row = cursor.NextRow();
                 }
-                Marshal.ReleaseComObject(cursor);
+                Util.ReleaseComObject(cursor);
                 sw.Close();
             }
             catch (Exception x)

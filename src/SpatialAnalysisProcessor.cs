@@ -341,7 +341,7 @@ namespace WashGUI_ArcMap10
             }
             // The cursor is released every iteration so that COM cursors do not pile up over a
             // large grid.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(aFCursor);
+            Util.ReleaseComObject(aFCursor);
 
 
             // Increment the global process layer progress bar

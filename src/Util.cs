@@ -822,7 +822,7 @@ namespace WashGUI_ArcMap10
 
           // Each cursor is released as soon as its pass ends, so the workspace does not hold a
           // separate open cursor for every ring.
-          System.Runtime.InteropServices.Marshal.ReleaseComObject(fCursor);
+          Util.ReleaseComObject(fCursor);
 
           if (aFeature != null)
             return aFeature;
@@ -848,7 +848,7 @@ namespace WashGUI_ArcMap10
           f = cursor.NextFeature();
         }
 
-        System.Runtime.InteropServices.Marshal.ReleaseComObject(cursor);
+        Util.ReleaseComObject(cursor);
 
         return aFeature;
       }
@@ -948,6 +948,15 @@ namespace WashGUI_ArcMap10
         Trace.Flush();
         throw;
       }
+    }
+
+    /// <summary>
+    /// Releases o when it is a COM object; any other object is left to the garbage collector.
+    /// </summary>
+    public static void ReleaseComObject(object o)
+    {
+      if (o != null && System.Runtime.InteropServices.Marshal.IsComObject(o))
+        System.Runtime.InteropServices.Marshal.ReleaseComObject(o);
     }
 
     public static void ZoomToSelected()

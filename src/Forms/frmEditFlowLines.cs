@@ -290,7 +290,7 @@ namespace WashGUI_ArcMap10.Forms
                         }
                     }
 
-                    Marshal.ReleaseComObject(lineCursor);
+                    Util.ReleaseComObject(lineCursor);
 
                     // The new line runs from the source cell centroid to the drain cell centroid,
                     // which keeps the geometry in line with DrainRow/DrainCol.

@@ -92,7 +92,7 @@ namespace WashGUI_ArcMap10.Forms
 					f.Message = "Preprocessed " + branchesProcessed.Count + " out of " + allBranches.Count + " branches.";
 					f.Position = branchesProcessed.Count;
 
-					Marshal.ReleaseComObject(dataStats);
+					Util.ReleaseComObject(dataStats);
 
 					// Setup to find the total length of reaches for a given branch
 					dataStats = new DataStatistics();
@@ -116,7 +116,7 @@ namespace WashGUI_ArcMap10.Forms
 							// One cursor is held at a time: the previous one is released before
 							// each new search, because DataStatistics reads from whichever cursor
 							// is current.
-							Marshal.ReleaseComObject(allFeatures);
+							Util.ReleaseComObject(allFeatures);
 							allFeatures = reachTable.Search(qf, false);
 							dataStats.Cursor = allFeatures;
 
@@ -133,7 +133,7 @@ namespace WashGUI_ArcMap10.Forms
 							{
 								ITable sct = Util.GetWashModelTable(WashTable.ReachCrawler_Connected_Segments);
 								qf.WhereClause = "SEG_ID = " + outflowPoint.get_Value(outflowPoint.Fields.FindField("SEG_ID")).ToString();
-								Marshal.ReleaseComObject(branchCursor);
+								Util.ReleaseComObject(branchCursor);
 								branchCursor = sct.Search(qf, false);
 								branchRow = branchCursor.NextRow();
 								if (branchRow != null)
@@ -163,7 +163,7 @@ namespace WashGUI_ArcMap10.Forms
 									branch.LengthOnTo = atRoot;
 								}
 							}
-							Marshal.ReleaseComObject(branchCursor);
+							Util.ReleaseComObject(branchCursor);
 
 							branchesToProcess.Enqueue(branch);
 							branchesProcessed.Add(branch);
@@ -192,7 +192,7 @@ namespace WashGUI_ArcMap10.Forms
 							{
 								BranchProcess branch = allBranches[branchID];
 								qf.WhereClause = "BRANCH_ID = " + branchID;
-								Marshal.ReleaseComObject(allFeatures);
+								Util.ReleaseComObject(allFeatures);
 								allFeatures = reachTable.Search(qf, false);
 								dataStats.Cursor = allFeatures;
 
@@ -231,7 +231,7 @@ namespace WashGUI_ArcMap10.Forms
 
 							branchRow = upFlow.NextRow();
 						}
-						Marshal.ReleaseComObject(upFlow);
+						Util.ReleaseComObject(upFlow);
 					}
 
 					// Branches never reached keep their starting lengths. If the user goes on
@@ -273,8 +273,8 @@ namespace WashGUI_ArcMap10.Forms
 							// Mixed flow. Start at the middle
 							// Use branch statistics to get the min & max SegID of the branch
 							qf.WhereClause = "BRANCH_ID = " + branch.BranchID;
-							Marshal.ReleaseComObject(dataStats);
-							Marshal.ReleaseComObject(allFeatures);
+							Util.ReleaseComObject(dataStats);
+							Util.ReleaseComObject(allFeatures);
 							dataStats = new DataStatistics();
 							dataStats.Field = "SEG_ID";
 							allFeatures = reachTable.Search(qf, false);

@@ -296,7 +296,7 @@ namespace WashGUI_ArcMap10.Forms
 
                 // The cursor is released explicitly so the COM table is not held open until
                 // garbage collection.
-                Marshal.ReleaseComObject(cursor);
+                Util.ReleaseComObject(cursor);
 
                 // Created only after all rows are added, so it sees the full grid.
                 indexLinker = new IndexLinker(GridView);
@@ -620,7 +620,7 @@ namespace WashGUI_ArcMap10.Forms
                     return;
                 }
 
-                Marshal.ReleaseComObject(updCursor);
+                Util.ReleaseComObject(updCursor);
 
                 // Blocks CellValueChanged while the grid is refreshed, so the write-back below is
                 // not repeated per cell.

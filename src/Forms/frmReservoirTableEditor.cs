@@ -232,7 +232,7 @@ namespace WashGUI_ArcMap10.Forms
 
                     row = curtis.NextRow();
                 }
-                Marshal.ReleaseComObject(curtis);
+                Util.ReleaseComObject(curtis);
                 // The linker is built only after every row exists, so it sees the full grid.
                 indexLinker = new IndexLinker(GridView);
             }
@@ -510,7 +510,7 @@ namespace WashGUI_ArcMap10.Forms
                     return;
                 }
 
-                Marshal.ReleaseComObject(updateCursor);
+                Util.ReleaseComObject(updateCursor);
 
                 //Update the grid with the updated table
                 blnIgnoreUpdate = true;

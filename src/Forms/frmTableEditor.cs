@@ -806,12 +806,12 @@ namespace WashGUI_ArcMap10.Forms
                         // Each COM row, cursor and feature is released on every iteration. Without
                         // this, a full grid pass would hold thousands of COM references until
                         // finalisation.
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject((object)tr);
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject((object)tableCursor);
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject((object)fet);
+                        Util.ReleaseComObject((object)tr);
+                        Util.ReleaseComObject((object)tableCursor);
+                        Util.ReleaseComObject((object)fet);
                     }
 
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject((object)feats);
+                    Util.ReleaseComObject((object)feats);
 
                 }
                 catch
@@ -847,7 +847,7 @@ namespace WashGUI_ArcMap10.Forms
                 ICursor c = SeedTable.Search(filter, false);
                 IRow ret = c.NextRow();
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject((object)c);
+                Util.ReleaseComObject((object)c);
 
                 return ret;
             }
@@ -915,7 +915,7 @@ namespace WashGUI_ArcMap10.Forms
                     tr = c2.NextRow();
                 }
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject((object)c2);
+                Util.ReleaseComObject((object)c2);
 
                 indexLinker = new IndexLinker(GridView);
             }
@@ -1135,7 +1135,7 @@ namespace WashGUI_ArcMap10.Forms
                     }
                 }
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(cursor);
+                Util.ReleaseComObject(cursor);
 
                 gridSel.SelectionSet = gridSet;
                 ArcMap.Document.ActiveView.Refresh();
@@ -1290,7 +1290,7 @@ namespace WashGUI_ArcMap10.Forms
                     return;
                 }
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(cur);
+                Util.ReleaseComObject(cur);
                 IRow r2;
                 int updated = 0;
 

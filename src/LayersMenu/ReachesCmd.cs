@@ -449,7 +449,7 @@ namespace WashGUI_ArcMap10.LayersMenu
                      }
                      // Each search cursor is released before the next one is opened, since a new
                      // search runs for every end of every segment.
-                     Marshal.ReleaseComObject(pIntersectCursor);
+                     Util.ReleaseComObject(pIntersectCursor);
                      GC.Collect();
                      #endregion
 
@@ -488,7 +488,7 @@ namespace WashGUI_ArcMap10.LayersMenu
 
                         pIntersectFeature = pIntersectCursor.NextFeature();
                      }
-                     Marshal.ReleaseComObject(pIntersectCursor);
+                     Util.ReleaseComObject(pIntersectCursor);
                      GC.Collect();
                      #endregion
 

@@ -5,24 +5,6 @@ using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
 
-namespace ESRI.ArcGIS.Geodatabase
-{
-    public class DataStatistics : IDataStatistics
-    {
-        public string Field { get; set; }
-        public ICursor Cursor { get; set; }
-        public IEnumerator UniqueValues { get { throw new NotImplementedException(); } }
-        public IStatisticsResults Statistics { get { throw new NotImplementedException(); } }
-    }
-
-    public class EnumFeatureGeometryClass : IEnumGeometry
-    {
-        public void BindGeometrySource(IQueryFilter outputFilter, object source) { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public IGeometry Next() { throw new NotImplementedException(); }
-    }
-}
-
 namespace ESRI.ArcGIS.DataSourcesGDB
 {
     public class AccessWorkspaceFactoryClass : IWorkspaceFactory
@@ -45,24 +27,3 @@ namespace ESRI.ArcGIS.DataSourcesFile
     }
 }
 
-namespace ESRI.ArcGIS.GeoDatabaseUI
-{
-    public class CalculatorUIClass : ICalculatorUI2
-    {
-        public ITable Table { get; set; }
-        public string Field { get; set; }
-        public ISelectionSet SelectionSet { get; set; }
-        public bool DoModal(int hWnd) { throw new NotImplementedException(); }
-        public string Expression { get; set; }
-        public string PreExpression { get; set; }
-    }
-
-    public class CalculatorClass : ICalculator
-    {
-        public ICursor Cursor { get; set; }
-        public string Field { get; set; }
-        public string PreExpression { get; set; }
-        public string Expression { get; set; }
-        public object Calculate() { throw new NotImplementedException(); }
-    }
-}
