@@ -1,0 +1,185 @@
+namespace WashGUI_ArcMap10.Forms
+{
+	partial class frmConnectionProperties
+	{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Windows Form Designer generated code
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			System.Windows.Forms.Label label1 = new System.Windows.Forms.Label();
+			System.Windows.Forms.Label label2 = new System.Windows.Forms.Label();
+			System.Windows.Forms.Label label3 = new System.Windows.Forms.Label();
+			this.lblType = new System.Windows.Forms.Label();
+			this.lblReservoir = new System.Windows.Forms.Label();
+			this.lblTarget = new System.Windows.Forms.Label();
+			this.dgFields = new System.Windows.Forms.DataGridView();
+			this.dgFieldName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+			this.dgFieldValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
+			this.btnSave = new System.Windows.Forms.Button();
+			this.btnCancel = new System.Windows.Forms.Button();
+			((System.ComponentModel.ISupportInitialize)(this.dgFields)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// label1
+			// 
+			label1.AutoSize = true;
+			label1.Location = new System.Drawing.Point(12, 9);
+			label1.Name = "label1";
+			label1.Size = new System.Drawing.Size(31, 13);
+			label1.TabIndex = 0;
+			label1.Text = "Type";
+			// 
+			// label2
+			// 
+			label2.AutoSize = true;
+			label2.Location = new System.Drawing.Point(12, 31);
+			label2.Name = "label2";
+			label2.Size = new System.Drawing.Size(30, 13);
+			label2.TabIndex = 2;
+			label2.Text = "From";
+			// 
+			// label3
+			// 
+			label3.AutoSize = true;
+			label3.Location = new System.Drawing.Point(12, 53);
+			label3.Name = "label3";
+			label3.Size = new System.Drawing.Size(20, 13);
+			label3.TabIndex = 4;
+			label3.Text = "To";
+			// 
+			// lblType
+			// 
+			this.lblType.AutoSize = true;
+			this.lblType.Location = new System.Drawing.Point(80, 9);
+			this.lblType.Name = "lblType";
+			this.lblType.Size = new System.Drawing.Size(0, 13);
+			this.lblType.TabIndex = 1;
+			// 
+			// lblReservoir
+			// 
+			this.lblReservoir.AutoSize = true;
+			this.lblReservoir.Location = new System.Drawing.Point(80, 31);
+			this.lblReservoir.Name = "lblReservoir";
+			this.lblReservoir.Size = new System.Drawing.Size(0, 13);
+			this.lblReservoir.TabIndex = 3;
+			// 
+			// lblTarget
+			// 
+			this.lblTarget.AutoSize = true;
+			this.lblTarget.Location = new System.Drawing.Point(80, 53);
+			this.lblTarget.Name = "lblTarget";
+			this.lblTarget.Size = new System.Drawing.Size(0, 13);
+			this.lblTarget.TabIndex = 5;
+			// 
+			// dgFields
+			// 
+			this.dgFields.AllowUserToAddRows = false;
+			this.dgFields.AllowUserToDeleteRows = false;
+			this.dgFields.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+						| System.Windows.Forms.AnchorStyles.Left)
+						| System.Windows.Forms.AnchorStyles.Right)));
+			this.dgFields.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+			this.dgFields.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+			this.dgFieldName,
+			this.dgFieldValue});
+			this.dgFields.Location = new System.Drawing.Point(12, 78);
+			this.dgFields.Name = "dgFields";
+			this.dgFields.RowHeadersVisible = false;
+			this.dgFields.Size = new System.Drawing.Size(310, 150);
+			this.dgFields.TabIndex = 6;
+			// 
+			// dgFieldName
+			// 
+			this.dgFieldName.HeaderText = "Field";
+			this.dgFieldName.Name = "dgFieldName";
+			this.dgFieldName.ReadOnly = true;
+			this.dgFieldName.Width = 140;
+			// 
+			// dgFieldValue
+			// 
+			this.dgFieldValue.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+			this.dgFieldValue.HeaderText = "Value";
+			this.dgFieldValue.Name = "dgFieldValue";
+			// 
+			// btnSave
+			// 
+			this.btnSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnSave.Location = new System.Drawing.Point(166, 236);
+			this.btnSave.Name = "btnSave";
+			this.btnSave.Size = new System.Drawing.Size(75, 23);
+			this.btnSave.TabIndex = 7;
+			this.btnSave.Text = "Save";
+			this.btnSave.UseVisualStyleBackColor = true;
+			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+			// 
+			// btnCancel
+			// 
+			this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnCancel.Location = new System.Drawing.Point(247, 236);
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Size = new System.Drawing.Size(75, 23);
+			this.btnCancel.TabIndex = 8;
+			this.btnCancel.Text = "Cancel";
+			this.btnCancel.UseVisualStyleBackColor = true;
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			// 
+			// frmConnectionProperties
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.ClientSize = new System.Drawing.Size(334, 271);
+			this.Controls.Add(this.btnCancel);
+			this.Controls.Add(this.btnSave);
+			this.Controls.Add(this.dgFields);
+			this.Controls.Add(this.lblTarget);
+			this.Controls.Add(this.lblReservoir);
+			this.Controls.Add(this.lblType);
+			this.Controls.Add(label3);
+			this.Controls.Add(label2);
+			this.Controls.Add(label1);
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "frmConnectionProperties";
+			this.ShowIcon = false;
+			this.ShowInTaskbar = false;
+			this.Text = "Connection Properties";
+			((System.ComponentModel.ISupportInitialize)(this.dgFields)).EndInit();
+			this.ResumeLayout(false);
+			this.PerformLayout();
+
+		}
+
+		#endregion
+
+		private System.Windows.Forms.Label lblType;
+		private System.Windows.Forms.Label lblReservoir;
+		private System.Windows.Forms.Label lblTarget;
+		private System.Windows.Forms.DataGridView dgFields;
+		private System.Windows.Forms.DataGridViewTextBoxColumn dgFieldName;
+		private System.Windows.Forms.DataGridViewTextBoxColumn dgFieldValue;
+		private System.Windows.Forms.Button btnSave;
+		private System.Windows.Forms.Button btnCancel;
+	}
+}
