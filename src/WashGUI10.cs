@@ -20,7 +20,7 @@ namespace WashGUI_ArcMap10
             get { return (ActiveModel != null); }
         }
 
-        public static List<string> MissingPaths;
+        public static List<string> MissingPaths = new List<string>();
         #endregion
 
 

@@ -89,7 +89,7 @@ namespace WashGUI_ArcMap10
 				ArcMap.Document.FocusMap.ClearLayers();
 
 				// read in parameters modified by the user
-				ModelFolder = path.Substring(0, path.LastIndexOf("\\"));
+				ModelFolder = path.Substring(0, path.LastIndexOfAny(new char[] { '\\', '/' }));
 
 				// create the wash grid first so it can be used to validate any layers added
 				TheWashGrid = new WashGrid(ModelFolder + WashGUI.mySettings.WashGridPath);
