@@ -147,6 +147,9 @@ namespace WashGUI_ArcMap10.Forms
             try
             {
                 InitializeComponent();
+                // Like the other drawing forms: the draw tool's user while open.
+                Load += delegate { SimpleDrawTool.RegisterActiveUser(this); };
+                FormClosing += delegate { SimpleDrawTool.UnregisterActiveUser(this); };
 
                 gvOutputs.AutoGenerateColumns = false;
                 gvOutputs.DataSource = OutputPolygons;

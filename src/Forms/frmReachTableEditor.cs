@@ -42,6 +42,26 @@ namespace WashGUI_ArcMap10.Forms
 
         IndexLinker indexLinker;
 
+        public frmReachTableEditor(FieldNameCollection fields)
+        {
+            InitializeComponent();
+
+            ActiveFields = fields;
+
+            ReachDataTable = (ITable)MyWashLayer.FeatureClass;
+
+            PopulateGridView();
+
+            // Unsubscribed again in frmReachTableEditor_FormClosing.
+            ESRI_Handler = new IFeatureLayerSelectionEvents_FeatureLayerSelectionChangedEventHandler(ESRI_SelectionChanged);
+
+            IFeatureLayerSelectionEvents_Event evt;
+
+            evt = (IFeatureLayerSelectionEvents_Event)MyWashLayer.MapLayer;
+
+            evt.FeatureLayerSelectionChanged += ESRI_Handler;
+        }
+
         /// <summary>
         /// Get the collection of fields
         /// </summary>

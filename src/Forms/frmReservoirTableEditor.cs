@@ -38,6 +38,19 @@ namespace WashGUI_ArcMap10.Forms
         private Button btnSelectAll;
         private Button btnSelectByTool;
 
+        public frmReservoirTableEditor(FieldNameCollection fields)
+        {
+            InitializeComponent();
+            ActiveFields = fields;
+            ReservoirDataTable = (ITable)MyWashLayer.FeatureClass;
+            PopulateGridView();
+
+            //Detached again in frmReservoirTableEditor_FormClosing
+            ESRI_Handler = new IFeatureLayerSelectionEvents_FeatureLayerSelectionChangedEventHandler(ESRI_SelectionChanged);
+            IFeatureLayerSelectionEvents_Event Handler = (IFeatureLayerSelectionEvents_Event)MyWashLayer.MapLayer;
+            Handler.FeatureLayerSelectionChanged += ESRI_Handler;
+        }
+
         #region "Properties"
         /// <summary>
         /// Returns nice looking display names for the known field list.

@@ -21,6 +21,20 @@ namespace WashGUI_ArcMap10.Forms
         bool blnIgnoreUpdate = false;
         IndexLinker indexLinker;
 
+        public frmTableEditor(FieldNameCollection fields, WashTable table)
+        {
+            InitializeComponent();
+
+            ActiveFields = fields;
+            CellDataTable = Util.GetWashModelTable(table);
+            PopulateGridView();
+
+            // Unhooked again in frmTableEditor_FormClosing.
+            ESRI_Handler = new IFeatureLayerSelectionEvents_FeatureLayerSelectionChangedEventHandler(ESRI_SelectionChanged);
+            IFeatureLayerSelectionEvents_Event ev = (IFeatureLayerSelectionEvents_Event)MyWashLayer.MapLayer;
+            ev.FeatureLayerSelectionChanged += ESRI_Handler;
+        }
+
         #region ITableEditor Members
 
         /// <summary>
