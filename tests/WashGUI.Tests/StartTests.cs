@@ -32,9 +32,7 @@ namespace WashGUI.Tests
             {
                 string id = (string)command.Attribute("id");
                 Type type = library.GetType((string)addIn.Attribute("namespace") + "." + (string)command.Attribute("class"));
-                // Only the command classes that are in the build so far.
-                if (type == null)
-                    continue;
+                Assert.NotNull(type);
                 object instance = app.GetCommand(id);
                 Assert.IsType(type, instance);
                 Assert.Same(instance, app.GetCommand(id));
@@ -43,12 +41,12 @@ namespace WashGUI.Tests
                 Assert.Equal(instance is Button ? ((Button)instance).Enabled : ((Tool)instance).Enabled, enabled);
                 created++;
             }
-            Assert.True(created > 0);
+            Assert.Equal(arcMap.Element(ns + "Commands").Elements().Count(), created);
 
             Assert.Equal(new[] { "Model", "Layers", "Boundary", "Simulation" }, app.MenuCaptions);
             foreach (XElement menu in arcMap.Element(ns + "Menus").Elements(ns + "Menu"))
             {
-                var items = menu.Element(ns + "Items").Elements().Select(i => (string)i.Attribute("refID")).Where(i => app.GetCommand(i) != null);
+                var items = menu.Element(ns + "Items").Elements().Select(i => (string)i.Attribute("refID"));
                 Assert.Equal(items, app.GetMenuItems((string)menu.Attribute("caption")));
             }
         }
