@@ -15,6 +15,9 @@ namespace WashGUI_ArcMap10.Properties {
         {
             try
             {
+                // Mono saves a setting still at its default as empty, so each one is set to its value first.
+                foreach (global::System.Configuration.SettingsProperty p in this.Properties)
+                    this[p.Name] = this[p.Name];
                 this.Save();
             }
             catch (global::System.Exception ex)
