@@ -344,7 +344,7 @@ namespace WashGUI_ArcMap10
 					}
 				}
 				// copy the entire folder
-				Util.CopyFiles(destination + "\\core", destPath + "\\core");
+				Util.CopyFiles(destination + "\\Core", destPath + "\\Core");
 
 				// read the copied version to create a WashModel to return
 				var configFileName = Path.Combine(destPath, newName + ".cid");
