@@ -408,12 +408,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
         static ShapefileStore()
         {
-            AppDomain.CurrentDomain.ProcessExit += delegate
-            {
-                foreach (GdbStore store in AllStores())
-                    if (store is ShapefileStore)
-                        ((ShapefileStore)store).WriteAll();
-            };
+            AppDomain.CurrentDomain.ProcessExit += delegate { WriteAllChanged(); };
         }
 
         private ShapefileStore(string folder)
@@ -654,6 +649,14 @@ namespace ESRI.ArcGIS.Geodatabase
                     });
                 state.Timer.Change(wait, Timeout.Infinite);
             }
+        }
+
+        /// <summary>Writes every changed shapefile of the process now (at exit, and before a command runs).</summary>
+        internal static void WriteAllChanged()
+        {
+            foreach (GdbStore store in AllStores())
+                if (store is ShapefileStore)
+                    ((ShapefileStore)store).WriteAll();
         }
 
         private void WriteAll()

@@ -254,9 +254,10 @@ namespace ArcMapHost
                 Tooltip = tip;
         }
 
-        /// <summary>A button clicks; a tool becomes the current tool.</summary>
+        /// <summary>A button clicks; a tool becomes the current tool. Shapefile changes are on disk before the command runs.</summary>
         public void Execute()
         {
+            ESRI.ArcGIS.Geodatabase.ShapefileStore.WriteAllChanged();
             if (Button != null)
                 Button.Click();
             else
