@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ESRI.ArcGIS.Geodatabase;
+using Mono.Data.Sqlite;
+using WashGUI_ArcMap10;
+using Xunit;
+
+namespace WashGUI.Tests
+{
+    /// <summary>Jobs 2-7: new, open, copy and close model, model info, grid legend.</summary>
+    public class ModelTests : ModelTest
+    {
+        private static List<IFeature> Cells(IFeatureClass grid)
+        {
+            var cells = new List<IFeature>();
+            IFeatureCursor cursor = grid.Search(null, false);
+            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                cells.Add(f);
+            return cells;
+        }
+
+        private static object[] ModelWideRow(string modelFolder)
+        {
+            using (var db = new SqliteConnection("Data Source=" + Path.Combine(modelFolder, "Core", "WashModel.mdb")))
+            {
+                db.Open();
+                using (SqliteCommand cmd = db.CreateCommand())
+                {
+                    cmd.CommandText = "SELECT ModelName, ModelDescription, CellSize FROM ModelWide_Parameters";
+                    using (SqliteDataReader r = cmd.ExecuteReader())
+                    {
+                        Assert.True(r.Read());
+                        var row = new object[3];
+                        r.GetValues(row);
+                        Assert.False(r.Read());
+                        return row;
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void NewModel_WritesCidGridAndDatabase_AndShowsTheGrid()
+        {
+            WashModel model = NewModel("Basin1", 1000);
+            string folder = Path.Combine(Folder, "Model");
+            Assert.Equal(folder, model.ModelFolder);
+            Assert.Contains("<ModelName>Basin1</ModelName>", File.ReadAllText(Path.Combine(folder, "Basin1.cid")));
+            Assert.True(File.Exists(Path.Combine(folder, "Core", "WashGrid.shp")));
+            Assert.Equal(new object[] { "Basin1", "Basin1 description", 1000L }, ModelWideRow(folder));
+
+            List<IFeature> cells = Cells(model.TheWashGrid.FeatureClass);
+            Assert.Equal(16, cells.Count);
+            foreach (IFeature c in cells)
+            {
+                // rows from the top, columns from the left, numbered from 1
+                int row = (int)c.get_Value(c.Fields.FindField("gridRow")), col = (int)c.get_Value(c.Fields.FindField("gridCol"));
+                Assert.Equal(row + "-" + col, c.get_Value(c.Fields.FindField("Row_Col")));
+                Assert.Equal(502000 + (col - 0.5) * 1000, (double)c.get_Value(c.Fields.FindField("CentroidX")), 3);
+                Assert.Equal(606000 - (row - 0.5) * 1000, (double)c.get_Value(c.Fields.FindField("CentroidY")), 3);
+                Assert.Equal(1000000.0, (double)c.get_Value(c.Fields.FindField("GridArea")), 3);
+            }
+            Assert.Equal(16, model.TheWashGrid.Cells.Count);
+            Assert.Same(model.TheWashGrid.MapLayer, Map.get_Layer(0));
+            AssertNoMessages();
+        }
+    
+        [Fact]
+        public void NewModel_ClipsCellsToTheBasin_AUnionOfItsPolygons()
+        {
+            // a right triangle: cells below its diagonal whole, on it halved, touching it at a corner left out;
+            // and a detached square that makes cell 1-4
+            string basin = WritePolygons(Path.Combine(Folder, "two.shp"),
+                new double[] { 502000, 606000, 506000, 602000, 502000, 602000 }, Square(505000, 605000, 1000));
+            WashModel model = NewModel("Two", 1000, basin);
+            var cells = Cells(model.TheWashGrid.FeatureClass).ToDictionary(c => (string)c.get_Value(c.Fields.FindField("Row_Col")), c => (double)c.get_Value(c.Fields.FindField("GridArea")));
+            var expected = new Dictionary<string, double> { { "1-4", 1000000.0 } };
+            for (int i = 1; i <= 4; i++)
+                for (int j = 1; j <= i; j++)
+                    expected.Add(i + "-" + j, i == j ? 500000.0 : 1000000.0);
+            Assert.Equal(expected.Keys.OrderBy(k => k), cells.Keys.OrderBy(k => k));
+            foreach (var cell in cells)
+                Assert.Equal(expected[cell.Key], cell.Value, 3);
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void OpenModel_FromItsCid_RestoresCellSizeDatesAndGrid()
+        {
+            WashModel made = NewModel("Reopen", 500);
+            made.StartDate = new DateTime(2010, 1, 2);
+            made.EndDate = new DateTime(2010, 12, 31);
+            made.WriteToXML();
+            App.Click("WashGUI_ArcMap10_CloseModelCmd");
+
+            string cid = Path.Combine(Folder, "Model", "Reopen.cid");
+            On("Open Model", f => AnswerFileDialog(f, cid));
+            App.Click("WashGUI_ArcMap10_OpenModelCmd");
+
+            WashModel model = WashGUI_ArcMap10.WashGUI.ActiveModel;
+            Assert.NotNull(model);
+            Assert.NotSame(made, model);
+            Assert.Equal("Reopen", model.ModelName);
+            Assert.Equal(500, model.CellSize);
+            Assert.Equal(new DateTime(2010, 1, 2), model.StartDate);
+            Assert.Equal(new DateTime(2010, 12, 31), model.EndDate);
+            Assert.Equal(Seed, model.SeedFolder);
+            Assert.Equal(64, model.TheWashGrid.Cells.Count);
+            Assert.Same(model.TheWashGrid.MapLayer, Map.get_Layer(0));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void OpenModel_AsksForMissingSeedFolderAndRainfallFile_AndKeepsTheAnswers()
+        {
+            WashModel made = NewModel("Moved");
+            made.RainfallFilePath = Path.Combine(Folder, "gone.txt");
+            made.WriteToXML();
+            App.Click("WashGUI_ArcMap10_CloseModelCmd");
+            string cid = Path.Combine(Folder, "Model", "Moved.cid");
+            string gone = Path.Combine(Folder, "gone");
+            File.WriteAllText(cid, File.ReadAllText(cid).Replace(">" + Seed + "<", ">" + gone + "<"));
+            string rain = Path.Combine(Folder, "rain.txt");
+            File.WriteAllText(rain, "");
+
+            var asked = new List<string>();
+            On("Open Model", f => AnswerFileDialog(f, cid));
+            On<WashGUI_ArcMap10.Forms.frmFolderDialog>(f =>
+            {
+                asked.Add(f.FolderPath);
+                f.FolderPath = Seed;
+                Click(f, "btnOK");
+            });
+            On<WashGUI_ArcMap10.Forms.frmFileDialog>(f =>
+            {
+                asked.Add(f.FileName);
+                f.FileName = rain;
+                Click(f, "btnOK");
+            });
+            App.Click("WashGUI_ArcMap10_OpenModelCmd");
+
+            Assert.Equal(new[] { gone, made.RainfallFilePath }, asked);
+            WashModel model = WashGUI_ArcMap10.WashGUI.ActiveModel;
+            Assert.NotNull(model);
+            Assert.Equal(Seed, model.SeedFolder);
+            Assert.Equal(rain, model.RainfallFilePath);
+            Assert.Contains("<SeedFolder>" + Seed + "</SeedFolder>", File.ReadAllText(cid));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void CopyModel_MakesTheCopyActive_WithItsNameAndDescription()
+        {
+            NewModel("Original");
+            App.Click("WashGUI_ArcMap10_CopyModelCmd");
+            var form = OpenForm<WashGUI_ArcMap10.Forms.frmCopyModel>();
+            string dest = Path.Combine(Folder, "Copy");
+            Set(form, "txtFolder", dest);
+            Set(form, "txtModelName", "Copied");
+            Set(form, "txtDescription", "the copy");
+            Click(form, "btnOK");
+
+            WashModel copy = WashGUI_ArcMap10.WashGUI.ActiveModel;
+            Assert.Equal(dest, copy.ModelFolder);
+            Assert.Equal("Copied", copy.ModelName);
+            string cid = File.ReadAllText(Path.Combine(dest, "Copied.cid"));
+            Assert.Contains("<ModelName>Copied</ModelName>", cid);
+            Assert.Contains("<ModelDescription>the copy</ModelDescription>", cid);
+            Assert.Equal(16, copy.TheWashGrid.Cells.Count);
+            Assert.Same(copy.TheWashGrid.MapLayer, Map.get_Layer(0));
+            Assert.True(File.Exists(Path.Combine(Folder, "Model", "Original.cid")));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void CloseModel_ClearsLayersModelAndLog()
+        {
+            NewModel("Closing");
+            Assert.NotNull(System.Diagnostics.Trace.Listeners["WashLog"]);
+            App.Click("WashGUI_ArcMap10_CloseModelCmd");
+            Assert.False(WashGUI_ArcMap10.WashGUI.IsModelActive);
+            Assert.Equal(0, Map.LayerCount);
+            Assert.Null(System.Diagnostics.Trace.Listeners["WashLog"]);
+            Assert.Contains("Creating WashGrid", File.ReadAllText(Path.Combine(Folder, "Model", "Closing.log")));
+        }
+
+        [Fact]
+        public void ModelInfo_ShowsTheModelsValues()
+        {
+            WashModel model = NewModel("Info", 250);
+            model.StartDate = new DateTime(2011, 3, 4);
+            App.Click("WashGUI_ArcMap10_ModelInfoCmd");
+            var form = OpenForm<WashGUI_ArcMap10.Forms.frmModelInfo>();
+            Func<string, string> text = name => form.Controls.Find(name, true).Single().Text;
+            Assert.Equal("Info", text("txtModelName"));
+            Assert.Equal("Info description", text("txtDescription"));
+            Assert.Equal(Path.Combine(Folder, "Model"), text("txtModelFolder"));
+            Assert.Equal(Seed, text("txtSeedFolder"));
+            Assert.Equal(250.ToString(), text("txtCellSize"));
+            Assert.Equal(model.StartDate.ToShortDateString(), text("txtStartDate"));
+            Assert.Equal("Not set", text("txtEndDate"));
+        }
+
+        [Fact]
+        public void ChangeLegend_SetsTheGridRendererFromTheSeedLayerFile()
+        {
+            WashModel model = NewModel("Legend");
+            var layer = (ESRI.ArcGIS.Carto.IGeoFeatureLayer)model.TheWashGrid.MapLayer;
+            Assert.Null(layer.Renderer);
+            List<string> offered = null;
+            On<WashGUI_ArcMap10.Forms.frmListDialog>(f =>
+            {
+                offered = f.ddlField.Items.Cast<ValuePair>().Select(v => (string)v.Value).ToList();
+                f.ddlField.SelectedIndex = 0;
+                Click(f, "btnOK");
+            });
+            App.Click("WashGUI_ArcMap10_ChangeLegendCmd");
+            Assert.Equal(new[] { Seed + "\\WashGrid_Water.lyr" }, offered);
+            Assert.NotNull(layer.Renderer);
+            AssertNoMessages();
+        }
+    }
+}
