@@ -2,7 +2,8 @@
 // - One host for the run (Host.Start(false), shared by every test); tests run one at a time (attribute below).
 // - Derive a test class from ModelTest. Each test gets Folder, a new temporary folder, holding Basin (basin.shp: a
 //   4000 ft square at x 502000..506000, y 602000..606000 in factory code 2881, inside the seed Rainfall_Grid);
-//   Seed is the repository's seed/ folder, Map the focus map. WritePolygons(path, Square(...), ...) writes other polygon shapefiles.
+//   Seed is the repository's seed/ folder, Map the focus map. WritePolygons(path, Square(...), ...) writes other
+//   polygon shapefiles.
 // - NewModel(name, cellSize, basin) makes a model as a user does (Model > New Model, frmNewModel filled, OK) and
 //   returns WashGUI.ActiveModel. Dispose closes the model (Model > Close Model) and every form but the main window.
 // - Modal dialogs: register On<TForm>(f => ...) or On("Title", f => ...) before the action that shows them; while the
