@@ -177,12 +177,17 @@ namespace WashGUI.Tests
             timer.Dispose();
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != App.MainWindow).ToList())
                 form.Dispose();
-            try
+            // a shapefile write still pending may race with the delete
+            for (int i = 0; i < 3 && Directory.Exists(Folder); i++)
             {
-                Directory.Delete(Folder, true);
-            }
-            catch (IOException)
-            {
+                try
+                {
+                    Directory.Delete(Folder, true);
+                }
+                catch (IOException)
+                {
+                    System.Threading.Thread.Sleep(200);
+                }
             }
         }
     }
