@@ -1,0 +1,363 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ESRI.ArcGIS.DataSourcesFile;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using Mono.Data.Sqlite;
+using WashGUI_ArcMap10;
+using WashGUI_ArcMap10.Forms;
+using Xunit;
+using static WashGUI.Tests.Layers;
+
+namespace WashGUI.Tests
+{
+    /// <summary>Data and dialog helpers of the layer tests; ImportReaches builds a reach network as a user does.</summary>
+    public static class Layers
+    {
+        /// <summary>
+        /// Writes a shapefile (factory code 2881) of polygons (rings as Square gives them) or polylines (x0, y0, x1, y1, ...):
+        /// each feature is its field values (int: Integer field, else String) followed by its coordinates.
+        /// </summary>
+        public static string WriteShapes(string shpPath, bool lines, string[] fields, params object[][] features)
+        {
+            ISpatialReference sr = Util.DefaultSpatialReference;
+            IFieldsEdit edit = new FieldsClass();
+            edit.AddField(new FieldClass { Name = "Shape", Type = esriFieldType.esriFieldTypeGeometry, GeometryDef = new GeometryDefClass { GeometryType = lines ? esriGeometryType.esriGeometryPolyline : esriGeometryType.esriGeometryPolygon, SpatialReference = sr } });
+            for (int i = 0; i < fields.Length; i++)
+                edit.AddField(features[0][i] is int ? new FieldClass { Name = fields[i], Type = esriFieldType.esriFieldTypeInteger }
+                    : new FieldClass { Name = fields[i], Type = esriFieldType.esriFieldTypeString, Length = 20 });
+            var ws = (IFeatureWorkspace)new ShapefileWorkspaceFactoryClass().OpenFromFile(Path.GetDirectoryName(shpPath), 0);
+            IFeatureClass fc = ws.CreateFeatureClass(Path.GetFileName(shpPath), edit, null, null, esriFeatureType.esriFTSimple, "Shape", "");
+            foreach (object[] values in features)
+            {
+                var xy = (double[])values[fields.Length];
+                IPointCollection pc = lines ? (IPointCollection)new PolylineClass() : new PolygonClass();
+                object missing = Type.Missing;
+                for (int i = 0; i < xy.Length; i += 2)
+                    pc.AddPoint(new PointClass { X = xy[i], Y = xy[i + 1] }, ref missing, ref missing);
+                if (!lines)
+                    ((IPolygon)pc).Close();
+                ((IGeometry)pc).SpatialReference = sr;
+                IFeature feature = fc.CreateFeature();
+                feature.Shape = (IGeometry)pc;
+                for (int i = 0; i < fields.Length; i++)
+                    feature.set_Value(fc.FindField(fields[i]), values[i]);
+                feature.Store();
+            }
+            return shpPath;
+        }
+
+        /// <summary>A rectangle ring (lower left x, y, width, height) as WriteShapes takes it.</summary>
+        public static double[] Rect(double x, double y, double w, double h)
+        {
+            return new[] { x, y + h, x + w, y + h, x + w, y, x, y };
+        }
+
+        /// <summary>The browse dialog (GxDialog) answers with this shapefile.</summary>
+        public static void Pick(ModelTest test, string shp)
+        {
+            test.On("Add Data", f => { ModelTest.Set(f, "txtPath", shp); ModelTest.Click(f, "btnOK"); });
+        }
+
+        /// <summary>Answers each showing of a T in turn, also when a command shows the same instance again.</summary>
+        public static void Answer<T>(ModelTest test, params Action<T>[] answers) where T : Form
+        {
+            var queue = new Queue<Action<T>>(answers);
+            test.On<T>(f =>
+            {
+                Action next = () => { if (queue.Count > 0) queue.Dequeue()(f); };
+                f.VisibleChanged += delegate { if (f.Visible) f.BeginInvoke(next); };
+                next();
+            });
+        }
+
+        /// <summary>frmListDialog: choose this item and OK (null: the second button, Skip / Use Original / Not Null).</summary>
+        public static Action<frmListDialog> Choose(string item)
+        {
+            return f =>
+            {
+                if (item == null)
+                    ModelTest.Click(f, "btnCancel");
+                else
+                {
+                    f.ddlField.SelectedItem = item;
+                    ModelTest.Click(f, "btnOK");
+                }
+            };
+        }
+
+        /// <summary>The message box with this title is answered with the button of this text.</summary>
+        public static void Reply(ModelTest test, string title, string button)
+        {
+            test.On(title, f => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick());
+        }
+
+        /// <summary>
+        /// Layers > Reaches as a user builds the network: the polyline shapefile, an optional filter (field and value; a null
+        /// value: Not Null), the segment length, Yes to the water symbology update.
+        /// </summary>
+        public static void ImportReaches(ModelTest test, string shp, int segmentLength = 1000, string field = null, string value = null)
+        {
+            Pick(test, shp);
+            if (field == null)
+                Answer(test, Choose(null));
+            else
+                Answer(test, Choose(field), Choose(value));
+            Answer<frmInputDialog>(test, f => { f.txtInput.Text = segmentLength.ToString(); ModelTest.Click(f, "btnOK"); });
+            Reply(test, "Water Symbology needs to be updated", "Yes");
+            ModelTest.App.Click("WashGUI_ArcMap10_ReachesCmd");
+        }
+
+        /// <summary>Rows of a query on the model's WashModel.mdb.</summary>
+        public static List<object[]> Rows(string sql)
+        {
+            using (var db = new SqliteConnection("Data Source=" + Path.Combine(WashGUI_ArcMap10.WashGUI.ActiveModel.ModelFolder, "Core", "WashModel.mdb")))
+            {
+                db.Open();
+                using (SqliteCommand cmd = db.CreateCommand())
+                {
+                    cmd.CommandText = sql;
+                    var rows = new List<object[]>();
+                    using (SqliteDataReader r = cmd.ExecuteReader())
+                        while (r.Read())
+                        {
+                            var row = new object[r.FieldCount];
+                            r.GetValues(row);
+                            rows.Add(row);
+                        }
+                    return rows;
+                }
+            }
+        }
+
+        /// <summary>A field of every stored grid cell, by Row_Col.</summary>
+        public static Dictionary<string, object> Grid(string field)
+        {
+            IFeatureClass fc = WashGUI_ArcMap10.WashGUI.ActiveModel.TheWashGrid.FeatureClass;
+            var cells = new Dictionary<string, object>();
+            IFeatureCursor cursor = fc.Search(null, false);
+            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                cells.Add((string)f.get_Value(fc.FindField("Row_Col")), f.get_Value(fc.FindField(field)));
+            return cells;
+        }
+
+        /// <summary>"row-col=value" of every stored grid cell, in Row_Col order.</summary>
+        public static string Cells(string field)
+        {
+            return string.Join(" ", Grid(field).OrderBy(c => c.Key).Select(c => c.Key + "=" + c.Value));
+        }
+
+        public static bool InModel(WashLayerType type)
+        {
+            return WashGUI_ArcMap10.WashGUI.ActiveModel.Layers.Contains(type);
+        }
+    }
+
+    /// <summary>Jobs 8-12: basins, land uses, soil types, reaches and their flow analysis.</summary>
+    public class LayerTests : ModelTest
+    {
+
+        #region Basins (job 8)
+
+        [Fact]
+        public void Basins_KeepCellsTheyCover_NamedByTheLargestAreaPerField()
+        {
+            NewModel("Basins");
+            // rows 1-3, columns 1-3 are covered in part; row 4 and column 4 lie 400 ft off. Cell 2-2: basin A by its two
+            // sub-basins (270000 + 330000 sq ft) over B (400000), sub-basin B1 as the largest single one.
+            string shp = WriteShapes(Path.Combine(Folder, "basins.shp"), false, new[] { "BASIN", "SUB" },
+                new object[] { "A", "A1", Rect(502000, 604550, 1600, 1450) },
+                new object[] { "A", "A2", Rect(502000, 603400, 1600, 1150) },
+                new object[] { "B", "B1", Rect(503600, 603400, 1000, 2600) });
+            Pick(this, shp);
+            Answer(this, Choose("BASIN"), Choose("SUB"));
+            App.Click("WashGUI_ArcMap10_BasinsCmd");
+
+            Assert.Equal("1-1=Y 1-2=Y 1-3=Y 2-1=Y 2-2=Y 2-3=Y 3-1=Y 3-2=Y 3-3=Y", Cells("Active"));
+            Assert.Equal("1-1=A 1-2=A 1-3=B 2-1=A 2-2=A 2-3=B 3-1=A 3-2=A 3-3=B", Cells("Basin"));
+            Assert.Equal("1-1=A1 1-2=A1 1-3=B1 2-1=A2 2-2=B1 2-3=B1 3-1=A2 3-2=A2 3-3=B1", Cells("SubBasin"));
+            Assert.Equal(9, WashGUI_ArcMap10.WashGUI.ActiveModel.TheWashGrid.Cells.Count);
+            Assert.True(InModel(WashLayerType.Basins));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void Basins_SkippedNameField_StaysEmpty_AndASecondClickTogglesTheLayer()
+        {
+            NewModel("Skip");
+            Pick(this, WriteShapes(Path.Combine(Folder, "one.shp"), false, new[] { "BASIN", "SUB" }, new object[] { "A", "A1", Rect(502000, 602000, 4000, 4000) }));
+            Answer(this, Choose(null), Choose("SUB"));
+            App.Click("WashGUI_ArcMap10_BasinsCmd");
+            Assert.Equal(16, Grid("SubBasin").Values.Count(v => (string)v == "A1"));
+            Assert.All(Grid("Basin").Values, v => Assert.Equal(DBNull.Value, v));
+
+            var layer = WashGUI_ArcMap10.WashGUI.ActiveModel.Layers[WashLayerType.Basins];
+            Assert.True(layer.IsVisible);
+            App.Click("WashGUI_ArcMap10_BasinsCmd");
+            Assert.False(layer.IsVisible);
+            App.Click("WashGUI_ArcMap10_BasinsCmd");
+            Assert.True(layer.IsVisible);
+            Assert.Equal(16, Grid("Active").Count);
+            AssertNoMessages();
+        }
+
+        #endregion
+
+        #region Land uses, soil types (jobs 9, 10)
+
+        [Fact]
+        public void LandUses_TheLargestCodeByArea_ScaledToThreeDigits_GivesTheThreeLevels()
+        {
+            NewModel("LandUse");
+            // columns 1-2: code 35 (two digits: 350); column 3: 214; column 4: 214 on 400 ft, code 5 (500) on 600 ft
+            Pick(this, WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LUCODE" },
+                new object[] { 35, Rect(502000, 602000, 2000, 4000) },
+                new object[] { 214, Rect(504000, 602000, 1400, 4000) },
+                new object[] { 5, Rect(505400, 602000, 600, 4000) }));
+            Answer(this, Choose("Level 3"), Choose("LUCODE"));
+            App.Click("WashGUI_ArcMap10_LandUsesCmd");
+
+            foreach (var level in new[] { "LULEVEL1", "LULEVEL2", "LULEVEL3" })
+                Assert.Equal(4, Grid(level).Count(c => c.Key.EndsWith("-1")));
+            string expected = "{0}-1={1} {0}-2={1} {0}-3={2} {0}-4={3}";
+            for (int row = 1; row <= 4; row++)
+            {
+                Assert.Equal(string.Format(expected, row, 300, 200, 500), string.Join(" ", Grid("LULEVEL1").Where(c => c.Key.StartsWith(row + "-")).OrderBy(c => c.Key).Select(c => c.Key + "=" + c.Value)));
+                Assert.Equal(string.Format(expected, row, 350, 210, 500), string.Join(" ", Grid("LULEVEL2").Where(c => c.Key.StartsWith(row + "-")).OrderBy(c => c.Key).Select(c => c.Key + "=" + c.Value)));
+                Assert.Equal(string.Format(expected, row, 350, 214, 500), string.Join(" ", Grid("LULEVEL3").Where(c => c.Key.StartsWith(row + "-")).OrderBy(c => c.Key).Select(c => c.Key + "=" + c.Value)));
+            }
+            Assert.Contains("<LULEVEL3>LUCODE</LULEVEL3>", File.ReadAllText(Path.Combine(Folder, "Model", "LandUse.cid")));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void LandUses_ACodeFieldThatIsNotNumeric_FailsAndLeavesNoLayer()
+        {
+            NewModel("BadCode");
+            Pick(this, WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LABEL" }, new object[] { "forest", Rect(502000, 602000, 4000, 4000) }));
+            Answer(this, Choose("Level 1"), Choose("LABEL"));
+            App.Click("WashGUI_ArcMap10_LandUsesCmd");
+            Assert.False(InModel(WashLayerType.LandUses));
+            Assert.DoesNotContain("<LandUses>", File.ReadAllText(Path.Combine(Folder, "Model", "BadCode.cid")));
+            Assert.Equal(new[] { ": Process Failed" }, Messages);
+        }
+
+        [Fact]
+        public void SoilTypes_TheLargestHydrologicGroupByArea_AnUnknownGroupWeighsOne()
+        {
+            NewModel("Soil");
+            // columns 1-2: "b"; column 3: "C/D"; column 4: "X" (unknown) on 900 ft and "a" on 100 ft of rows 1-3; cell 4-4 "X"
+            Pick(this, WriteShapes(Path.Combine(Folder, "soil.shp"), false, new[] { "HYDGRP" },
+                new object[] { "b", Rect(502000, 602000, 2000, 4000) },
+                new object[] { "C/D", Rect(504000, 602000, 1000, 4000) },
+                new object[] { "X", Rect(505000, 602000, 900, 4000) },
+                new object[] { "a", Rect(505900, 603000, 100, 3000) }));
+            Answer(this, Choose("HYDGRP"));
+            App.Click("WashGUI_ArcMap10_SoilTypesCmd");
+            Assert.Equal("1-1=B 1-2=B 1-3=C/D 1-4=A 2-1=B 2-2=B 2-3=C/D 2-4=A 3-1=B 3-2=B 3-3=C/D 3-4=A 4-1=B 4-2=B 4-3=C/D 4-4=X", Cells("Soil"));
+            AssertNoMessages();
+        }
+
+        [Theory]
+        [InlineData("LandUsesCmd", WashLayerType.LandUses)]
+        [InlineData("SoilTypesCmd", WashLayerType.SoilTypes)]
+        public void LandUsesAndSoilTypes_WhenPresent_ToggleOrRemoveTheLayer(string command, WashLayerType type)
+        {
+            NewModel("Present");
+            Pick(this, WriteShapes(Path.Combine(Folder, "poly.shp"), false, new[] { "CODE" }, new object[] { "100", Rect(502000, 602000, 4000, 4000) }));
+            Answer(this, Choose("Level 1"), Choose("CODE"));
+            if (type == WashLayerType.SoilTypes)
+                Answer(this, Choose("CODE"));
+            App.Click("WashGUI_ArcMap10_" + command);
+            string cid = Path.Combine(Folder, "Model", "Present.cid");
+            Assert.Contains("<" + type + ">", File.ReadAllText(cid));
+            WashLayer layer = WashGUI_ArcMap10.WashGUI.ActiveModel.Layers[type];
+
+            Answer<frmLayerActions>(this, f => Click(f, "btnToggle"), f => Click(f, "btnToggle"), f => Click(f, "btnCancel"), f => Click(f, "btnRemove"));
+            App.Click("WashGUI_ArcMap10_" + command);
+            Assert.False(layer.IsVisible);
+            App.Update("WashGUI_ArcMap10_" + command);
+            Assert.False(((ESRI.ArcGIS.Desktop.AddIns.Button)App.GetCommand("WashGUI_ArcMap10_" + command)).Checked);
+            App.Click("WashGUI_ArcMap10_" + command);
+            Assert.True(layer.IsVisible);
+            App.Click("WashGUI_ArcMap10_" + command);
+            Assert.True(layer.IsVisible);
+            Reply(this, "Confirm Delete", "Yes");
+            App.Click("WashGUI_ArcMap10_" + command);
+            Assert.False(InModel(type));
+            Assert.False(layer.IsVisible);
+            Assert.DoesNotContain("<" + type + ">", File.ReadAllText(cid));
+            AssertNoMessages();
+        }
+
+        #endregion
+
+        #region Reaches (job 11)
+
+        /// <summary>
+        /// A Y in the 4 x 4 grid meeting at (504500, 604500), the middle of cell 2-3: A from the west (2000 ft, row 2),
+        /// B drawn from the junction north (1000 ft), C from the junction south (2000 ft, to cell 4-3).
+        /// </summary>
+        private string WriteY()
+        {
+            return WriteShapes(Path.Combine(Folder, "reaches.shp"), true, new[] { "NAME" },
+                new object[] { "A", new double[] { 502500, 604500, 504500, 604500 } },
+                new object[] { "B", new double[] { 504500, 604500, 504500, 605500 } },
+                new object[] { "C", new double[] { 504500, 604500, 504500, 602500 } });
+        }
+
+        /// <summary>Reaches rows: SEG_ID to "fromX fromY>toX toY", and SEG_ID to BRANCH_ID.</summary>
+        private static Dictionary<long, string> Segments(out Dictionary<long, long> branches)
+        {
+            var rows = Rows("SELECT SEG_ID, BRANCH_ID, FromX, FromY, ToX, ToY FROM Reaches");
+            branches = rows.ToDictionary(r => (long)r[0], r => (long)r[1]);
+            return rows.ToDictionary(r => (long)r[0], r => string.Format("{0} {1}>{2} {3}", r[2], r[3], r[4], r[5]));
+        }
+
+        [Fact]
+        public void Reaches_SplitIntoSegments_WithEndPointsCrawlerTablesAndReachGrid()
+        {
+            NewModel("Reaches");
+            ImportReaches(this, WriteY());
+
+            Dictionary<long, long> branch;
+            Dictionary<long, string> seg = Segments(out branch);
+            Assert.Equal(new[] { "502500 604500>503500 604500", "503500 604500>504500 604500", "504500 603500>504500 602500",
+                "504500 604500>504500 603500", "504500 604500>504500 605500" }, seg.Values.OrderBy(s => s));
+            Assert.Equal(Enumerable.Range(1, 5).Select(i => (long)i), seg.Keys.OrderBy(k => k));
+            Func<string, long> id = s => seg.Single(x => x.Value == s).Key;
+            long a1 = id("502500 604500>503500 604500"), a2 = id("503500 604500>504500 604500"), b1 = id("504500 604500>504500 605500"),
+                c1 = id("504500 604500>504500 603500"), c2 = id("504500 603500>504500 602500");
+            Assert.Equal(branch[a1], branch[a2]);
+            Assert.Equal(branch[c1], branch[c2]);
+            Assert.Equal(3, branch.Values.Distinct().Count());
+            foreach (object[] r in Rows("SELECT SEG_ID, EvenOdd, SegLength, isCustom, WIDTH, MANNINGS_N FROM Reaches"))
+                Assert.Equal(new object[] { r[0], (long)r[0] % 2, 1000.0, "N", 20.0, 0.035 }, r);
+
+            // the dangling ends: A's start, B's end, C's end
+            Assert.Equal(new[] { a1, b1, c2 }.OrderBy(x => x), Rows("SELECT SEG_ID FROM ReachEndPoints").Select(r => (long)r[0]).OrderBy(x => x));
+            // every touching pair of segments, from each side; the branch links from the segments at the junction
+            var touching = Rows("SELECT SEG_ID, KIN_ID, NODE_MATCHED FROM ReachCrawler_Connected_Segments").Select(r => r[0] + "-" + r[1] + " " + r[2]);
+            Func<long, long, string, string> link = (x, y, node) => x + "-" + y + " " + node;
+            Assert.Equal(new[] { link(a1, a2, "To"), link(a2, a1, "From"), link(a2, b1, "To"), link(a2, c1, "To"), link(b1, a2, "From"), link(b1, c1, "From"),
+                link(c1, a2, "From"), link(c1, b1, "From"), link(c1, c2, "To"), link(c2, c1, "From") }.OrderBy(s => s), touching.OrderBy(s => s));
+            var branchLinks = Rows("SELECT BRANCH_ID, KIN_ID, NODE_MATCHED FROM ReachCrawler_Connected_Branches").Select(r => r[0] + "-" + r[1] + " " + r[2]);
+            Assert.Equal(new[] { link(branch[a1], branch[b1], "To"), link(branch[a1], branch[c1], "To"), link(branch[b1], branch[a1], "From"),
+                link(branch[b1], branch[c1], "From"), link(branch[c1], branch[a1], "From"), link(branch[c1], branch[b1], "From") }.OrderBy(s => s), branchLinks.OrderBy(s => s));
+
+            // each segment crosses two cells, 500 ft in each
+            Assert.Equal(new[] { a1 + " 2-1", a1 + " 2-2", a2 + " 2-2", a2 + " 2-3", b1 + " 1-3", b1 + " 2-3", c1 + " 2-3", c1 + " 3-3", c2 + " 3-3", c2 + " 4-3" }.OrderBy(s => s),
+                Rows("SELECT SEG_ID, Row_Col, ISectLength FROM ReachGrid").Select(r => { Assert.Equal(500.0, (double)r[2], 6); return r[0] + " " + r[1]; }).OrderBy(s => s));
+            var hasReach = new[] { "1-3", "2-1", "2-2", "2-3", "3-3", "4-3" };
+            Assert.All(Grid("HasReach"), c => Assert.Equal(hasReach.Contains(c.Key) ? "Y" : "N", c.Value));
+            Assert.All(Grid("WaterSym"), c => Assert.Equal(hasReach.Contains(c.Key) ? "Reach" : "No Features", c.Value));
+            Assert.True(InModel(WashLayerType.Reaches) && InModel(WashLayerType.ReachEndPoints));
+            AssertNoMessages();
+        }
+
+        #endregion
+    }
+}
