@@ -166,7 +166,10 @@ namespace WashGUI_ArcMap10.Forms
 							Util.ReleaseComObject(branchCursor);
 
 							branchesToProcess.Enqueue(branch);
-							branchesProcessed.Add(branch);
+							// A branch with two outflow points is counted once, or it would hide a
+							// branch that reaches none from the check below.
+							if (!branchesProcessed.Contains(branch))
+								branchesProcessed.Add(branch);
 
 							f.Message = "Preprocessed " + branchesProcessed.Count + " out of " + allBranches.Count + " branches.";
 							f.Position = branchesProcessed.Count;

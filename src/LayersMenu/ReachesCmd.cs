@@ -198,9 +198,10 @@ namespace WashGUI_ArcMap10.LayersMenu
 
                      if (pInputFeatureClass.Fields.get_Field(pInputFeatureClass.FindField(pFieldName)).Type == esriFieldType.esriFieldTypeString)
                      {
-                        // String values are quoted, with embedded single quotes doubled so a value
-                        // such as O'Brien still forms a valid clause.
-                        pFilteredQuery.WhereClause = pFieldName + " = '" + pFieldValue.Replace("'", "''") + "'";
+                        // The list shows string values in quotes ('Main'); they are taken off, and the
+                        // value quoted with embedded single quotes doubled so a value such as O'Brien
+                        // still forms a valid clause.
+                        pFilteredQuery.WhereClause = pFieldName + " = '" + pFieldValue.Trim('\'').Replace("'", "''") + "'";
                      }
                      else
                      {

@@ -358,6 +358,127 @@ namespace WashGUI.Tests
             AssertNoMessages();
         }
 
+        [Fact]
+        public void Reaches_FilteredByAValue_SplitEvenlyAndRoundedUp_AShortPathWarns()
+        {
+            NewModel("Split");
+            // at 500 ft: 1250 ft in three pieces of 417 (416 left), 545 ft (within 10 %) whole, 100 ft (under 30 %) warned
+            string shp = WriteShapes(Path.Combine(Folder, "lines.shp"), true, new[] { "KIND" },
+                new object[] { "river", new double[] { 502100, 605900, 503350, 605900 } },
+                new object[] { "river", new double[] { 502100, 605100, 502645, 605100 } },
+                new object[] { "river", new double[] { 502100, 604100, 502200, 604100 } },
+                new object[] { "canal", new double[] { 503000, 603500, 505000, 603500 } });
+            ImportReaches(this, shp, 500, "KIND", "'river'");
+            Assert.Equal(new[] { "502100 604100>502200 604100 100", "502100 605100>502645 605100 545", "502100 605900>502517 605900 417",
+                "502517 605900>502934 605900 417", "502934 605900>503350 605900 416" },
+                Rows("SELECT FromX, FromY, ToX, ToY, SegLength FROM Reaches").Select(r => string.Format("{0} {1}>{2} {3} {4:0.###}", r)).OrderBy(x => x));
+            Assert.Equal(new[] { ": Found one or more segments that is less than 30% of the desired segment length." }, Messages);
+        }
+
+        [Fact]
+        public void Reaches_WhenPresent_ReopenToggleAndRemoveWithTheirTables()
+        {
+            NewModel("Remove");
+            ImportReaches(this, WriteY());
+            App.Click("WashGUI_ArcMap10_CloseModelCmd");
+            string cid = Path.Combine(Folder, "Model", "Remove.cid");
+            On("Open Model", f => AnswerFileDialog(f, cid));
+            App.Click("WashGUI_ArcMap10_OpenModelCmd");
+            WashLayerCollection layers = WashGUI_ArcMap10.WashGUI.ActiveModel.Layers;
+            Assert.Equal(5, layers[WashLayerType.Reaches].FeatureClass.FeatureCount(null));
+            Assert.Equal(3, layers[WashLayerType.ReachEndPoints].FeatureClass.FeatureCount(null));
+
+            Answer<frmLayerActions>(this, f => Click(f, "btnToggle"), f => Click(f, "btnToggle"), f => Click(f, "btnRemove"));
+            bool visible = layers[WashLayerType.ReachEndPoints].IsVisible;
+            for (int i = 0; i < 2; i++)
+            {
+                App.Click("WashGUI_ArcMap10_ReachesCmd");
+                visible = !visible;
+                Assert.Equal(visible, layers[WashLayerType.Reaches].IsVisible);
+                Assert.Equal(visible, layers[WashLayerType.ReachEndPoints].IsVisible);
+            }
+            Reply(this, "Confirm Delete", "Yes");
+            App.Click("WashGUI_ArcMap10_ReachesCmd");
+            Assert.False(InModel(WashLayerType.Reaches) || InModel(WashLayerType.ReachEndPoints));
+            Assert.Empty(Rows("SELECT name FROM sqlite_master WHERE name IN ('Reaches', 'ReachEndPoints', 'ReachGrid', 'ReachCrawler_Connected_Segments', 'ReachCrawler_Connected_Branches')"));
+            Assert.DoesNotContain("<Reaches>", File.ReadAllText(cid));
+            AssertNoMessages();
+        }
+
+        #endregion
+
+        #region Reach flow analysis (job 12)
+
+        /// <summary>Layers > Reaches > Flow Analysis, with the outflow tagging (the drawing tool) turned on.</summary>
+        private frmReachFlowAnalysis OpenFlowAnalysis()
+        {
+            Answer<frmLayerActions>(this, f => Click(f, "btn3"));
+            App.Click("WashGUI_ArcMap10_ReachesCmd");
+            var form = OpenForm<frmReachFlowAnalysis>();
+            ((CheckBox)form.Controls.Find("cbOutflow", true).Single()).Checked = true;
+            Assert.True(SimpleDrawTool.IsActive);
+            return form;
+        }
+
+        /// <summary>UpOrDown of every segment ("fromX fromY>toX toY=U"), in that order.</summary>
+        private static string Flow()
+        {
+            return string.Join(" ", Rows("SELECT FromX, FromY, ToX, ToY, UpOrDown FROM Reaches").Select(r => string.Format("{0} {1}>{2} {3}={4}", r)).OrderBy(x => x));
+        }
+
+        public override void Dispose()
+        {
+            // closed, not only disposed, so that it lets go of the drawing tool and its singleton
+            var form = OpenForm<frmReachFlowAnalysis>();
+            if (form != null)
+                form.Close();
+            base.Dispose();
+        }
+
+        [Fact]
+        public void FlowAnalysis_FromAClickedOutflow_MarksEverySegmentDownOrUpItsDrawnDirection()
+        {
+            NewModel("Flow");
+            ImportReaches(this, WriteY());
+            frmReachFlowAnalysis form = OpenFlowAnalysis();
+            App.ClickMap(504500, 602500);
+            Assert.Equal(new object[] { "outflow" }, Rows("SELECT Status FROM ReachEndPoints WHERE SEG_ID = (SELECT SEG_ID FROM Reaches WHERE ToY = 602500)").Single());
+            Click(form, "btnProcess");
+            // A and C run to the outflow as drawn (D); B was drawn from the junction away (U)
+            Assert.Equal("502500 604500>503500 604500=D 503500 604500>504500 604500=D 504500 603500>504500 602500=D 504500 604500>504500 603500=D 504500 604500>504500 605500=U", Flow());
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void FlowAnalysis_AClickUntags_AnUnreachedBranchStops_OutflowsAtBothEndsSplitABranch()
+        {
+            NewModel("Ends");
+            ImportReaches(this, WriteShapes(Path.Combine(Folder, "two.shp"), true, new[] { "NAME" },
+                new object[] { "L1", new double[] { 502500, 605500, 505500, 605500 } },
+                new object[] { "L2", new double[] { 502500, 603500, 504500, 603500 } }));
+            frmReachFlowAnalysis form = OpenFlowAnalysis();
+            string status = "SELECT e.Status FROM ReachEndPoints e JOIN Reaches r ON r.SEG_ID = e.SEG_ID WHERE r.FromX = 502500 AND r.FromY = 605500";
+            App.ClickMap(505500, 605500);
+            App.ClickMap(502500, 605500);
+            App.ClickMap(502500, 605500);
+            Assert.Equal(DBNull.Value, Rows(status).Single()[0]);
+            App.ClickMap(502500, 605500);
+            Assert.Equal("outflow", Rows(status).Single()[0]);
+
+            int asked = 0;
+            On("Isolated Branches", f => { asked++; f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick(); });
+            Click(form, "btnProcess");
+            Assert.Equal(1, asked);
+            Assert.All(Rows("SELECT UpOrDown FROM Reaches"), r => Assert.Equal(DBNull.Value, r[0]));
+
+            App.ClickMap(502500, 603500);
+            Click(form, "btnProcess");
+            // L1 drains to both ends: its first two segments up (to its start), the last down; L2 drains to its start
+            Assert.Equal("502500 603500>503500 603500=U 502500 605500>503500 605500=U 503500 603500>504500 603500=U 503500 605500>504500 605500=U 504500 605500>505500 605500=D", Flow());
+            Assert.Equal(1, asked);
+            AssertNoMessages();
+        }
+
         #endregion
     }
 }
