@@ -220,15 +220,10 @@ namespace WashGUI.Tests
             Answer(this, Choose("Level 3"), Choose("LUCODE"));
             App.Click("WashGUI_ArcMap10_LandUsesCmd");
 
-            foreach (var level in new[] { "LULEVEL1", "LULEVEL2", "LULEVEL3" })
-                Assert.Equal(4, Grid(level).Count(c => c.Key.EndsWith("-1")));
-            string expected = "{0}-1={1} {0}-2={1} {0}-3={2} {0}-4={3}";
-            for (int row = 1; row <= 4; row++)
-            {
-                Assert.Equal(string.Format(expected, row, 300, 200, 500), string.Join(" ", Grid("LULEVEL1").Where(c => c.Key.StartsWith(row + "-")).OrderBy(c => c.Key).Select(c => c.Key + "=" + c.Value)));
-                Assert.Equal(string.Format(expected, row, 350, 210, 500), string.Join(" ", Grid("LULEVEL2").Where(c => c.Key.StartsWith(row + "-")).OrderBy(c => c.Key).Select(c => c.Key + "=" + c.Value)));
-                Assert.Equal(string.Format(expected, row, 350, 214, 500), string.Join(" ", Grid("LULEVEL3").Where(c => c.Key.StartsWith(row + "-")).OrderBy(c => c.Key).Select(c => c.Key + "=" + c.Value)));
-            }
+            Func<string, string> everyRow = cells => string.Join(" ", Enumerable.Range(1, 4).Select(row => string.Format(cells, row)));
+            Assert.Equal(everyRow("{0}-1=300 {0}-2=300 {0}-3=200 {0}-4=500"), Cells("LULEVEL1"));
+            Assert.Equal(everyRow("{0}-1=350 {0}-2=350 {0}-3=210 {0}-4=500"), Cells("LULEVEL2"));
+            Assert.Equal(everyRow("{0}-1=350 {0}-2=350 {0}-3=214 {0}-4=500"), Cells("LULEVEL3"));
             Assert.Contains("<LULEVEL3>LUCODE</LULEVEL3>", File.ReadAllText(Path.Combine(Folder, "Model", "LandUse.cid")));
             AssertNoMessages();
         }
