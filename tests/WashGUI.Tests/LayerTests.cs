@@ -421,15 +421,6 @@ namespace WashGUI.Tests
             return string.Join(" ", Rows("SELECT FromX, FromY, ToX, ToY, UpOrDown FROM Reaches").Select(r => string.Format("{0} {1}>{2} {3}={4}", r)).OrderBy(x => x));
         }
 
-        public override void Dispose()
-        {
-            // closed, not only disposed, so that it lets go of the drawing tool and its singleton
-            var form = OpenForm<frmReachFlowAnalysis>();
-            if (form != null)
-                form.Close();
-            base.Dispose();
-        }
-
         [Fact]
         public void FlowAnalysis_FromAClickedOutflow_MarksEverySegmentDownOrUpItsDrawnDirection()
         {
