@@ -1024,9 +1024,7 @@ namespace WashGUI_ArcMap10
                             sw.Write(FormatField(row, "HT_DEC") + ", ");
                         }
 
-                        // The weir line ends with ", " after COEF, unlike the other structure
-                        // files.
-                        sw.WriteLine(FormatField(row, "COEF") + ", ");
+                        sw.WriteLine(FormatField(row, "COEF"));
                     }
                     Util.ReleaseComObject(fc);
                     row = c.NextRow();
@@ -1126,16 +1124,16 @@ namespace WashGUI_ArcMap10
                     outName = FormatField(row, nameIdx);
                     // A repeated name gets the lowest unused "_n" suffix. For example, "Flow",
                     // "Flow" and "Flow" become "Flow", "Flow_1" and "Flow_2". The name is taken
-                    // from FormatField, so it still carries its quotes and the suffix lands after
-                    // the closing quote.
+                    // from FormatField, so it still carries its quotes and the suffix goes in
+                    // before the closing quote.
                     if (outputNames.Contains(outName))
                     {
                         nameIdx1 = 1;
-                        while (outputNames.Contains(outName + "_" + nameIdx1.ToString()))
+                        while (outputNames.Contains(outName.Insert(outName.Length - 1, "_" + nameIdx1.ToString())))
                         {
                             nameIdx1 = nameIdx1 + 1;
                         }
-                        outName = outName + "_" + nameIdx1.ToString();
+                        outName = outName.Insert(outName.Length - 1, "_" + nameIdx1.ToString());
                     }
                     outputNames.Add(outName);
                     sw.WriteLine(FormatRowCol(row, idIdx) + ", " + outName + ", " + FormatField(row, optIdx));
@@ -1155,11 +1153,11 @@ namespace WashGUI_ArcMap10
                     if (outputNames.Contains(outName))
                     {
                         nameIdx1 = 1;
-                        while (outputNames.Contains(outName + "_" + nameIdx1.ToString()))
+                        while (outputNames.Contains(outName.Insert(outName.Length - 1, "_" + nameIdx1.ToString())))
                         {
                             nameIdx1 = nameIdx1 + 1;
                         }
-                        outName = outName + "_" + nameIdx1.ToString();
+                        outName = outName.Insert(outName.Length - 1, "_" + nameIdx1.ToString());
                     }
                     outputNames.Add(outName);
                     sw.WriteLine(row.get_Value(idIdx).ToString() + ", " + outName + ", " + FormatField(row, optIdx));
@@ -1179,11 +1177,11 @@ namespace WashGUI_ArcMap10
                     if (outputNames.Contains(outName))
                     {
                         nameIdx1 = 1;
-                        while (outputNames.Contains(outName + "_" + nameIdx1.ToString()))
+                        while (outputNames.Contains(outName.Insert(outName.Length - 1, "_" + nameIdx1.ToString())))
                         {
                             nameIdx1 = nameIdx1 + 1;
                         }
-                        outName = outName + "_" + nameIdx1.ToString();
+                        outName = outName.Insert(outName.Length - 1, "_" + nameIdx1.ToString());
                     }
                     outputNames.Add(outName);
                     sw.WriteLine(row.get_Value(idIdx).ToString() + ", " + outName + ", " + FormatField(row, optIdx));

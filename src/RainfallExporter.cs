@@ -23,9 +23,9 @@ namespace WashGUI_ArcMap10
         {
             try
             {
-                if (File.Exists(path))
+                if (File.Exists(path + "\\Rainfall.csv"))
                 {
-                    File.Delete(path);
+                    File.Delete(path + "\\Rainfall.csv");
                 }
 
                 // Option 0 builds the files from GridIO and NexRad data around the split year; any
@@ -63,8 +63,7 @@ namespace WashGUI_ArcMap10
                 }
                 else
                 {
-                    // File.Copy throws if Rainfall.csv already exists in the folder; the catch
-                    // below logs the error and rethrows it.
+                    // An old Rainfall.csv in the folder was deleted above, so File.Copy can write it.
                     File.Copy(WashGUI.ActiveModel.RainfallFilePath, path + "\\Rainfall.csv");
                     StreamWriter sw;
                     sw = new StreamWriter(path + "\\RFmap_index.csv");
@@ -92,7 +91,7 @@ namespace WashGUI_ArcMap10
         }
 
         /// <summary>
-        /// Writes NexRad rows hour by hour from fromDate up to and including toDate. In dual mode
+        /// Writes NexRad rows hour by hour from fromDate up to but not including toDate. In dual mode
         /// it appends to an existing Rainfall.csv and leaves RFmap_index.csv unchanged.
         /// </summary>
         private static void ExportNexRad(DateTime fromDate, DateTime toDate, string path, bool dualmode)
@@ -216,9 +215,8 @@ namespace WashGUI_ArcMap10
 
                 Dictionary<int, double> TheseValues = new Dictionary<int, double>();
                 double SummedValue;
-                // toDate is inclusive, so in single mode, with EndDate + 1 day as toDate, midnight
-                // of the day after EndDate is also written.
-                for (DateTime curDate = fromDate; curDate <= toDate; curDate = curDate.AddHours(1))
+                // toDate is exclusive: with EndDate + 1 day as toDate, the last row is 23:00 of EndDate.
+                for (DateTime curDate = fromDate; curDate < toDate; curDate = curDate.AddHours(1))
                 {
                     TheseValues.Clear();
                     // Key 0 gives 0 rainfall for columns that have no pixel.
@@ -446,13 +444,19 @@ namespace WashGUI_ArcMap10
                         Trace.WriteLine(e.StackTrace);
                         Trace.Flush();
                         Readers.Add(null);
-                        // The catch can run after currentLines already received this row's entry,
-                        // so it either replaces that entry or adds one to keep the indexes
+                        // The catch can run after the lists already received this row's entries,
+                        // so it either replaces those entries or adds them to keep the indexes
                         // aligned.
                         if (i < currentLines.Count)
                             currentLines[i] = "";
                         else
                             currentLines.Add("");
+                        if (i < currentDates.Count)
+                            currentDates[i] = DateTime.MaxValue;
+                        else
+                            currentDates.Add(DateTime.MaxValue);
+                        if (i == yearOffsets.Count)
+                            yearOffsets.Add(0);
                     }
                 }
 
@@ -598,7 +602,8 @@ namespace WashGUI_ArcMap10
                 sw.Close();
 
                 for (int i = 0; i < Readers.Count; i++)
-                    Readers[i].Close();
+                    if (Readers[i] != null)
+                        Readers[i].Close();
 
                 sw = new StreamWriter(path + "\\RFmap_index.csv");
                 sw.WriteLine(IDList.Count.ToString());

@@ -122,6 +122,7 @@ namespace WashGUI_ArcMap10
               if (hasFeatureIndex >= 0)
               {
                 aCell.GridCellShape.set_Value(hasFeatureIndex, "Y");
+                aCell.GridCellShape.Store();
               }
 
               // Store intesected areas for the features that intesect in the grid cell
@@ -277,12 +278,12 @@ namespace WashGUI_ArcMap10
                 string keyName = aFields.GetKey(0);
                 // A land-use code outside 100–999 is scaled to three digits by its digit count.
                 // For example, 35 has 2 digits and becomes 35 × 10^(3−2) = 350. A four-digit code
-                // gives 10^−1, so 3297 becomes 329.7, which Convert.ToInt32 rounds to 330.
+                // gives 10^−1, so 3297 becomes 329.7, which the cast cuts to 329.
                 int aLandUse = Convert.ToInt32(fvaAreaCollection.GetGreatestValue(keyName));
                 if (aLandUse < 100 || aLandUse > 999)
                 {
                   int aLength = Convert.ToString(aLandUse).Length;
-                  aLandUse = Convert.ToInt32(aLandUse * Math.Pow(10, (3 - aLength)));
+                  aLandUse = (int)(aLandUse * Math.Pow(10, (3 - aLength)));
                 }
 
                     // Integer division truncates, so 329 gives LULEVEL1 = 300, LULEVEL2 = 320 and
@@ -333,7 +334,7 @@ namespace WashGUI_ArcMap10
               if (hasFeatureIndex > 0)
               {
                 // When no feature intersects the cell, the Has flag is set to 'N' and the cell is
-                // stored right away. On the intersecting path, 'Y' is only set in memory.
+                // stored right away, as 'Y' is on the intersecting path.
                 aCell.GridCellShape.set_Value(hasFeatureIndex, "N");
                 aCell.GridCellShape.Store();
 

@@ -373,9 +373,11 @@ namespace WashGUI_ArcMap10
 
                 IRowBuffer rowbuffer = table.CreateRowBuffer();
                 rowbuffer.set_Value(table.FindField(fieldName), value);
-                // Only the stored table changes here. Cells already loaded into memory keep their
-                // old values.
                 table.UpdateSearchedRows(null, rowbuffer);
+                // Cells already loaded into memory get the value too, or their next Store would
+                // write the old one back.
+                foreach (WashGridCell cell in Cells)
+                    cell.GridCellShape.set_Value(cell.GridCellShape.Fields.FindField(fieldName), value);
             }
             catch(Exception exc)
             {

@@ -173,9 +173,11 @@ namespace WashGUI_ArcMap10.Forms
                 }
                 else
                 {
-                    // Radio buttons are only set, never cleared, for unknown option codes. A
-                    // button checked for the previous segment can therefore remain checked.
+                    // Radio buttons are cleared first, so a blank or unknown option code leaves
+                    // none checked instead of the previous segment's choice.
                     string s = TransportRow.get_Value(table.FindField("TideOpt")).ToString();
+                    optTideConstant.Checked = false;
+                    optTideFilename.Checked = false;
                     if (s == "C")
                     {
                         optTideConstant.Checked = true;
@@ -198,6 +200,8 @@ namespace WashGUI_ArcMap10.Forms
                     }
 
                     s = TransportRow.get_Value(table.FindField("TransOpt")).ToString();
+                    optTransConstant.Checked = false;
+                    optTransFilename.Checked = false;
                     if (s == "C")
                     {
                         optTransConstant.Checked = true;

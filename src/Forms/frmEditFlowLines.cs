@@ -282,11 +282,11 @@ namespace WashGUI_ArcMap10.Forms
                         }
                         else if (cellCol > col)
                         {
-                            f.set_Value(f.Fields.FindField("Aspect"), 135);
+                            f.set_Value(f.Fields.FindField("Aspect"), 225);
                         }
                         else if (cellCol < col)
                         {
-                            f.set_Value(f.Fields.FindField("Aspect"), 225);
+                            f.set_Value(f.Fields.FindField("Aspect"), 135);
                         }
                     }
 

@@ -177,9 +177,9 @@ namespace WashGUI_ArcMap10.Forms
 						outflowPoint = fCur.NextFeature();
 					}
 
-					// Breadth-first walk outward from the outflow branches. A branch's lengths may
-					// drop on later visits, but it is enqueued only the first time, so later
-					// reductions do not flow on to the branches upstream of it.
+					// Breadth-first walk outward from the outflow branches. A branch whose MaxLength
+					// drops on a later visit is enqueued again, so the shorter distance flows on
+					// to the branches upstream of it.
 					while (branchesToProcess.Count > 0)
 					{
 						BranchProcess currentBranch = branchesToProcess.Dequeue();
@@ -191,6 +191,7 @@ namespace WashGUI_ArcMap10.Forms
 							if (int.TryParse(branchRow.get_Value(bct.FindField("BRANCH_ID")).ToString(), out branchID))
 							{
 								BranchProcess branch = allBranches[branchID];
+								double before = branch.MaxLength;
 								qf.WhereClause = "BRANCH_ID = " + branchID;
 								Util.ReleaseComObject(allFeatures);
 								allFeatures = reachTable.Search(qf, false);
@@ -224,6 +225,8 @@ namespace WashGUI_ArcMap10.Forms
 									f.Message = "Preprocessed " + branchesProcessed.Count + " out of " + allBranches.Count + " branches.";
 									f.Position = branchesProcessed.Count;
 								}
+								else if (branch.MaxLength < before)
+									branchesToProcess.Enqueue(branch);
 							}
 
 							if (f.isCanceled)

@@ -371,8 +371,8 @@ namespace WashGUI_ArcMap10.Forms
         {
             try
             {
-                // Columns below index 4 are never written back.
-                if (e.ColumnIndex < 4 || blnIgnoreUpdate)
+                // The key column (column 0) is never written back.
+                if (e.ColumnIndex < 1 || blnIgnoreUpdate)
                 {
                     return;
                 }

@@ -259,7 +259,7 @@ namespace WashGUI_ArcMap10.Forms
                         {
                             object connID = featConnection2.get_Value(featConnection2.Fields.FindField("CONNECTION_TYPE_ID"));
                             // A connection with no type ID cannot be opened for editing.
-                            if (connID == null)
+                            if (connID == null || connID == DBNull.Value)
                                 return;
                             int cID = Convert.ToInt32(connID);
                             // The accepted values 1 to 6 are exactly the CONNECTION_TYPE_ID values

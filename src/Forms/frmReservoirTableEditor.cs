@@ -298,7 +298,7 @@ namespace WashGUI_ArcMap10.Forms
             {
                 // The same flag stops values written back by the Update button from being stored a
                 // second time from here.
-                if (e.ColumnIndex < 4 || blnIgnoreUpdate)
+                if (e.ColumnIndex < 1 || blnIgnoreUpdate)
                 {
                     return;
                 }

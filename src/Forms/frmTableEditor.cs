@@ -984,9 +984,8 @@ namespace WashGUI_ArcMap10.Forms
         {
             try
             {
-                // The first four grid columns are never written back. The key column is column 0,
-                // so the next three are the first active fields.
-                if (e.ColumnIndex < 4 || blnIgnoreUpdate)
+                // The key column (column 0) is never written back.
+                if (e.ColumnIndex < 1 || blnIgnoreUpdate)
                     return;
 
                 int valueIndex = CellDataTable.FindField(GridView.Columns[e.ColumnIndex].Name);

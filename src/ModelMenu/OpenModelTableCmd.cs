@@ -427,7 +427,7 @@ namespace WashGUI_ArcMap10.ModelMenu
                     fieldNames.Add("BOD Settling Velocity", "VS5");
                     fieldNames.Add("Deoxygenation Rate", "KD");
                     fieldNames.Add("Deoxy Rate Temperature Coefficient ", "THETAD");
-                    fieldNames.Add("Half-Saturation Constant- Oxygen", "KBOD");
+                    fieldNames.Add("Half-Saturation Constant- Oxygen (BOD)", "KBOD");
                     fieldNames.Add("Sediment Oxygen Demand", "SOD");
                     fieldNames.Add("SOD Temperature Coefficient ", "THETA2");
                     fieldNames.Add("Reaeration Rate", "K2");

@@ -89,7 +89,7 @@ namespace WashGUI_ArcMap10.ModelMenu
                     Fields.Add("BOD Settling Velocity", "VS5");
                     Fields.Add("Deoxygenation Rate", "KD");
                     Fields.Add("Deoxy Rate Temperature Coefficient ", "THETAD");
-                    Fields.Add("Half-Saturation Constant- Oxygen", "KBOD");
+                    Fields.Add("Half-Saturation Constant- Oxygen (BOD)", "KBOD");
                     Fields.Add("Sediment Oxygen Demand", "SOD");
                     Fields.Add("SOD Temperature Coefficient ", "THETA2");
                     Fields.Add("Reaeration Rate", "K2");
