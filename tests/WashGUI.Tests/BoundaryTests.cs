@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Geodatabase;
+using Mono.Data.Sqlite;
+using WashGUI_ArcMap10;
+using WashGUI_ArcMap10.Forms;
+using Xunit;
+
+namespace WashGUI.Tests
+{
+    /// <summary>Jobs 16-24: rainfall, evaporation/solar radiation/temperature, point sources, downstream transport,
+    /// output control, output polygons, time summary, transport option, export.</summary>
+    public class BoundaryTests : ModelTest
+    {
+        /// <summary>Rows of a query on the model's WashModel.mdb, read from disk.</summary>
+        public List<object[]> Query(string sql)
+        {
+            var rows = new List<object[]>();
+            using (var db = new SqliteConnection("Data Source=" + Path.Combine(Folder, "Model", "Core", "WashModel.mdb")))
+            {
+                db.Open();
+                using (SqliteCommand cmd = db.CreateCommand())
+                {
+                    cmd.CommandText = sql;
+                    using (SqliteDataReader r = cmd.ExecuteReader())
+                        while (r.Read())
+                        {
+                            var row = new object[r.FieldCount];
+                            r.GetValues(row);
+                            rows.Add(row);
+                        }
+                }
+            }
+            return rows;
+        }
+
+        private static T Control<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Boundary > Rainfall: the form filled (option 0 folder or 1 file), OK.</summary>
+        private static frmRainfallSettings Rainfall(DateTime start, DateTime end, int option, string path, int splitYear = 2002)
+        {
+            App.Click("WashGUI_ArcMap10_RainfallCmd");
+            var form = OpenForm<frmRainfallSettings>();
+            Control<DateTimePicker>(form, "dpStartDate").Value = start;
+            Control<DateTimePicker>(form, "dpEndDate").Value = end;
+            Control<ComboBox>(form, "ddlRainfallOption").SelectedIndex = option;
+            Control<ComboBox>(form, "ddlSplitYear").SelectedIndex = splitYear - 2000;
+            Set(form, "txtPath", path);
+            Click(form, "btnOK");
+            return form;
+        }
+
+        private static string[] GridValues(WashModel model, params string[] fields)
+        {
+            return model.TheWashGrid.Cells.Cast<WashGridCell>().OrderBy(c => (string)c.GetValue("Row_Col"))
+                .Select(c => c.GetValue("Row_Col") + ":" + string.Join(",", fields.Select(f => c.GetValue(f)))).ToArray();
+        }
+
+        [Fact]
+        public void Rainfall_SetsDatesAndGivesEachCellTheIdsOfItsDominantRainfallPixel()
+        {
+            // cells of 1000 ft from x 502600, y 606600 down; the seed pixels are 2500 ft from x 500000, y 610000 down
+            WashModel model = NewModel("Rain", 1000, WritePolygons(Path.Combine(Folder, "b.shp"), Square(502600, 602600, 4000)));
+            Form form = Rainfall(new DateTime(2001, 6, 1), new DateTime(2003, 5, 31), 0, Folder, 2003);
+
+            Assert.True(form.IsDisposed);
+            Assert.Equal(new DateTime(2001, 6, 1), model.StartDate);
+            string cid = File.ReadAllText(Path.Combine(Folder, "Model", "Rain.cid"));
+            Assert.Contains("<RainfallSplitYear>2003</RainfallSplitYear>", cid);
+            Assert.Contains("<EndDate>" + new DateTime(2003, 5, 31).ToShortDateString() + "</EndDate>", cid);
+            Assert.Equal(new object[] { new DateTime(2001, 6, 1), new DateTime(2003, 5, 31) }, Query("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
+            var expected = new List<string>();
+            for (int r = 1; r <= 4; r++)
+                for (int c = 1; c <= 4; c++)
+                    expected.Add(r + "-" + c + ":" + (r < 3 ? (c < 3 ? "189041,202,6" : "189042,203,7") : (c < 3 ? "188041,302,10" : "188042,303,11")));
+            Assert.Equal(expected, GridValues(model, "NexRad_ID", "GridIO_ID", "Mix_RF_ID"));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void Rainfall_CellsOutsideTheRainfallGridFailTheLink_AFileNeedsNoLink_EndBeforeStartIsRefused()
+        {
+            WashModel model = NewModel("RainOut", 1000, WritePolygons(Path.Combine(Folder, "b.shp"), Square(508000, 603000, 3000)));
+            Form form = Rainfall(new DateTime(2001, 1, 1), new DateTime(2001, 1, 1), 1, Folder);
+            Assert.False(form.IsDisposed);
+            Assert.Equal(DateTime.MinValue, model.StartDate);
+            form.Close();
+
+            form = Rainfall(new DateTime(2001, 1, 1), new DateTime(2001, 2, 1), 0, Folder);
+            Assert.False(form.IsDisposed);
+            Assert.False(model.Layers.Contains(WashLayerType.Rainfall));
+            Assert.DoesNotContain("Rainfall_Grid", File.ReadAllText(Path.Combine(Folder, "Model", "RainOut.cid")));
+            form.Close();
+
+            string file = Path.Combine(Folder, "rain.txt");
+            form = Rainfall(new DateTime(2001, 1, 1), new DateTime(2001, 2, 1), 1, file);
+            Assert.True(form.IsDisposed);
+            Assert.Equal(1, model.RainfallOption);
+            Assert.Equal(file, model.RainfallFilePath);
+            Assert.Contains("<RainfallFilePath>" + file + "</RainfallFilePath>", File.ReadAllText(Path.Combine(Folder, "Model", "RainOut.cid")));
+            Assert.False(model.Layers.Contains(WashLayerType.Rainfall));
+            Assert.Equal(new[]
+            {
+                ": The start date needs to be before the end date.",
+                "Failed to set IDs for all cells: Found 3 cells where the NexRad or GridIO IDs are not set.\nPlease try again."
+            }, Messages);
+        }
+
+        [Fact]
+        public void DataFiles_EvaporationSolarRadiationTemperature_StoreTheirPathsOnOk()
+        {
+            NewModel("Files");
+            var shown = new List<string>();
+            string answer = null;
+            bool ok = true;
+            On<frmFileDialog>(f =>
+            {
+                shown.Add(f.Text + "=" + f.FileName);
+                f.FileName = answer;
+                Click(f, ok ? "btnOK" : "btnCancel");
+            });
+            answer = Path.Combine(Folder, "evap.txt");
+            App.Click("WashGUI_ArcMap10_EvaporationCmd");
+            answer = Path.Combine(Folder, "solar.txt");
+            App.Click("WashGUI_ArcMap10_SolarRadiationCmd");
+            answer = Path.Combine(Folder, "temp.txt");
+            App.Click("WashGUI_ArcMap10_TemperatureCmd");
+            ok = false;
+            answer = Path.Combine(Folder, "other.txt");
+            App.Click("WashGUI_ArcMap10_EvaporationCmd");
+
+            Assert.Equal(new[] { "Evaporation=", "Solar Radiation=", "Surface Water Temperature=", "Evaporation=" + Path.Combine(Folder, "evap.txt") }, shown);
+            Assert.Equal(new object[] { Path.Combine(Folder, "evap.txt"), Path.Combine(Folder, "solar.txt"), Path.Combine(Folder, "temp.txt") },
+                Query("SELECT Evaporation_File, SolarRadiation_File, Temperature_File FROM ModelWide_Parameters").Single());
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void TransportOption_StoresTheChoice_AndOffersItAgain()
+        {
+            NewModel("Trans");
+            var offered = new List<int>();
+            int choice = 3;
+            On<frmListDialog>(f =>
+            {
+                offered.Add(f.ddlField.SelectedIndex);
+                f.ddlField.SelectedIndex = choice;
+                Click(f, "btnOK");
+            });
+            App.Click("WashGUI_ArcMap10_TransportOptionCmd");
+            Assert.Equal("Advanced: Multiple Layers", Query("SELECT TransportOption FROM ModelWide_Parameters").Single()[0]);
+            choice = 0;
+            App.Click("WashGUI_ArcMap10_TransportOptionCmd");
+            Assert.Equal("None", Query("SELECT TransportOption FROM ModelWide_Parameters").Single()[0]);
+            App.Click("WashGUI_ArcMap10_TransportOptionCmd");
+            Assert.Equal(new[] { 0, 3, 0 }, offered);
+            AssertNoMessages();
+        }
+
+        /// <summary>Writes a time series: a header, then "year month day hour value" lines from start, one per step.</summary>
+        public static string WriteSeries(string path, DateTime start, int count, TimeSpan step, params int[] skip)
+        {
+            var lines = new List<string> { "Year Month Day Hour Value" };
+            for (int i = 0; i < count; i++)
+                if (!skip.Contains(i))
+                {
+                    DateTime t = start + TimeSpan.FromTicks(step.Ticks * i);
+                    lines.Add(t.Year + " " + t.Month + " " + t.Day + " " + t.Hour + " " + (i % 5) * 0.5);
+                }
+            File.WriteAllLines(path, lines);
+            return path;
+        }
+
+        [Fact]
+        public void TimeSummary_ShowsTheRangeOfEachSeries_AndStoresTheDates()
+        {
+            WashModel model = NewModel("Summary");
+            string day = Path.Combine(Folder, "evap.txt");
+            WriteSeries(day, new DateTime(2001, 1, 1), 11, TimeSpan.FromDays(1), 3, 4);
+            string extra = WriteSeries(Path.Combine(Folder, "solar.txt"), new DateTime(2001, 1, 1), 5, TimeSpan.FromDays(1));
+            File.AppendAllText(extra, "2001 1 5 0 1\n2001 1 5 0 1\n");
+            string hourly = WriteSeries(Path.Combine(Folder, "rain.txt"), new DateTime(2002, 3, 1), 72, TimeSpan.FromHours(1));
+            ITable mw = Util.GetWashModelTable(WashTable.ModelWide_Parameters);
+            IRow row = mw.Search(null, false).NextRow();
+            row.set_Value(mw.FindField("Evaporation_File"), day);
+            row.set_Value(mw.FindField("SolarRadiation_File"), extra);
+            row.set_Value(mw.FindField("Temperature_File"), Path.Combine(Folder, "none.txt"));
+            row.Store();
+            ITable ps = Util.GetWashModelTable(WashTable.PointSource);
+            row = ps.CreateRow();
+            row.set_Value(ps.FindField("Feature_Type"), "Grid");
+            row.set_Value(ps.FindField("Feature_ID"), "2-3");
+            row.set_Value(ps.FindField("FileName"), day);
+            row.Store();
+            ITable tr = Util.GetWashModelTable(WashTable.Transport);
+            row = tr.CreateRow();
+            row.set_Value(tr.FindField("SEG_ID"), 7);
+            row.set_Value(tr.FindField("TideOpt"), "F");
+            row.set_Value(tr.FindField("Tide_Filename"), hourly);
+            row.Store();
+            model.RainfallOption = 1;
+            model.RainfallFilePath = hourly;
+
+            string summary = null;
+            On<frmTimeSummary>(f =>
+            {
+                summary = Control<TextBox>(f, "txtSummary").Text;
+                Control<DateTimePicker>(f, "dpStartDate").Value = new DateTime(2002, 3, 1);
+                Control<DateTimePicker>(f, "dpEndDate").Value = new DateTime(2002, 3, 1);
+                Click(f, "btnOK");
+                Control<DateTimePicker>(f, "dpEndDate").Value = new DateTime(2002, 3, 3);
+                Click(f, "btnOK");
+            });
+            App.Click("WashGUI_ArcMap10_TimeSummaryCmd");
+
+            Func<DateTime, string> d = t => t.ToShortDateString();
+            string days = d(new DateTime(2001, 1, 1)) + " - " + d(new DateTime(2001, 1, 11));
+            string hours = d(new DateTime(2002, 3, 1)) + " - " + d(new DateTime(2002, 3, 3));
+            Assert.Equal(new[]
+            {
+                "Rainfall Split Year: 2002",
+                "Rainfall Option: Single Rainfall File",
+                "Rainfall Path: " + hourly + " " + hours,
+                "Evaporation File: " + day + " " + days + " (file is missing 2 days)",
+                "Solar Radiation File: " + extra + " " + d(new DateTime(2001, 1, 1)) + " - " + d(new DateTime(2001, 1, 5)) + " (file has 2 extra days)",
+                "Temperature File: " + Path.Combine(Folder, "none.txt") + " File Not Found",
+                "Grid Point Source: 2-3 - " + day + " " + days + " (file is missing 2 days)",
+                "Reach Segment: 7 - Tide: " + hourly + " " + hours,
+                ""
+            }, summary.Split('\n').Select(l => l.TrimEnd('\r')));
+            Assert.Equal(new[] { ": The start date needs to be before the end date." }, Messages);
+            Assert.Equal(new DateTime(2002, 3, 3), model.EndDate);
+            Assert.Contains("<StartDate>" + d(new DateTime(2002, 3, 1)) + "</StartDate>", File.ReadAllText(Path.Combine(Folder, "Model", "Summary.cid")));
+            Assert.Equal(new object[] { new DateTime(2002, 3, 1), new DateTime(2002, 3, 3) }, Query("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
+        }
+    }
+}
