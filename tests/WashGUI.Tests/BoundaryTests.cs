@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
 using Mono.Data.Sqlite;
 using WashGUI_ArcMap10;
 using WashGUI_ArcMap10.Forms;
@@ -35,6 +37,14 @@ namespace WashGUI.Tests
                 }
             }
             return rows;
+        }
+
+        /// <summary>Closes the forms still open, so that a drawing form gives up the drawing tool (disposing does not).</summary>
+        public override void Dispose()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != App.MainWindow).ToList())
+                form.Close();
+            base.Dispose();
         }
 
         private static T Control<T>(Form form, string name) where T : Control
@@ -238,6 +248,118 @@ namespace WashGUI.Tests
             Assert.Equal(new DateTime(2002, 3, 3), model.EndDate);
             Assert.Contains("<StartDate>" + d(new DateTime(2002, 3, 1)) + "</StartDate>", File.ReadAllText(Path.Combine(Folder, "Model", "Summary.cid")));
             Assert.Equal(new object[] { new DateTime(2002, 3, 1), new DateTime(2002, 3, 3) }, Query("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
+        }
+
+        /// <summary>
+        /// Layers > Reaches as a user does it: a polyline shapefile of these lines (x0, y0, x1, y1, ...) written in the
+        /// test's folder and chosen, no filter, this segment length. Segments are numbered along each line in turn.
+        /// </summary>
+        public static void ImportReaches(ModelTest test, double segmentLength, params double[][] lines)
+        {
+            ISpatialReference sr = Util.DefaultSpatialReference;
+            IFieldsEdit fields = new FieldsClass();
+            fields.AddField(new FieldClass { Name = "Shape", Type = esriFieldType.esriFieldTypeGeometry, GeometryDef = new GeometryDefClass { GeometryType = esriGeometryType.esriGeometryPolyline, SpatialReference = sr } });
+            fields.AddField(new FieldClass { Name = "Name", Type = esriFieldType.esriFieldTypeString, Length = 20 });
+            var ws = (IFeatureWorkspace)new ShapefileWorkspaceFactoryClass().OpenFromFile(test.Folder, 0);
+            IFeatureClass fc = ws.CreateFeatureClass("reaches.shp", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
+            foreach (double[] line in lines)
+            {
+                IPointCollection pc = new PolylineClass();
+                object missing = Type.Missing;
+                for (int i = 0; i < line.Length; i += 2)
+                    pc.AddPoint(new PointClass { X = line[i], Y = line[i + 1] }, ref missing, ref missing);
+                ((IGeometry)pc).SpatialReference = sr;
+                IFeature feature = fc.CreateFeature();
+                feature.Shape = (IGeometry)pc;
+                feature.Store();
+            }
+            test.On("Add Data", f => { Set(f, "txtPath", Path.Combine(test.Folder, "reaches.shp")); Click(f, "btnOK"); });
+            test.On<frmListDialog>(f => Click(f, "btnCancel"));
+            test.On<frmInputDialog>(f => { f.txtInput.Text = segmentLength.ToString(); Click(f, "btnOK"); });
+            test.On("Water Symbology needs to be updated", f => ((Button)f.AcceptButton).PerformClick());
+            App.Click("WashGUI_ArcMap10_ReachesCmd");
+            Assert.True(WashGUI_ArcMap10.WashGUI.ActiveModel.Layers.Contains(WashLayerType.Reaches));
+        }
+
+        [Fact]
+        public void PointSources_ACellClickedOnTheMap_IsAddedUpdatedAndDeleted()
+        {
+            NewModel("Points");
+            string file1 = WriteSeries(Path.Combine(Folder, "ps1.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
+            string file2 = WriteSeries(Path.Combine(Folder, "ps2.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
+            App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
+            var form = OpenForm<frmPointSource>();
+            var ids = Control<ComboBox>(form, "ddlFeatureID");
+            var grid = Control<DataGridView>(form, "gvSources");
+            Control<ComboBox>(form, "ddlFeatureType").SelectedIndex = 0;
+            Control<CheckBox>(form, "cbSelectTool").Checked = true;
+            App.ClickMap(503500, 604500);
+            Assert.Equal("2-2", ids.SelectedItem);
+            Assert.False(Control<CheckBox>(form, "cbSelectTool").Checked);
+            Set(form, "txtName", file1);
+            Click(form, "btnOK");
+            Assert.Equal(new[] { new object[] { "Grid", "2-2", file1 } }, Query("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
+
+            Click(form, "btnCancel"); // the new row came selected: leave it, then choose it
+            grid.Rows[0].Selected = true;
+            Assert.Equal(file1, Control<TextBox>(form, "txtName").Text);
+            ids.SelectedItem = "1-4";
+            Set(form, "txtName", file2);
+            Click(form, "btnOK");
+            Assert.Equal(new[] { new object[] { "Grid", "1-4", file2 } }, Query("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
+
+            grid.Rows[0].Selected = true;
+            Click(form, "btnDelete");
+            Assert.Empty(Query("SELECT * FROM PointSource"));
+            Assert.Equal(0, grid.Rows.Count);
+            AssertNoMessages();
+        }
+
+
+        [Fact]
+        public void PointSources_OnAReach_AddingItAgainReplacesTheFile_AMissingFileIsRefused()
+        {
+            NewModel("ReachPoints");
+            ImportReaches(this, 1000, new double[] { 502500, 605500, 505500, 605500 }, new double[] { 502500, 602500, 504500, 602500 });
+            string file1 = WriteSeries(Path.Combine(Folder, "ps1.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
+            string file2 = WriteSeries(Path.Combine(Folder, "ps2.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
+            App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
+            var form = OpenForm<frmPointSource>();
+            var ids = Control<ComboBox>(form, "ddlFeatureID");
+            Control<ComboBox>(form, "ddlFeatureType").SelectedIndex = 1;
+            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, ids.Items.Cast<string>().OrderBy(i => i));
+            Control<CheckBox>(form, "cbSelectTool").Checked = true;
+            App.ClickMap(504000, 602500);
+            Assert.Equal("2", ids.SelectedItem);
+            Set(form, "txtName", Path.Combine(Folder, "none.txt"));
+            Click(form, "btnOK");
+            Assert.Empty(Query("SELECT * FROM PointSource"));
+            Set(form, "txtName", file1);
+            Click(form, "btnOK");
+            Click(form, "btnCancel");
+
+            ids.SelectedItem = "2";
+            Set(form, "txtName", file2);
+            Click(form, "btnOK");
+            Assert.Equal(new[] { new object[] { "Reach", "2", file2 } }, Query("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
+            Assert.Equal(1, Control<DataGridView>(form, "gvSources").Rows.Count);
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void PointSources_ARowForAReachTheModelLacks_IsDeletedWhenChosen()
+        {
+            NewModel("Stale");
+            ITable ps = Util.GetWashModelTable(WashTable.PointSource);
+            IRow row = ps.CreateRow();
+            row.set_Value(ps.FindField("Feature_Type"), "Reach");
+            row.set_Value(ps.FindField("Feature_ID"), "3");
+            row.Store();
+            App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
+            // the form opens on its first row, which names a reach of a model without reaches
+            Assert.Equal(0, Control<DataGridView>(OpenForm<frmPointSource>(), "gvSources").Rows.Count);
+            Assert.Empty(Query("SELECT * FROM PointSource"));
+            AssertNoMessages();
         }
     }
 }
