@@ -361,5 +361,72 @@ namespace WashGUI.Tests
             Assert.Empty(Query("SELECT * FROM PointSource"));
             AssertNoMessages();
         }
+
+        /// <summary>Marks the end points of these segments as outflow points (what Flow Analysis does with map clicks).</summary>
+        private static void TagOutflow(params int[] segments)
+        {
+            IFeatureClass fc = WashGUI_ArcMap10.WashGUI.ActiveModel.Layers[WashLayerType.ReachEndPoints].FeatureClass;
+            IFeatureCursor cursor = fc.Search(null, false);
+            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                if (segments.Contains(Convert.ToInt32(f.get_Value(fc.FindField("SEG_ID")))))
+                {
+                    f.set_Value(fc.FindField("Status"), "outflow");
+                    f.Store();
+                }
+        }
+
+        private static readonly double[][] TwoRivers = { new double[] { 502500, 605500, 505500, 605500 }, new double[] { 502500, 602500, 504500, 602500 } };
+
+        [Fact]
+        public void DownstreamTransport_TideAndTransportConstantsOrFiles_PerOutflowSegment()
+        {
+            NewModel("Down");
+            ImportReaches(this, 1000, TwoRivers);
+            TagOutflow(2, 5);
+            On<frmListDialog>(f => { f.ddlField.SelectedIndex = 1; Click(f, "btnOK"); });
+            App.Click("WashGUI_ArcMap10_TransportOptionCmd");
+            On<frmBoundary_TransValues>(f =>
+            {
+                for (int i = 1; i <= 5; i++)
+                    Set(f, "txt_1_" + i, (i * 1.5).ToString());
+                Click(f, "btnOK");
+            });
+            string tide = WriteSeries(Path.Combine(Folder, "tide.txt"), new DateTime(2001, 1, 1), 24, TimeSpan.FromHours(1));
+            string trans = WriteSeries(Path.Combine(Folder, "trans.txt"), new DateTime(2001, 1, 1), 2, TimeSpan.FromDays(1));
+
+            App.Click("WashGUI_ArcMap10_DwnTransBndCondCmd");
+            var form = OpenForm<frmBoundary_DownTransBC>();
+            var segments = Control<ListBox>(form, "lstSegments");
+            Assert.Equal(new[] { 2, 5 }, segments.Items.Cast<object>().Select(Convert.ToInt32).OrderBy(i => i));
+            segments.SelectedItem = segments.Items.Cast<object>().First(i => Convert.ToInt32(i) == 2);
+            Set(form, "txtTideConstant", "0.75");
+            Control<RadioButton>(form, "optTideConstant").Checked = true;
+            Click(form, "btnTransValues");
+            segments.SelectedItem = segments.Items.Cast<object>().First(i => Convert.ToInt32(i) == 5);
+            Set(form, "txtTideFile", tide);
+            Control<RadioButton>(form, "optTideFilename").Checked = true;
+            Set(form, "txtTransFile", trans);
+            Control<RadioButton>(form, "optTransFilename").Checked = true;
+            Click(form, "btnOK");
+
+            Assert.True(form.IsDisposed);
+            Assert.Equal(new[]
+            {
+                new object[] { 2L, "C", 0.75, "", "C", 1.5, 3.0, 4.5, 6.0, 7.5, "" },
+                new object[] { 5L, "F", DBNull.Value, tide, "F", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, trans }
+            }, Query("SELECT SEG_ID, TideOpt, Tide_Constant, Tide_Filename, TransOpt, Transport_TSS, Transport_PartNitro, Transport_PartPhos, Transport_SolNitro, Transport_SolPhos, Transport_Filename FROM Transport ORDER BY SEG_ID"));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void DownstreamTransport_NeedsReaches_AndSaysSoWhenNoOutflowPointIsTagged()
+        {
+            NewModel("NoOutflow");
+            Assert.False(App.Update("WashGUI_ArcMap10_DwnTransBndCondCmd"));
+            ImportReaches(this, 1000, TwoRivers);
+            App.Click("WashGUI_ArcMap10_DwnTransBndCondCmd");
+            Assert.All(Application.OpenForms.OfType<frmBoundary_DownTransBC>(), f => Assert.True(f.IsDisposed));
+            Assert.Equal(new[] { ": There are no outflow points on the Reach network. Please go through the Reach Flow Analysis." }, Messages);
+        }
     }
 }
