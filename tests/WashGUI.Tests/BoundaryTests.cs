@@ -428,5 +428,68 @@ namespace WashGUI.Tests
             Assert.All(Application.OpenForms.OfType<frmBoundary_DownTransBC>(), f => Assert.True(f.IsDisposed));
             Assert.Equal(new[] { ": There are no outflow points on the Reach network. Please go through the Reach Flow Analysis." }, Messages);
         }
+
+        [Fact]
+        public void OutputControl_ACellFromTheMapAndASegmentFromTheList_AreAddedUpdatedAndDeleted()
+        {
+            NewModel("Outputs");
+            ImportReaches(this, 1000, TwoRivers);
+            App.Click("WashGUI_ArcMap10_OutputControlCmd");
+            var form = OpenForm<frmOutputControl>();
+            var type = Control<ComboBox>(form, "ddlFeatureType");
+            var ids = Control<ComboBox>(form, "ddlFeatureID");
+            var options = Control<ComboBox>(form, "ddlOptions");
+            var grid = Control<DataGridView>(form, "gvOutputs");
+            Assert.Equal(new[] { "Grid Cell", "Reach Segment" }, type.Items.Cast<string>());
+            Control<CheckBox>(form, "cbSelectTool").Checked = true;
+            App.ClickMap(503500, 602500);
+            Assert.Equal("4-2", ids.SelectedItem);
+            options.SelectedIndex = 1;
+            Set(form, "txtName", "Low");
+            Click(form, "btnOK");
+            Click(form, "btnCancel"); // the new row came selected: leave it
+            type.SelectedItem = "Reach Segment";
+            ids.SelectedItem = "4";
+            options.SelectedIndex = 2;
+            Set(form, "txtName", "Seg4");
+            Click(form, "btnOK");
+            const string rows = "SELECT Feature_Type, Feature_ID, Output_Option, Output_Name FROM OutputControl ORDER BY Feature_Type";
+            Assert.Equal(new[] { new object[] { "Grid_Cell", "4-2", 2L, "Low" }, new object[] { "Reach_Segment", "4", 3L, "Seg4" } }, Query(rows));
+
+            grid.Rows[1].Selected = true;
+            Assert.Equal("Seg4", Control<TextBox>(form, "txtName").Text);
+            ids.SelectedItem = "5";
+            options.SelectedIndex = 0;
+            Click(form, "btnOK");
+            grid.Rows[0].Selected = true;
+            Click(form, "btnDelete");
+            Assert.Equal(new[] { new object[] { "Reach_Segment", "5", 1L, "Seg4" } }, Query(rows));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void OutputControl_ARowForAFeatureTheModelLacksIsDeleted_ANameIsRequired()
+        {
+            NewModel("Stale");
+            ITable oc = Util.GetWashModelTable(WashTable.OutputControl);
+            IRow row = oc.CreateRow();
+            row.set_Value(oc.FindField("Feature_Type"), "Reach_Segment");
+            row.set_Value(oc.FindField("Feature_ID"), "3");
+            row.set_Value(oc.FindField("Output_Option"), 1);
+            row.Store();
+            App.Click("WashGUI_ArcMap10_OutputControlCmd");
+            // the form opens on its first row, which names a segment of a model without reaches
+            Assert.Empty(Query("SELECT * FROM OutputControl"));
+            Assert.Equal(new[] { ": Selected feature does not exist in the current model.\n This output control will be deleted." }, Messages);
+
+            var form = OpenForm<frmOutputControl>();
+            Control<ComboBox>(form, "ddlFeatureID").SelectedItem = "1-1";
+            Control<ComboBox>(form, "ddlOptions").SelectedIndex = 0;
+            Click(form, "btnOK");
+            Assert.Empty(Query("SELECT * FROM OutputControl"));
+            Set(form, "txtName", "Corner");
+            Click(form, "btnOK");
+            Assert.Equal(new[] { new object[] { "Grid_Cell", "1-1", 1L, "Corner" } }, Query("SELECT Feature_Type, Feature_ID, Output_Option, Output_Name FROM OutputControl"));
+        }
     }
 }
