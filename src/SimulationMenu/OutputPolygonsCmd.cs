@@ -28,6 +28,7 @@ namespace WashGUI_ArcMap10.SimulationMenu
     }
     protected override void OnUpdate()
     {
+      Enabled = WashGUI.IsModelActive;
     }
   }
 }

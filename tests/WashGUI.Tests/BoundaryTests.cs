@@ -491,5 +491,57 @@ namespace WashGUI.Tests
             Click(form, "btnOK");
             Assert.Equal(new[] { new object[] { "Grid_Cell", "1-1", 1L, "Corner" } }, Query("SELECT Feature_Type, Feature_ID, Output_Option, Output_Name FROM OutputControl"));
         }
+
+        private static List<object[]> Features(IFeatureClass fc, params string[] fields)
+        {
+            var rows = new List<object[]>();
+            IFeatureCursor cursor = fc.Search(null, false);
+            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                rows.Add(fields.Select(n => n == "Area" ? Math.Round(((IArea)f.Shape).Area / 1e5) * 1e5 : f.get_Value(fc.FindField(n))).ToArray());
+            return rows;
+        }
+
+        [Fact]
+        public void OutputPolygons_DrawnOnTheMapAndImportedFromAMapLayer_WithNamesAndOptions()
+        {
+            Assert.False(App.Update("WashGUI_ArcMap10_OutputPolygonsCmd"));
+            WashModel model = NewModel("Polygons");
+            App.Click("WashGUI_ArcMap10_OutputPolygonsCmd");
+            var form = OpenForm<frmOutputPolygons>();
+            var grid = Control<DataGridView>(form, "gvOutputs");
+            Control<CheckBox>(form, "tbDraw").Checked = true;
+            App.ClickMap(502000, 606000);
+            App.ClickMap(504000, 606000);
+            App.ClickMap(504000, 604000);
+            App.DoubleClickMap(502000, 604000);
+            grid.Rows[0].Cells[0].Value = "Drawn";
+            grid.Rows[0].Cells[1].Value = "Transport";
+
+            // a polygon layer of the user's: one polygon on the grid, one far from it
+            var lakes = new ESRI.ArcGIS.Carto.FeatureLayerClass { Name = "lakes" };
+            lakes.FeatureClass = Util.OpenFeatureClassFromFile(Folder, Path.GetFileName(WritePolygons(Path.Combine(Folder, "lakes.shp"), Square(505000, 602000, 1000), Square(520000, 620000, 1000))));
+            Map.AddLayer(lakes);
+            var offered = new List<string>();
+            On<frmListDialog>(f =>
+            {
+                offered.AddRange(f.ddlField.Items.Cast<string>());
+                f.ddlField.SelectedItem = "lakes";
+                // the same dialog comes back for the name field
+                f.VisibleChanged += delegate
+                {
+                    if (f.Visible)
+                        f.BeginInvoke((Action)delegate { offered.AddRange(f.ddlField.Items.Cast<string>()); f.ddlField.SelectedItem = "Name"; Click(f, "btnOK"); });
+                };
+                Click(f, "btnOK");
+            });
+            Click(form, "btnImport");
+
+            Assert.Equal(new[] { "lakes", "Name" }, offered.Where(o => o != "FID"));
+            var polygons = model.Layers[WashLayerType.OutputPolygons].FeatureClass;
+            Assert.Equal(new[] { new object[] { "Drawn", 2, 4000000.0 }, new object[] { "P1", 3, 1000000.0 } }, Features(polygons, "Output_Name", "Output_Option", "Area"));
+            Assert.Equal(2, grid.Rows.Count);
+            Assert.Equal(2, Query("SELECT * FROM OutputPolygons").Count);
+            AssertNoMessages();
+        }
     }
 }
