@@ -543,5 +543,71 @@ namespace WashGUI.Tests
             Assert.Equal(2, Query("SELECT * FROM OutputPolygons").Count);
             AssertNoMessages();
         }
+
+        /// <summary>Simulation > Export into the folder offered (the model's), as a user does it.</summary>
+        private string Export()
+        {
+            On("Browse For Folder", f => ((Button)f.AcceptButton).PerformClick());
+            App.Click("WashGUI_ArcMap10_ExportCmd");
+            return WashGUI_ArcMap10.WashGUI.ActiveModel.ModelFolder;
+        }
+
+        private static string[] Lines(string folder, string file)
+        {
+            return File.ReadAllLines(Path.Combine(folder, file));
+        }
+
+        [Fact]
+        public void Export_WritesTheInputFilesRainfallAndSummary()
+        {
+            WashModel model = NewModel("Export", 2000);
+            ImportReaches(this, 1000, TwoRivers);
+            TagOutflow(2, 5);
+            string rain = WriteSeries(Path.Combine(Folder, "rain.txt"), new DateTime(2002, 3, 1), 48, TimeSpan.FromHours(1));
+            Rainfall(new DateTime(2002, 3, 1), new DateTime(2002, 3, 2), 1, rain);
+            string ps = WriteSeries(Path.Combine(Folder, "ps.txt"), new DateTime(2002, 3, 1), 2, TimeSpan.FromDays(1));
+            App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
+            Form form = OpenForm<frmPointSource>();
+            Control<ComboBox>(form, "ddlFeatureType").SelectedIndex = 0;
+            Control<ComboBox>(form, "ddlFeatureID").SelectedItem = "2-1";
+            Set(form, "txtName", ps);
+            Click(form, "btnOK");
+            form.Close();
+            App.Click("WashGUI_ArcMap10_OutputPolygonsCmd");
+            form = OpenForm<frmOutputPolygons>();
+            Control<CheckBox>(form, "tbDraw").Checked = true;
+            App.ClickMap(502000, 606000);
+            App.ClickMap(505000, 606000);
+            App.ClickMap(505000, 604500);
+            App.DoubleClickMap(502000, 604500);
+            Control<DataGridView>(form, "gvOutputs").Rows[0].Cells[0].Value = "Pond";
+            form.Close();
+            model.TheWashGrid.SetAllValues("LULEVEL3", 1100); // as Layers > Land Uses gives it; the cell tables need it
+
+            string dir = Export();
+
+            Assert.Equal(new[] { ": Export Completed Successfully" }, Messages);
+            Assert.True(Directory.Exists(Path.Combine(dir, "output")));
+            foreach (string name in new[] { "Reaches", "ReachGrid", "ReachCon", "Structures_Culverts", "Structures_Gates", "Structures_Pumps", "Structures_Weirs",
+                "FlowLines", "Reservoirs", "ResGrid", "Connections", "ModelParams", "OutputControl_Grid", "OutputControl_ReachSeg", "OutputControl_Reservoir",
+                "PointSource_Reach", "Transport", "CellData_2", "chem_parms" })
+                Assert.True(File.Exists(Path.Combine(dir, name + ".csv")), name);
+            Assert.Equal(5, Lines(dir, "WashGrid.csv").Length);
+            Assert.Equal(6, Lines(dir, "Reaches.csv").Length);
+            Assert.Equal(new[] { "SEG_ID", "2", "5" }, Lines(dir, "Outflow_Points.csv"));
+            Assert.Equal(new[] { "gridRow, gridCol, FileName", "2, 1, \"" + ps + "\"" }, Lines(dir, "PointSource_Grid.csv"));
+            Assert.Equal(new[] { "Output_Name, Output_Option", "\"Pond\", 3" }, Lines(dir, "OutputPolygons.csv"));
+            string[] cover = Lines(dir, "OutputPolygon_Pond.csv");
+            Assert.Equal(new[] { "gridRow, gridCol", "1, 1", "1, 2" }, cover.Select(l => l.Substring(0, l.LastIndexOf(','))));
+            Assert.Equal(0.75, double.Parse(cover[1].Split(',')[2]), 0.01);
+            Assert.Equal(0.375, double.Parse(cover[2].Split(',')[2]), 0.01);
+            Assert.Equal(5, Lines(dir, "CellData_1.csv").Length);
+            Assert.Equal(File.ReadAllLines(rain), Lines(dir, "Rainfall.csv"));
+            Assert.Equal(new[] { "1", "gridRow, gridCol, IDX", "1, 1, 1", "1, 2, 1", "2, 1, 1", "2, 2, 1" }, Lines(dir, "RFmap_index.csv"));
+            string[] summary = Lines(dir, "Summary.txt");
+            Assert.Equal("Model Name: Export", summary[1]);
+            Assert.Contains("Grid Point Source: 2-1 - " + ps + " " + new DateTime(2002, 3, 1).ToShortDateString() + " - " + new DateTime(2002, 3, 2).ToShortDateString(), summary);
+            Assert.StartsWith("Model Exported at ", summary.Last());
+        }
     }
 }
