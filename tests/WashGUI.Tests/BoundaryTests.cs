@@ -609,5 +609,40 @@ namespace WashGUI.Tests
             Assert.Contains("Grid Point Source: 2-1 - " + ps + " " + new DateTime(2002, 3, 1).ToShortDateString() + " - " + new DateTime(2002, 3, 2).ToShortDateString(), summary);
             Assert.StartsWith("Model Exported at ", summary.Last());
         }
+
+        [Fact]
+        public void Export_NexRadRainfall_SumsEachPixelsRecordsHourByHour_AMissingPixelFileGivesZeros()
+        {
+            NewModel("NexRad", 1000, WritePolygons(Path.Combine(Folder, "b.shp"), Square(502600, 602600, 4000)));
+            string rain = Path.Combine(Folder, "rain");
+            Directory.CreateDirectory(Path.Combine(rain, "GridIO"));
+            Directory.CreateDirectory(Path.Combine(rain, "NexRad"));
+            Action<int, string> pixel = (id, records) => File.WriteAllText(Path.Combine(rain, "NexRad", id + ".xml"), "<NexRad>" + string.Concat(records.Split(';')
+                .Select(r => r.Split('=')).Select(r => "<RECORD Date=\"2003-01-01T" + r[0] + ":00\" Value=\"" + r[1] + "\" />")) + "</NexRad>");
+            pixel(189041, "00:30=1.5;01:00=0.5;02:15=2");
+            pixel(188041, "00:00=9;01:30=4");
+            pixel(188042, "00:00=7;00:45=0.25");
+            Rainfall(new DateTime(2003, 1, 1), new DateTime(2003, 1, 2), 0, rain, 2002);
+            WashGUI_ArcMap10.WashGUI.ActiveModel.TheWashGrid.SetAllValues("LULEVEL3", 1100);
+
+            string dir = Export();
+
+            Assert.Equal(new[] { ": Export Completed Successfully" }, Messages);
+            string[] lines = Lines(dir, "Rainfall.csv");
+            Assert.Equal(new[]
+            {
+                "Year, Month, Day, Hour, 189041, 189042, 188041, 188042",
+                "2003, 1, 1, 0, 2, 0, 0, 0.25",
+                "2003, 1, 1, 1, 0, 0, 4, 0",
+                "2003, 1, 1, 2, 2, 0, 0, 0",
+                "2003, 1, 1, 3, 0, 0, 0, 0"
+            }, lines.Take(5));
+            Assert.Equal("2003, 1, 2, 23, 0, 0, 0, 0", lines[48]);
+            var index = new List<string> { "4", "gridRow, gridCol, IDX" };
+            for (int r = 1; r <= 4; r++)
+                for (int c = 1; c <= 4; c++)
+                    index.Add(r + ", " + c + ", " + ((r < 3 ? 1 : 3) + (c < 3 ? 0 : 1)));
+            Assert.Equal(index, Lines(dir, "RFmap_index.csv"));
+        }
     }
 }
