@@ -66,10 +66,12 @@ namespace WashGUI.Tests
             return form;
         }
 
+        /// <summary>"row-col:value,value" of every stored grid cell, in row-col order.</summary>
         private static string[] GridValues(WashModel model, params string[] fields)
         {
-            return model.TheWashGrid.Cells.Cast<WashGridCell>().OrderBy(c => (string)c.GetValue("Row_Col"))
-                .Select(c => c.GetValue("Row_Col") + ":" + string.Join(",", fields.Select(f => c.GetValue(f)))).ToArray();
+            IFeatureClass grid = model.TheWashGrid.FeatureClass;
+            return Features(grid, new[] { "Row_Col" }.Concat(fields).ToArray()).OrderBy(v => (string)v[0])
+                .Select(v => v[0] + ":" + string.Join(",", v.Skip(1))).ToArray();
         }
 
         [Fact]
@@ -250,9 +252,12 @@ namespace WashGUI.Tests
             Assert.Equal(new object[] { new DateTime(2002, 3, 1), new DateTime(2002, 3, 3) }, Query("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
         }
 
+        /// <summary>Two lines across the basin: segments 1-2 (the lower, y 602500) and 3-5 (y 605500) at 1000 ft.</summary>
+        private static readonly double[][] TwoRivers = { new double[] { 502500, 605500, 505500, 605500 }, new double[] { 502500, 602500, 504500, 602500 } };
+
         /// <summary>
         /// Layers > Reaches as a user does it: a polyline shapefile of these lines (x0, y0, x1, y1, ...) written in the
-        /// test's folder and chosen, no filter, this segment length. Segments are numbered along each line in turn.
+        /// test's folder and chosen, no filter, this segment length.
         /// </summary>
         public static void ImportReaches(ModelTest test, double segmentLength, params double[][] lines)
         {
@@ -315,12 +320,11 @@ namespace WashGUI.Tests
             AssertNoMessages();
         }
 
-
         [Fact]
         public void PointSources_OnAReach_AddingItAgainReplacesTheFile_AMissingFileIsRefused()
         {
             NewModel("ReachPoints");
-            ImportReaches(this, 1000, new double[] { 502500, 605500, 505500, 605500 }, new double[] { 502500, 602500, 504500, 602500 });
+            ImportReaches(this, 1000, TwoRivers);
             string file1 = WriteSeries(Path.Combine(Folder, "ps1.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
             string file2 = WriteSeries(Path.Combine(Folder, "ps2.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
             App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
@@ -374,8 +378,6 @@ namespace WashGUI.Tests
                     f.Store();
                 }
         }
-
-        private static readonly double[][] TwoRivers = { new double[] { 502500, 605500, 505500, 605500 }, new double[] { 502500, 602500, 504500, 602500 } };
 
         [Fact]
         public void DownstreamTransport_TideAndTransportConstantsOrFiles_PerOutflowSegment()
