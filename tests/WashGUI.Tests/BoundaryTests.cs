@@ -1,0 +1,650 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ESRI.ArcGIS.DataSourcesFile;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using Mono.Data.Sqlite;
+using WashGUI_ArcMap10;
+using WashGUI_ArcMap10.Forms;
+using Xunit;
+
+namespace WashGUI.Tests
+{
+    /// <summary>Jobs 16-24: rainfall, evaporation/solar radiation/temperature, point sources, downstream transport,
+    /// output control, output polygons, time summary, transport option, export.</summary>
+    public class BoundaryTests : ModelTest
+    {
+        /// <summary>Rows of a query on the model's WashModel.mdb, read from disk.</summary>
+        public List<object[]> Query(string sql)
+        {
+            var rows = new List<object[]>();
+            using (var db = new SqliteConnection("Data Source=" + Path.Combine(Folder, "Model", "Core", "WashModel.mdb")))
+            {
+                db.Open();
+                using (SqliteCommand cmd = db.CreateCommand())
+                {
+                    cmd.CommandText = sql;
+                    using (SqliteDataReader r = cmd.ExecuteReader())
+                        while (r.Read())
+                        {
+                            var row = new object[r.FieldCount];
+                            r.GetValues(row);
+                            rows.Add(row);
+                        }
+                }
+            }
+            return rows;
+        }
+
+        /// <summary>Closes the forms still open, so that a drawing form gives up the drawing tool (disposing does not).</summary>
+        public override void Dispose()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != App.MainWindow).ToList())
+                form.Close();
+            base.Dispose();
+        }
+
+        private static T Control<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Boundary > Rainfall: the form filled (option 0 folder or 1 file), OK.</summary>
+        private static frmRainfallSettings Rainfall(DateTime start, DateTime end, int option, string path, int splitYear = 2002)
+        {
+            App.Click("WashGUI_ArcMap10_RainfallCmd");
+            var form = OpenForm<frmRainfallSettings>();
+            Control<DateTimePicker>(form, "dpStartDate").Value = start;
+            Control<DateTimePicker>(form, "dpEndDate").Value = end;
+            Control<ComboBox>(form, "ddlRainfallOption").SelectedIndex = option;
+            Control<ComboBox>(form, "ddlSplitYear").SelectedIndex = splitYear - 2000;
+            Set(form, "txtPath", path);
+            Click(form, "btnOK");
+            return form;
+        }
+
+        /// <summary>"row-col:value,value" of every stored grid cell, in row-col order.</summary>
+        private static string[] GridValues(WashModel model, params string[] fields)
+        {
+            IFeatureClass grid = model.TheWashGrid.FeatureClass;
+            return Features(grid, new[] { "Row_Col" }.Concat(fields).ToArray()).OrderBy(v => (string)v[0])
+                .Select(v => v[0] + ":" + string.Join(",", v.Skip(1))).ToArray();
+        }
+
+        [Fact]
+        public void Rainfall_SetsDatesAndGivesEachCellTheIdsOfItsDominantRainfallPixel()
+        {
+            // cells of 1000 ft from x 502600, y 606600 down; the seed pixels are 2500 ft from x 500000, y 610000 down
+            WashModel model = NewModel("Rain", 1000, WritePolygons(Path.Combine(Folder, "b.shp"), Square(502600, 602600, 4000)));
+            Form form = Rainfall(new DateTime(2001, 6, 1), new DateTime(2003, 5, 31), 0, Folder, 2003);
+
+            Assert.True(form.IsDisposed);
+            Assert.Equal(new DateTime(2001, 6, 1), model.StartDate);
+            string cid = File.ReadAllText(Path.Combine(Folder, "Model", "Rain.cid"));
+            Assert.Contains("<RainfallSplitYear>2003</RainfallSplitYear>", cid);
+            Assert.Contains("<EndDate>" + new DateTime(2003, 5, 31).ToShortDateString() + "</EndDate>", cid);
+            Assert.Equal(new object[] { new DateTime(2001, 6, 1), new DateTime(2003, 5, 31) }, Query("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
+            var expected = new List<string>();
+            for (int r = 1; r <= 4; r++)
+                for (int c = 1; c <= 4; c++)
+                    expected.Add(r + "-" + c + ":" + (r < 3 ? (c < 3 ? "189041,202,6" : "189042,203,7") : (c < 3 ? "188041,302,10" : "188042,303,11")));
+            Assert.Equal(expected, GridValues(model, "NexRad_ID", "GridIO_ID", "Mix_RF_ID"));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void Rainfall_CellsOutsideTheRainfallGridFailTheLink_AFileNeedsNoLink_EndBeforeStartIsRefused()
+        {
+            WashModel model = NewModel("RainOut", 1000, WritePolygons(Path.Combine(Folder, "b.shp"), Square(508000, 603000, 3000)));
+            Form form = Rainfall(new DateTime(2001, 1, 1), new DateTime(2001, 1, 1), 1, Folder);
+            Assert.False(form.IsDisposed);
+            Assert.Equal(DateTime.MinValue, model.StartDate);
+            form.Close();
+
+            form = Rainfall(new DateTime(2001, 1, 1), new DateTime(2001, 2, 1), 0, Folder);
+            Assert.False(form.IsDisposed);
+            Assert.False(model.Layers.Contains(WashLayerType.Rainfall));
+            Assert.DoesNotContain("Rainfall_Grid", File.ReadAllText(Path.Combine(Folder, "Model", "RainOut.cid")));
+            form.Close();
+
+            string file = Path.Combine(Folder, "rain.txt");
+            form = Rainfall(new DateTime(2001, 1, 1), new DateTime(2001, 2, 1), 1, file);
+            Assert.True(form.IsDisposed);
+            Assert.Equal(1, model.RainfallOption);
+            Assert.Equal(file, model.RainfallFilePath);
+            Assert.Contains("<RainfallFilePath>" + file + "</RainfallFilePath>", File.ReadAllText(Path.Combine(Folder, "Model", "RainOut.cid")));
+            Assert.False(model.Layers.Contains(WashLayerType.Rainfall));
+            Assert.Equal(new[]
+            {
+                ": The start date needs to be before the end date.",
+                "Failed to set IDs for all cells: Found 3 cells where the NexRad or GridIO IDs are not set.\nPlease try again."
+            }, Messages);
+        }
+
+        [Fact]
+        public void DataFiles_EvaporationSolarRadiationTemperature_StoreTheirPathsOnOk()
+        {
+            NewModel("Files");
+            var shown = new List<string>();
+            string answer = null;
+            bool ok = true;
+            On<frmFileDialog>(f =>
+            {
+                shown.Add(f.Text + "=" + f.FileName);
+                f.FileName = answer;
+                Click(f, ok ? "btnOK" : "btnCancel");
+            });
+            answer = Path.Combine(Folder, "evap.txt");
+            App.Click("WashGUI_ArcMap10_EvaporationCmd");
+            answer = Path.Combine(Folder, "solar.txt");
+            App.Click("WashGUI_ArcMap10_SolarRadiationCmd");
+            answer = Path.Combine(Folder, "temp.txt");
+            App.Click("WashGUI_ArcMap10_TemperatureCmd");
+            ok = false;
+            answer = Path.Combine(Folder, "other.txt");
+            App.Click("WashGUI_ArcMap10_EvaporationCmd");
+
+            Assert.Equal(new[] { "Evaporation=", "Solar Radiation=", "Surface Water Temperature=", "Evaporation=" + Path.Combine(Folder, "evap.txt") }, shown);
+            Assert.Equal(new object[] { Path.Combine(Folder, "evap.txt"), Path.Combine(Folder, "solar.txt"), Path.Combine(Folder, "temp.txt") },
+                Query("SELECT Evaporation_File, SolarRadiation_File, Temperature_File FROM ModelWide_Parameters").Single());
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void TransportOption_StoresTheChoice_AndOffersItAgain()
+        {
+            NewModel("Trans");
+            var offered = new List<int>();
+            int choice = 3;
+            On<frmListDialog>(f =>
+            {
+                offered.Add(f.ddlField.SelectedIndex);
+                f.ddlField.SelectedIndex = choice;
+                Click(f, "btnOK");
+            });
+            App.Click("WashGUI_ArcMap10_TransportOptionCmd");
+            Assert.Equal("Advanced: Multiple Layers", Query("SELECT TransportOption FROM ModelWide_Parameters").Single()[0]);
+            choice = 0;
+            App.Click("WashGUI_ArcMap10_TransportOptionCmd");
+            Assert.Equal("None", Query("SELECT TransportOption FROM ModelWide_Parameters").Single()[0]);
+            App.Click("WashGUI_ArcMap10_TransportOptionCmd");
+            Assert.Equal(new[] { 0, 3, 0 }, offered);
+            AssertNoMessages();
+        }
+
+        /// <summary>Writes a time series: a header, then "year month day hour value" lines from start, one per step.</summary>
+        public static string WriteSeries(string path, DateTime start, int count, TimeSpan step, params int[] skip)
+        {
+            var lines = new List<string> { "Year Month Day Hour Value" };
+            for (int i = 0; i < count; i++)
+                if (!skip.Contains(i))
+                {
+                    DateTime t = start + TimeSpan.FromTicks(step.Ticks * i);
+                    lines.Add(t.Year + " " + t.Month + " " + t.Day + " " + t.Hour + " " + (i % 5) * 0.5);
+                }
+            File.WriteAllLines(path, lines);
+            return path;
+        }
+
+        [Fact]
+        public void TimeSummary_ShowsTheRangeOfEachSeries_AndStoresTheDates()
+        {
+            WashModel model = NewModel("Summary");
+            string day = Path.Combine(Folder, "evap.txt");
+            WriteSeries(day, new DateTime(2001, 1, 1), 11, TimeSpan.FromDays(1), 3, 4);
+            string extra = WriteSeries(Path.Combine(Folder, "solar.txt"), new DateTime(2001, 1, 1), 5, TimeSpan.FromDays(1));
+            File.AppendAllText(extra, "2001 1 5 0 1\n2001 1 5 0 1\n");
+            string hourly = WriteSeries(Path.Combine(Folder, "rain.txt"), new DateTime(2002, 3, 1), 72, TimeSpan.FromHours(1));
+            ITable mw = Util.GetWashModelTable(WashTable.ModelWide_Parameters);
+            IRow row = mw.Search(null, false).NextRow();
+            row.set_Value(mw.FindField("Evaporation_File"), day);
+            row.set_Value(mw.FindField("SolarRadiation_File"), extra);
+            row.set_Value(mw.FindField("Temperature_File"), Path.Combine(Folder, "none.txt"));
+            row.Store();
+            ITable ps = Util.GetWashModelTable(WashTable.PointSource);
+            row = ps.CreateRow();
+            row.set_Value(ps.FindField("Feature_Type"), "Grid");
+            row.set_Value(ps.FindField("Feature_ID"), "2-3");
+            row.set_Value(ps.FindField("FileName"), day);
+            row.Store();
+            ITable tr = Util.GetWashModelTable(WashTable.Transport);
+            row = tr.CreateRow();
+            row.set_Value(tr.FindField("SEG_ID"), 7);
+            row.set_Value(tr.FindField("TideOpt"), "F");
+            row.set_Value(tr.FindField("Tide_Filename"), hourly);
+            row.Store();
+            model.RainfallOption = 1;
+            model.RainfallFilePath = hourly;
+
+            string summary = null;
+            On<frmTimeSummary>(f =>
+            {
+                summary = Control<TextBox>(f, "txtSummary").Text;
+                Control<DateTimePicker>(f, "dpStartDate").Value = new DateTime(2002, 3, 1);
+                Control<DateTimePicker>(f, "dpEndDate").Value = new DateTime(2002, 3, 1);
+                Click(f, "btnOK");
+                Control<DateTimePicker>(f, "dpEndDate").Value = new DateTime(2002, 3, 3);
+                Click(f, "btnOK");
+            });
+            App.Click("WashGUI_ArcMap10_TimeSummaryCmd");
+
+            Func<DateTime, string> d = t => t.ToShortDateString();
+            string days = d(new DateTime(2001, 1, 1)) + " - " + d(new DateTime(2001, 1, 11));
+            string hours = d(new DateTime(2002, 3, 1)) + " - " + d(new DateTime(2002, 3, 3));
+            Assert.Equal(new[]
+            {
+                "Rainfall Split Year: 2002",
+                "Rainfall Option: Single Rainfall File",
+                "Rainfall Path: " + hourly + " " + hours,
+                "Evaporation File: " + day + " " + days + " (file is missing 2 days)",
+                "Solar Radiation File: " + extra + " " + d(new DateTime(2001, 1, 1)) + " - " + d(new DateTime(2001, 1, 5)) + " (file has 2 extra days)",
+                "Temperature File: " + Path.Combine(Folder, "none.txt") + " File Not Found",
+                "Grid Point Source: 2-3 - " + day + " " + days + " (file is missing 2 days)",
+                "Reach Segment: 7 - Tide: " + hourly + " " + hours,
+                ""
+            }, summary.Split('\n').Select(l => l.TrimEnd('\r')));
+            Assert.Equal(new[] { ": The start date needs to be before the end date." }, Messages);
+            Assert.Equal(new DateTime(2002, 3, 3), model.EndDate);
+            Assert.Contains("<StartDate>" + d(new DateTime(2002, 3, 1)) + "</StartDate>", File.ReadAllText(Path.Combine(Folder, "Model", "Summary.cid")));
+            Assert.Equal(new object[] { new DateTime(2002, 3, 1), new DateTime(2002, 3, 3) }, Query("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
+        }
+
+        /// <summary>Two lines across the basin: segments 1-2 (the lower, y 602500) and 3-5 (y 605500) at 1000 ft.</summary>
+        private static readonly double[][] TwoRivers = { new double[] { 502500, 605500, 505500, 605500 }, new double[] { 502500, 602500, 504500, 602500 } };
+
+        /// <summary>
+        /// Layers > Reaches as a user does it: a polyline shapefile of these lines (x0, y0, x1, y1, ...) written in the
+        /// test's folder and chosen, no filter, this segment length.
+        /// </summary>
+        public static void ImportReaches(ModelTest test, double segmentLength, params double[][] lines)
+        {
+            ISpatialReference sr = Util.DefaultSpatialReference;
+            IFieldsEdit fields = new FieldsClass();
+            fields.AddField(new FieldClass { Name = "Shape", Type = esriFieldType.esriFieldTypeGeometry, GeometryDef = new GeometryDefClass { GeometryType = esriGeometryType.esriGeometryPolyline, SpatialReference = sr } });
+            fields.AddField(new FieldClass { Name = "Name", Type = esriFieldType.esriFieldTypeString, Length = 20 });
+            var ws = (IFeatureWorkspace)new ShapefileWorkspaceFactoryClass().OpenFromFile(test.Folder, 0);
+            IFeatureClass fc = ws.CreateFeatureClass("reaches.shp", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
+            foreach (double[] line in lines)
+            {
+                IPointCollection pc = new PolylineClass();
+                object missing = Type.Missing;
+                for (int i = 0; i < line.Length; i += 2)
+                    pc.AddPoint(new PointClass { X = line[i], Y = line[i + 1] }, ref missing, ref missing);
+                ((IGeometry)pc).SpatialReference = sr;
+                IFeature feature = fc.CreateFeature();
+                feature.Shape = (IGeometry)pc;
+                feature.Store();
+            }
+            test.On("Add Data", f => { Set(f, "txtPath", Path.Combine(test.Folder, "reaches.shp")); Click(f, "btnOK"); });
+            test.On<frmListDialog>(f => Click(f, "btnCancel"));
+            test.On<frmInputDialog>(f => { f.txtInput.Text = segmentLength.ToString(); Click(f, "btnOK"); });
+            test.On("Water Symbology needs to be updated", f => ((Button)f.AcceptButton).PerformClick());
+            App.Click("WashGUI_ArcMap10_ReachesCmd");
+            Assert.True(WashGUI_ArcMap10.WashGUI.ActiveModel.Layers.Contains(WashLayerType.Reaches));
+        }
+
+        [Fact]
+        public void PointSources_ACellClickedOnTheMap_IsAddedUpdatedAndDeleted()
+        {
+            NewModel("Points");
+            string file1 = WriteSeries(Path.Combine(Folder, "ps1.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
+            string file2 = WriteSeries(Path.Combine(Folder, "ps2.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
+            App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
+            var form = OpenForm<frmPointSource>();
+            var ids = Control<ComboBox>(form, "ddlFeatureID");
+            var grid = Control<DataGridView>(form, "gvSources");
+            Control<ComboBox>(form, "ddlFeatureType").SelectedIndex = 0;
+            Control<CheckBox>(form, "cbSelectTool").Checked = true;
+            App.ClickMap(503500, 604500);
+            Assert.Equal("2-2", ids.SelectedItem);
+            Assert.False(Control<CheckBox>(form, "cbSelectTool").Checked);
+            Set(form, "txtName", file1);
+            Click(form, "btnOK");
+            Assert.Equal(new[] { new object[] { "Grid", "2-2", file1 } }, Query("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
+
+            Click(form, "btnCancel"); // the new row came selected: leave it, then choose it
+            grid.Rows[0].Selected = true;
+            Assert.Equal(file1, Control<TextBox>(form, "txtName").Text);
+            ids.SelectedItem = "1-4";
+            Set(form, "txtName", file2);
+            Click(form, "btnOK");
+            Assert.Equal(new[] { new object[] { "Grid", "1-4", file2 } }, Query("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
+
+            grid.Rows[0].Selected = true;
+            Click(form, "btnDelete");
+            Assert.Empty(Query("SELECT * FROM PointSource"));
+            Assert.Equal(0, grid.Rows.Count);
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void PointSources_OnAReach_AddingItAgainReplacesTheFile_AMissingFileIsRefused()
+        {
+            NewModel("ReachPoints");
+            ImportReaches(this, 1000, TwoRivers);
+            string file1 = WriteSeries(Path.Combine(Folder, "ps1.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
+            string file2 = WriteSeries(Path.Combine(Folder, "ps2.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
+            App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
+            var form = OpenForm<frmPointSource>();
+            var ids = Control<ComboBox>(form, "ddlFeatureID");
+            Control<ComboBox>(form, "ddlFeatureType").SelectedIndex = 1;
+            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, ids.Items.Cast<string>().OrderBy(i => i));
+            Control<CheckBox>(form, "cbSelectTool").Checked = true;
+            App.ClickMap(504000, 602500);
+            Assert.Equal("2", ids.SelectedItem);
+            Set(form, "txtName", Path.Combine(Folder, "none.txt"));
+            Click(form, "btnOK");
+            Assert.Empty(Query("SELECT * FROM PointSource"));
+            Set(form, "txtName", file1);
+            Click(form, "btnOK");
+            Click(form, "btnCancel");
+
+            ids.SelectedItem = "2";
+            Set(form, "txtName", file2);
+            Click(form, "btnOK");
+            Assert.Equal(new[] { new object[] { "Reach", "2", file2 } }, Query("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
+            Assert.Equal(1, Control<DataGridView>(form, "gvSources").Rows.Count);
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void PointSources_ARowForAReachTheModelLacks_IsDeletedWhenChosen()
+        {
+            NewModel("Stale");
+            ITable ps = Util.GetWashModelTable(WashTable.PointSource);
+            IRow row = ps.CreateRow();
+            row.set_Value(ps.FindField("Feature_Type"), "Reach");
+            row.set_Value(ps.FindField("Feature_ID"), "3");
+            row.Store();
+            App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
+            // the form opens on its first row, which names a reach of a model without reaches
+            Assert.Equal(0, Control<DataGridView>(OpenForm<frmPointSource>(), "gvSources").Rows.Count);
+            Assert.Empty(Query("SELECT * FROM PointSource"));
+            AssertNoMessages();
+        }
+
+        /// <summary>Marks the end points of these segments as outflow points (what Flow Analysis does with map clicks).</summary>
+        private static void TagOutflow(params int[] segments)
+        {
+            IFeatureClass fc = WashGUI_ArcMap10.WashGUI.ActiveModel.Layers[WashLayerType.ReachEndPoints].FeatureClass;
+            IFeatureCursor cursor = fc.Search(null, false);
+            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                if (segments.Contains(Convert.ToInt32(f.get_Value(fc.FindField("SEG_ID")))))
+                {
+                    f.set_Value(fc.FindField("Status"), "outflow");
+                    f.Store();
+                }
+        }
+
+        [Fact]
+        public void DownstreamTransport_TideAndTransportConstantsOrFiles_PerOutflowSegment()
+        {
+            NewModel("Down");
+            ImportReaches(this, 1000, TwoRivers);
+            TagOutflow(2, 5);
+            On<frmListDialog>(f => { f.ddlField.SelectedIndex = 1; Click(f, "btnOK"); });
+            App.Click("WashGUI_ArcMap10_TransportOptionCmd");
+            On<frmBoundary_TransValues>(f =>
+            {
+                for (int i = 1; i <= 5; i++)
+                    Set(f, "txt_1_" + i, (i * 1.5).ToString());
+                Click(f, "btnOK");
+            });
+            string tide = WriteSeries(Path.Combine(Folder, "tide.txt"), new DateTime(2001, 1, 1), 24, TimeSpan.FromHours(1));
+            string trans = WriteSeries(Path.Combine(Folder, "trans.txt"), new DateTime(2001, 1, 1), 2, TimeSpan.FromDays(1));
+
+            App.Click("WashGUI_ArcMap10_DwnTransBndCondCmd");
+            var form = OpenForm<frmBoundary_DownTransBC>();
+            var segments = Control<ListBox>(form, "lstSegments");
+            Assert.Equal(new[] { 2, 5 }, segments.Items.Cast<object>().Select(Convert.ToInt32).OrderBy(i => i));
+            segments.SelectedItem = segments.Items.Cast<object>().First(i => Convert.ToInt32(i) == 2);
+            Set(form, "txtTideConstant", "0.75");
+            Control<RadioButton>(form, "optTideConstant").Checked = true;
+            Click(form, "btnTransValues");
+            segments.SelectedItem = segments.Items.Cast<object>().First(i => Convert.ToInt32(i) == 5);
+            Set(form, "txtTideFile", tide);
+            Control<RadioButton>(form, "optTideFilename").Checked = true;
+            Set(form, "txtTransFile", trans);
+            Control<RadioButton>(form, "optTransFilename").Checked = true;
+            Click(form, "btnOK");
+
+            Assert.True(form.IsDisposed);
+            Assert.Equal(new[]
+            {
+                new object[] { 2L, "C", 0.75, "", "C", 1.5, 3.0, 4.5, 6.0, 7.5, "" },
+                new object[] { 5L, "F", DBNull.Value, tide, "F", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, trans }
+            }, Query("SELECT SEG_ID, TideOpt, Tide_Constant, Tide_Filename, TransOpt, Transport_TSS, Transport_PartNitro, Transport_PartPhos, Transport_SolNitro, Transport_SolPhos, Transport_Filename FROM Transport ORDER BY SEG_ID"));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void DownstreamTransport_NeedsReaches_AndSaysSoWhenNoOutflowPointIsTagged()
+        {
+            NewModel("NoOutflow");
+            Assert.False(App.Update("WashGUI_ArcMap10_DwnTransBndCondCmd"));
+            ImportReaches(this, 1000, TwoRivers);
+            App.Click("WashGUI_ArcMap10_DwnTransBndCondCmd");
+            Assert.All(Application.OpenForms.OfType<frmBoundary_DownTransBC>(), f => Assert.True(f.IsDisposed));
+            Assert.Equal(new[] { ": There are no outflow points on the Reach network. Please go through the Reach Flow Analysis." }, Messages);
+        }
+
+        [Fact]
+        public void OutputControl_ACellFromTheMapAndASegmentFromTheList_AreAddedUpdatedAndDeleted()
+        {
+            NewModel("Outputs");
+            ImportReaches(this, 1000, TwoRivers);
+            App.Click("WashGUI_ArcMap10_OutputControlCmd");
+            var form = OpenForm<frmOutputControl>();
+            var type = Control<ComboBox>(form, "ddlFeatureType");
+            var ids = Control<ComboBox>(form, "ddlFeatureID");
+            var options = Control<ComboBox>(form, "ddlOptions");
+            var grid = Control<DataGridView>(form, "gvOutputs");
+            Assert.Equal(new[] { "Grid Cell", "Reach Segment" }, type.Items.Cast<string>());
+            Control<CheckBox>(form, "cbSelectTool").Checked = true;
+            App.ClickMap(503500, 602500);
+            Assert.Equal("4-2", ids.SelectedItem);
+            options.SelectedIndex = 1;
+            Set(form, "txtName", "Low");
+            Click(form, "btnOK");
+            Click(form, "btnCancel"); // the new row came selected: leave it
+            type.SelectedItem = "Reach Segment";
+            ids.SelectedItem = "4";
+            options.SelectedIndex = 2;
+            Set(form, "txtName", "Seg4");
+            Click(form, "btnOK");
+            const string rows = "SELECT Feature_Type, Feature_ID, Output_Option, Output_Name FROM OutputControl ORDER BY Feature_Type";
+            Assert.Equal(new[] { new object[] { "Grid_Cell", "4-2", 2L, "Low" }, new object[] { "Reach_Segment", "4", 3L, "Seg4" } }, Query(rows));
+
+            grid.Rows[1].Selected = true;
+            Assert.Equal("Seg4", Control<TextBox>(form, "txtName").Text);
+            ids.SelectedItem = "5";
+            options.SelectedIndex = 0;
+            Click(form, "btnOK");
+            grid.Rows[0].Selected = true;
+            Click(form, "btnDelete");
+            Assert.Equal(new[] { new object[] { "Reach_Segment", "5", 1L, "Seg4" } }, Query(rows));
+            AssertNoMessages();
+        }
+
+        [Fact]
+        public void OutputControl_ARowForAFeatureTheModelLacksIsDeleted_ANameIsRequired()
+        {
+            NewModel("Stale");
+            ITable oc = Util.GetWashModelTable(WashTable.OutputControl);
+            IRow row = oc.CreateRow();
+            row.set_Value(oc.FindField("Feature_Type"), "Reach_Segment");
+            row.set_Value(oc.FindField("Feature_ID"), "3");
+            row.set_Value(oc.FindField("Output_Option"), 1);
+            row.Store();
+            App.Click("WashGUI_ArcMap10_OutputControlCmd");
+            // the form opens on its first row, which names a segment of a model without reaches
+            Assert.Empty(Query("SELECT * FROM OutputControl"));
+            Assert.Equal(new[] { ": Selected feature does not exist in the current model.\n This output control will be deleted." }, Messages);
+
+            var form = OpenForm<frmOutputControl>();
+            Control<ComboBox>(form, "ddlFeatureID").SelectedItem = "1-1";
+            Control<ComboBox>(form, "ddlOptions").SelectedIndex = 0;
+            Click(form, "btnOK");
+            Assert.Empty(Query("SELECT * FROM OutputControl"));
+            Set(form, "txtName", "Corner");
+            Click(form, "btnOK");
+            Assert.Equal(new[] { new object[] { "Grid_Cell", "1-1", 1L, "Corner" } }, Query("SELECT Feature_Type, Feature_ID, Output_Option, Output_Name FROM OutputControl"));
+        }
+
+        private static List<object[]> Features(IFeatureClass fc, params string[] fields)
+        {
+            var rows = new List<object[]>();
+            IFeatureCursor cursor = fc.Search(null, false);
+            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                rows.Add(fields.Select(n => n == "Area" ? Math.Round(((IArea)f.Shape).Area / 1e5) * 1e5 : f.get_Value(fc.FindField(n))).ToArray());
+            return rows;
+        }
+
+        [Fact]
+        public void OutputPolygons_DrawnOnTheMapAndImportedFromAMapLayer_WithNamesAndOptions()
+        {
+            Assert.False(App.Update("WashGUI_ArcMap10_OutputPolygonsCmd"));
+            WashModel model = NewModel("Polygons");
+            App.Click("WashGUI_ArcMap10_OutputPolygonsCmd");
+            var form = OpenForm<frmOutputPolygons>();
+            var grid = Control<DataGridView>(form, "gvOutputs");
+            Control<CheckBox>(form, "tbDraw").Checked = true;
+            App.ClickMap(502000, 606000);
+            App.ClickMap(504000, 606000);
+            App.ClickMap(504000, 604000);
+            App.DoubleClickMap(502000, 604000);
+            grid.Rows[0].Cells[0].Value = "Drawn";
+            grid.Rows[0].Cells[1].Value = "Transport";
+
+            // a polygon layer of the user's: one polygon on the grid, one far from it
+            var lakes = new ESRI.ArcGIS.Carto.FeatureLayerClass { Name = "lakes" };
+            lakes.FeatureClass = Util.OpenFeatureClassFromFile(Folder, Path.GetFileName(WritePolygons(Path.Combine(Folder, "lakes.shp"), Square(505000, 602000, 1000), Square(520000, 620000, 1000))));
+            Map.AddLayer(lakes);
+            var offered = new List<string>();
+            On<frmListDialog>(f =>
+            {
+                offered.AddRange(f.ddlField.Items.Cast<string>());
+                f.ddlField.SelectedItem = "lakes";
+                // the same dialog comes back for the name field
+                f.VisibleChanged += delegate
+                {
+                    if (f.Visible)
+                        f.BeginInvoke((Action)delegate { offered.AddRange(f.ddlField.Items.Cast<string>()); f.ddlField.SelectedItem = "Name"; Click(f, "btnOK"); });
+                };
+                Click(f, "btnOK");
+            });
+            Click(form, "btnImport");
+
+            Assert.Equal(new[] { "lakes", "Name" }, offered.Where(o => o != "FID"));
+            var polygons = model.Layers[WashLayerType.OutputPolygons].FeatureClass;
+            Assert.Equal(new[] { new object[] { "Drawn", 2, 4000000.0 }, new object[] { "P1", 3, 1000000.0 } }, Features(polygons, "Output_Name", "Output_Option", "Area"));
+            Assert.Equal(2, grid.Rows.Count);
+            Assert.Equal(2, Query("SELECT * FROM OutputPolygons").Count);
+            AssertNoMessages();
+        }
+
+        /// <summary>Simulation > Export into the folder offered (the model's), as a user does it.</summary>
+        private string Export()
+        {
+            On("Browse For Folder", f => ((Button)f.AcceptButton).PerformClick());
+            App.Click("WashGUI_ArcMap10_ExportCmd");
+            return WashGUI_ArcMap10.WashGUI.ActiveModel.ModelFolder;
+        }
+
+        private static string[] Lines(string folder, string file)
+        {
+            return File.ReadAllLines(Path.Combine(folder, file));
+        }
+
+        [Fact]
+        public void Export_WritesTheInputFilesRainfallAndSummary()
+        {
+            WashModel model = NewModel("Export", 2000);
+            ImportReaches(this, 1000, TwoRivers);
+            TagOutflow(2, 5);
+            string rain = WriteSeries(Path.Combine(Folder, "rain.txt"), new DateTime(2002, 3, 1), 48, TimeSpan.FromHours(1));
+            Rainfall(new DateTime(2002, 3, 1), new DateTime(2002, 3, 2), 1, rain);
+            string ps = WriteSeries(Path.Combine(Folder, "ps.txt"), new DateTime(2002, 3, 1), 2, TimeSpan.FromDays(1));
+            App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
+            Form form = OpenForm<frmPointSource>();
+            Control<ComboBox>(form, "ddlFeatureType").SelectedIndex = 0;
+            Control<ComboBox>(form, "ddlFeatureID").SelectedItem = "2-1";
+            Set(form, "txtName", ps);
+            Click(form, "btnOK");
+            form.Close();
+            App.Click("WashGUI_ArcMap10_OutputPolygonsCmd");
+            form = OpenForm<frmOutputPolygons>();
+            Control<CheckBox>(form, "tbDraw").Checked = true;
+            App.ClickMap(502000, 606000);
+            App.ClickMap(505000, 606000);
+            App.ClickMap(505000, 604500);
+            App.DoubleClickMap(502000, 604500);
+            Control<DataGridView>(form, "gvOutputs").Rows[0].Cells[0].Value = "Pond";
+            form.Close();
+            model.TheWashGrid.SetAllValues("LULEVEL3", 1100); // as Layers > Land Uses gives it; the cell tables need it
+
+            string dir = Export();
+
+            Assert.Equal(new[] { ": Export Completed Successfully" }, Messages);
+            Assert.True(Directory.Exists(Path.Combine(dir, "output")));
+            foreach (string name in new[] { "Reaches", "ReachGrid", "ReachCon", "Structures_Culverts", "Structures_Gates", "Structures_Pumps", "Structures_Weirs",
+                "FlowLines", "Reservoirs", "ResGrid", "Connections", "ModelParams", "OutputControl_Grid", "OutputControl_ReachSeg", "OutputControl_Reservoir",
+                "PointSource_Reach", "Transport", "CellData_2", "chem_parms" })
+                Assert.True(File.Exists(Path.Combine(dir, name + ".csv")), name);
+            Assert.Equal(5, Lines(dir, "WashGrid.csv").Length);
+            Assert.Equal(6, Lines(dir, "Reaches.csv").Length);
+            Assert.Equal(new[] { "SEG_ID", "2", "5" }, Lines(dir, "Outflow_Points.csv"));
+            Assert.Equal(new[] { "gridRow, gridCol, FileName", "2, 1, \"" + ps + "\"" }, Lines(dir, "PointSource_Grid.csv"));
+            Assert.Equal(new[] { "Output_Name, Output_Option", "\"Pond\", 3" }, Lines(dir, "OutputPolygons.csv"));
+            string[] cover = Lines(dir, "OutputPolygon_Pond.csv");
+            Assert.Equal(new[] { "gridRow, gridCol", "1, 1", "1, 2" }, cover.Select(l => l.Substring(0, l.LastIndexOf(','))));
+            Assert.Equal(0.75, double.Parse(cover[1].Split(',')[2]), 0.01);
+            Assert.Equal(0.375, double.Parse(cover[2].Split(',')[2]), 0.01);
+            Assert.Equal(5, Lines(dir, "CellData_1.csv").Length);
+            Assert.Equal(File.ReadAllLines(rain), Lines(dir, "Rainfall.csv"));
+            Assert.Equal(new[] { "1", "gridRow, gridCol, IDX", "1, 1, 1", "1, 2, 1", "2, 1, 1", "2, 2, 1" }, Lines(dir, "RFmap_index.csv"));
+            string[] summary = Lines(dir, "Summary.txt");
+            Assert.Equal("Model Name: Export", summary[1]);
+            Assert.Contains("Grid Point Source: 2-1 - " + ps + " " + new DateTime(2002, 3, 1).ToShortDateString() + " - " + new DateTime(2002, 3, 2).ToShortDateString(), summary);
+            Assert.StartsWith("Model Exported at ", summary.Last());
+        }
+
+        [Fact]
+        public void Export_NexRadRainfall_SumsEachPixelsRecordsHourByHour_AMissingPixelFileGivesZeros()
+        {
+            NewModel("NexRad", 1000, WritePolygons(Path.Combine(Folder, "b.shp"), Square(502600, 602600, 4000)));
+            string rain = Path.Combine(Folder, "rain");
+            Directory.CreateDirectory(Path.Combine(rain, "GridIO"));
+            Directory.CreateDirectory(Path.Combine(rain, "NexRad"));
+            Action<int, string> pixel = (id, records) => File.WriteAllText(Path.Combine(rain, "NexRad", id + ".xml"), "<NexRad>" + string.Concat(records.Split(';')
+                .Select(r => r.Split('=')).Select(r => "<RECORD Date=\"2003-01-01T" + r[0] + ":00\" Value=\"" + r[1] + "\" />")) + "</NexRad>");
+            pixel(189041, "00:30=1.5;01:00=0.5;02:15=2");
+            pixel(188041, "00:00=9;01:30=4");
+            pixel(188042, "00:00=7;00:45=0.25");
+            Rainfall(new DateTime(2003, 1, 1), new DateTime(2003, 1, 2), 0, rain, 2002);
+            WashGUI_ArcMap10.WashGUI.ActiveModel.TheWashGrid.SetAllValues("LULEVEL3", 1100);
+
+            string dir = Export();
+
+            Assert.Equal(new[] { ": Export Completed Successfully" }, Messages);
+            string[] lines = Lines(dir, "Rainfall.csv");
+            Assert.Equal(new[]
+            {
+                "Year, Month, Day, Hour, 189041, 189042, 188041, 188042",
+                "2003, 1, 1, 0, 2, 0, 0, 0.25",
+                "2003, 1, 1, 1, 0, 0, 4, 0",
+                "2003, 1, 1, 2, 2, 0, 0, 0",
+                "2003, 1, 1, 3, 0, 0, 0, 0"
+            }, lines.Take(5));
+            Assert.Equal("2003, 1, 2, 23, 0, 0, 0, 0", lines[48]);
+            var index = new List<string> { "4", "gridRow, gridCol, IDX" };
+            for (int r = 1; r <= 4; r++)
+                for (int c = 1; c <= 4; c++)
+                    index.Add(r + ", " + c + ", " + ((r < 3 ? 1 : 3) + (c < 3 ? 0 : 1)));
+            Assert.Equal(index, Lines(dir, "RFmap_index.csv"));
+        }
+    }
+}
