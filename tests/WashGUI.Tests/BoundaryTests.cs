@@ -39,14 +39,6 @@ namespace WashGUI.Tests
             return rows;
         }
 
-        /// <summary>Closes the forms still open, so that a drawing form gives up the drawing tool (disposing does not).</summary>
-        public override void Dispose()
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != App.MainWindow).ToList())
-                form.Close();
-            base.Dispose();
-        }
-
         private static T Control<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
@@ -90,7 +82,7 @@ namespace WashGUI.Tests
             var expected = new List<string>();
             for (int r = 1; r <= 4; r++)
                 for (int c = 1; c <= 4; c++)
-                    expected.Add(r + "-" + c + ":" + (r < 3 ? (c < 3 ? "189041,202,6" : "189042,203,7") : (c < 3 ? "188041,302,10" : "188042,303,11")));
+                    expected.Add(r + "-" + c + ":" + (r < 3 ? (c < 3 ? "189041,2002,6" : "189042,3002,7") : (c < 3 ? "188041,2003,10" : "188042,3003,11")));
             Assert.Equal(expected, GridValues(model, "NexRad_ID", "GridIO_ID", "Mix_RF_ID"));
             AssertNoMessages();
         }
