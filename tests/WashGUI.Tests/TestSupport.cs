@@ -51,6 +51,16 @@ namespace WashGUI.Tests
             timer.Start();
         }
 
+        static ModelTest()
+        {
+            // Mono's file dialog remembers its last folder in ~/.mono/mwf_config and hangs on a typed
+            // path while that folder is gone (the deleted folder of an earlier test run).
+            string config = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono", "mwf_config");
+            if (File.Exists(config))
+                File.WriteAllText(config, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(config),
+                    "(name=\"LastFolder\" type=\"string\">)[^<]*", "$1" + Path.GetTempPath()));
+        }
+
         private static string FindSeed()
         {
             for (var dir = new DirectoryInfo(Path.GetDirectoryName(new Uri(typeof(ModelTest).Assembly.CodeBase).LocalPath)); dir != null; dir = dir.Parent)
