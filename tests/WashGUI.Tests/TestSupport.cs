@@ -185,8 +185,12 @@ namespace WashGUI.Tests
             if (WashGUI_ArcMap10.WashGUI.IsModelActive)
                 App.Click("WashGUI_ArcMap10_CloseModelCmd");
             timer.Dispose();
+            // closed first, so that forms holding the drawing tool let it go in FormClosing
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != App.MainWindow).ToList())
+            {
+                form.Close();
                 form.Dispose();
+            }
             // a shapefile write still pending may race with the delete
             for (int i = 0; i < 3 && Directory.Exists(Folder); i++)
             {
