@@ -464,16 +464,16 @@ namespace WashGUI.Tests
             string rain = Path.Combine(Folder, "rain");
             Directory.CreateDirectory(Path.Combine(rain, "NexRad"));
             Directory.CreateDirectory(Path.Combine(rain, "GridIO"));
-            // the GridIO rows of the seed's Rainfall_Grid (GRIDIO_CORO 101..404: row 101..404, column 0)
-            foreach (int row in new[] { 101, 102, 103, 104, 201, 202, 203, 204, 301, 302, 303, 304, 401, 402, 403, 404 }.Where(r => r != 202))
-                File.WriteAllText(Path.Combine(rain, "GridIO", "R" + row + "_2x2.txt"), "header\n2005 1 1 9\n2005 1 2 9\n");
+            // a file a GridIO row of the seed's Rainfall_Grid (GRIDIO_CORO: column x 1000 + row), values for columns 1-4; row 2 missing
+            foreach (int row in new[] { 1, 3, 4 })
+                File.WriteAllText(Path.Combine(rain, "GridIO", "R" + row + "_2x2.txt"), "header\n2005 1 1 5 5 5 5\n2005 1 2 5 5 5 5\n");
             string[] csv = ExportRainfall(0, rain, 2006);
             Assert.Equal(1 + 48, csv.Length);
-            string[] header = csv[0].Split(',').Select(h => h.Trim()).ToArray();
-            Assert.Contains("202", header);
-            string[] noon = csv[13].Split(',').Select(v => v.Trim()).ToArray(); // 2005-01-01 12:00
-            for (int i = 4; i < header.Length; i++)
-                Assert.Equal(header[i] == "202" ? "0" : "0.2", noon[i]); // column 0 of a GridIO line is its day field (1 / 5)
+            int[] header = csv[0].Split(',').Skip(4).Select(h => int.Parse(h.Trim())).ToArray();
+            Assert.Contains(header, id => id % 1000 == 2);
+            string[] noon = csv[13].Split(',').Skip(4).Select(v => v.Trim()).ToArray(); // 2005-01-01 12:00
+            for (int i = 0; i < header.Length; i++)
+                Assert.Equal(header[i] % 1000 == 2 ? "0" : "1", noon[i]); // a day's 5 spread over the five hours 12 to 16
         }
     }
 }
