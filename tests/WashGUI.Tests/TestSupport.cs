@@ -182,15 +182,16 @@ namespace WashGUI.Tests
 
         public virtual void Dispose()
         {
-            if (WashGUI_ArcMap10.WashGUI.IsModelActive)
-                App.Click("WashGUI_ArcMap10_CloseModelCmd");
-            timer.Dispose();
-            // closed first, so that forms holding the drawing tool let it go in FormClosing
+            // closed first, so that forms holding the drawing tool let it go in FormClosing; while the model is open
+            // (the table editors read it as they close) and the timer runs (an error box they show is closed)
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != App.MainWindow).ToList())
             {
                 form.Close();
                 form.Dispose();
             }
+            if (WashGUI_ArcMap10.WashGUI.IsModelActive)
+                App.Click("WashGUI_ArcMap10_CloseModelCmd");
+            timer.Dispose();
             // a shapefile write still pending may race with the delete
             for (int i = 0; i < 3 && Directory.Exists(Folder); i++)
             {
