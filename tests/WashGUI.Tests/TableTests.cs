@@ -125,6 +125,7 @@ namespace WashGUI.Tests
             Assert.Equal("4-1=2", Pairs("SELECT Row_Col, INFILT FROM CellData_1 WHERE INFILT = 2"));
             Assert.Equal(new[] { ": Updated 4 Rows", ": Updated 1 Rows" }, Messages);
         }
+
         [Fact]
         public void EvaporationTable_SavesTheGlobalPanCoefficient_OnlyWhenItIsANumber()
         {
