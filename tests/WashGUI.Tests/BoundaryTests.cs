@@ -576,7 +576,7 @@ namespace WashGUI.Tests
             App.DoubleClickMap(502000, 604500);
             Control<DataGridView>(form, "gvOutputs").Rows[0].Cells[0].Value = "Pond";
             form.Close();
-            model.TheWashGrid.SetAllValues("LULEVEL3", 1100); // as Layers > Land Uses gives it; the cell tables need it
+            model.TheWashGrid.SetAllValues("LULEVEL3", 110); // as Layers > Land Uses gives it; the cell tables need it
 
             string dir = Export();
 
@@ -617,7 +617,7 @@ namespace WashGUI.Tests
             pixel(188041, "00:00=9;01:30=4");
             pixel(188042, "00:00=7;00:45=0.25");
             Rainfall(new DateTime(2003, 1, 1), new DateTime(2003, 1, 2), 0, rain, 2002);
-            WashGUI_ArcMap10.WashGUI.ActiveModel.TheWashGrid.SetAllValues("LULEVEL3", 1100);
+            WashGUI_ArcMap10.WashGUI.ActiveModel.TheWashGrid.SetAllValues("LULEVEL3", 110);
 
             string dir = Export();
 
