@@ -17,47 +17,6 @@ namespace WashGUI.Tests
     /// output control, output polygons, time summary, transport option, export.</summary>
     public class BoundaryTests : ModelTest
     {
-        /// <summary>Rows of a query on the model's WashModel.mdb, read from disk.</summary>
-        public List<object[]> Query(string sql)
-        {
-            var rows = new List<object[]>();
-            using (var db = new SqliteConnection("Data Source=" + Path.Combine(Folder, "Model", "Core", "WashModel.mdb")))
-            {
-                db.Open();
-                using (SqliteCommand cmd = db.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    using (SqliteDataReader r = cmd.ExecuteReader())
-                        while (r.Read())
-                        {
-                            var row = new object[r.FieldCount];
-                            r.GetValues(row);
-                            rows.Add(row);
-                        }
-                }
-            }
-            return rows;
-        }
-
-        private static T Control<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>Boundary > Rainfall: the form filled (option 0 folder or 1 file), OK.</summary>
-        private static frmRainfallSettings Rainfall(DateTime start, DateTime end, int option, string path, int splitYear = 2002)
-        {
-            App.Click("WashGUI_ArcMap10_RainfallCmd");
-            var form = OpenForm<frmRainfallSettings>();
-            Control<DateTimePicker>(form, "dpStartDate").Value = start;
-            Control<DateTimePicker>(form, "dpEndDate").Value = end;
-            Control<ComboBox>(form, "ddlRainfallOption").SelectedIndex = option;
-            Control<ComboBox>(form, "ddlSplitYear").SelectedIndex = splitYear - 2000;
-            Set(form, "txtPath", path);
-            Click(form, "btnOK");
-            return form;
-        }
-
         /// <summary>"row-col:value,value" of every stored grid cell, in row-col order.</summary>
         private static string[] GridValues(WashModel model, params string[] fields)
         {
@@ -78,7 +37,7 @@ namespace WashGUI.Tests
             string cid = File.ReadAllText(Path.Combine(Folder, "Model", "Rain.cid"));
             Assert.Contains("<RainfallSplitYear>2003</RainfallSplitYear>", cid);
             Assert.Contains("<EndDate>" + new DateTime(2003, 5, 31).ToShortDateString() + "</EndDate>", cid);
-            Assert.Equal(new object[] { new DateTime(2001, 6, 1), new DateTime(2003, 5, 31) }, Query("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
+            Assert.Equal(new object[] { new DateTime(2001, 6, 1), new DateTime(2003, 5, 31) }, Rows("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
             var expected = new List<string>();
             for (int r = 1; r <= 4; r++)
                 for (int c = 1; c <= 4; c++)
@@ -141,7 +100,7 @@ namespace WashGUI.Tests
 
             Assert.Equal(new[] { "Evaporation=", "Solar Radiation=", "Surface Water Temperature=", "Evaporation=" + Path.Combine(Folder, "evap.txt") }, shown);
             Assert.Equal(new object[] { Path.Combine(Folder, "evap.txt"), Path.Combine(Folder, "solar.txt"), Path.Combine(Folder, "temp.txt") },
-                Query("SELECT Evaporation_File, SolarRadiation_File, Temperature_File FROM ModelWide_Parameters").Single());
+                Rows("SELECT Evaporation_File, SolarRadiation_File, Temperature_File FROM ModelWide_Parameters").Single());
             AssertNoMessages();
         }
 
@@ -158,10 +117,10 @@ namespace WashGUI.Tests
                 Click(f, "btnOK");
             });
             App.Click("WashGUI_ArcMap10_TransportOptionCmd");
-            Assert.Equal("Advanced: Multiple Layers", Query("SELECT TransportOption FROM ModelWide_Parameters").Single()[0]);
+            Assert.Equal("Advanced: Multiple Layers", Rows("SELECT TransportOption FROM ModelWide_Parameters").Single()[0]);
             choice = 0;
             App.Click("WashGUI_ArcMap10_TransportOptionCmd");
-            Assert.Equal("None", Query("SELECT TransportOption FROM ModelWide_Parameters").Single()[0]);
+            Assert.Equal("None", Rows("SELECT TransportOption FROM ModelWide_Parameters").Single()[0]);
             App.Click("WashGUI_ArcMap10_TransportOptionCmd");
             Assert.Equal(new[] { 0, 3, 0 }, offered);
             AssertNoMessages();
@@ -241,41 +200,14 @@ namespace WashGUI.Tests
             Assert.Equal(new[] { ": The start date needs to be before the end date." }, Messages);
             Assert.Equal(new DateTime(2002, 3, 3), model.EndDate);
             Assert.Contains("<StartDate>" + d(new DateTime(2002, 3, 1)) + "</StartDate>", File.ReadAllText(Path.Combine(Folder, "Model", "Summary.cid")));
-            Assert.Equal(new object[] { new DateTime(2002, 3, 1), new DateTime(2002, 3, 3) }, Query("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
+            Assert.Equal(new object[] { new DateTime(2002, 3, 1), new DateTime(2002, 3, 3) }, Rows("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
         }
 
-        /// <summary>Two lines across the basin: segments 1-2 (the lower, y 602500) and 3-5 (y 605500) at 1000 ft.</summary>
-        private static readonly double[][] TwoRivers = { new double[] { 502500, 605500, 505500, 605500 }, new double[] { 502500, 602500, 504500, 602500 } };
-
-        /// <summary>
-        /// Layers > Reaches as a user does it: a polyline shapefile of these lines (x0, y0, x1, y1, ...) written in the
-        /// test's folder and chosen, no filter, this segment length.
-        /// </summary>
-        public static void ImportReaches(ModelTest test, double segmentLength, params double[][] lines)
+        /// <summary>Two lines across the basin, written as reaches.shp: segments 1-2 (the lower, y 602500) and 3-5 (y 605500) at 1000 ft.</summary>
+        private string TwoRivers()
         {
-            ISpatialReference sr = Util.DefaultSpatialReference;
-            IFieldsEdit fields = new FieldsClass();
-            fields.AddField(new FieldClass { Name = "Shape", Type = esriFieldType.esriFieldTypeGeometry, GeometryDef = new GeometryDefClass { GeometryType = esriGeometryType.esriGeometryPolyline, SpatialReference = sr } });
-            fields.AddField(new FieldClass { Name = "Name", Type = esriFieldType.esriFieldTypeString, Length = 20 });
-            var ws = (IFeatureWorkspace)new ShapefileWorkspaceFactoryClass().OpenFromFile(test.Folder, 0);
-            IFeatureClass fc = ws.CreateFeatureClass("reaches.shp", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
-            foreach (double[] line in lines)
-            {
-                IPointCollection pc = new PolylineClass();
-                object missing = Type.Missing;
-                for (int i = 0; i < line.Length; i += 2)
-                    pc.AddPoint(new PointClass { X = line[i], Y = line[i + 1] }, ref missing, ref missing);
-                ((IGeometry)pc).SpatialReference = sr;
-                IFeature feature = fc.CreateFeature();
-                feature.Shape = (IGeometry)pc;
-                feature.Store();
-            }
-            test.On("Add Data", f => { Set(f, "txtPath", Path.Combine(test.Folder, "reaches.shp")); Click(f, "btnOK"); });
-            test.On<frmListDialog>(f => Click(f, "btnCancel"));
-            test.On<frmInputDialog>(f => { f.txtInput.Text = segmentLength.ToString(); Click(f, "btnOK"); });
-            test.On("Water Symbology needs to be updated", f => ((Button)f.AcceptButton).PerformClick());
-            App.Click("WashGUI_ArcMap10_ReachesCmd");
-            Assert.True(WashGUI_ArcMap10.WashGUI.ActiveModel.Layers.Contains(WashLayerType.Reaches));
+            return WriteShapes(Path.Combine(Folder, "reaches.shp"), true, new[] { "Name" },
+                new object[] { "A", new double[] { 502500, 605500, 505500, 605500 } }, new object[] { "B", new double[] { 502500, 602500, 504500, 602500 } });
         }
 
         [Fact]
@@ -289,13 +221,13 @@ namespace WashGUI.Tests
             var ids = Control<ComboBox>(form, "ddlFeatureID");
             var grid = Control<DataGridView>(form, "gvSources");
             Control<ComboBox>(form, "ddlFeatureType").SelectedIndex = 0;
-            Control<CheckBox>(form, "cbSelectTool").Checked = true;
+            Check(form, "cbSelectTool");
             App.ClickMap(503500, 604500);
             Assert.Equal("2-2", ids.SelectedItem);
             Assert.False(Control<CheckBox>(form, "cbSelectTool").Checked);
             Set(form, "txtName", file1);
             Click(form, "btnOK");
-            Assert.Equal(new[] { new object[] { "Grid", "2-2", file1 } }, Query("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
+            Assert.Equal(new[] { new object[] { "Grid", "2-2", file1 } }, Rows("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
 
             Click(form, "btnCancel"); // the new row came selected: leave it, then choose it
             grid.Rows[0].Selected = true;
@@ -303,11 +235,11 @@ namespace WashGUI.Tests
             ids.SelectedItem = "1-4";
             Set(form, "txtName", file2);
             Click(form, "btnOK");
-            Assert.Equal(new[] { new object[] { "Grid", "1-4", file2 } }, Query("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
+            Assert.Equal(new[] { new object[] { "Grid", "1-4", file2 } }, Rows("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
 
             grid.Rows[0].Selected = true;
             Click(form, "btnDelete");
-            Assert.Empty(Query("SELECT * FROM PointSource"));
+            Assert.Empty(Rows("SELECT * FROM PointSource"));
             Assert.Equal(0, grid.Rows.Count);
             AssertNoMessages();
         }
@@ -316,7 +248,7 @@ namespace WashGUI.Tests
         public void PointSources_OnAReach_AddingItAgainReplacesTheFile_AMissingFileIsRefused()
         {
             NewModel("ReachPoints");
-            ImportReaches(this, 1000, TwoRivers);
+            ImportReaches(TwoRivers());
             string file1 = WriteSeries(Path.Combine(Folder, "ps1.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
             string file2 = WriteSeries(Path.Combine(Folder, "ps2.txt"), new DateTime(2001, 1, 1), 3, TimeSpan.FromDays(1));
             App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
@@ -324,12 +256,12 @@ namespace WashGUI.Tests
             var ids = Control<ComboBox>(form, "ddlFeatureID");
             Control<ComboBox>(form, "ddlFeatureType").SelectedIndex = 1;
             Assert.Equal(new[] { "1", "2", "3", "4", "5" }, ids.Items.Cast<string>().OrderBy(i => i));
-            Control<CheckBox>(form, "cbSelectTool").Checked = true;
+            Check(form, "cbSelectTool");
             App.ClickMap(504000, 602500);
             Assert.Equal("2", ids.SelectedItem);
             Set(form, "txtName", Path.Combine(Folder, "none.txt"));
             Click(form, "btnOK");
-            Assert.Empty(Query("SELECT * FROM PointSource"));
+            Assert.Empty(Rows("SELECT * FROM PointSource"));
             Set(form, "txtName", file1);
             Click(form, "btnOK");
             Click(form, "btnCancel");
@@ -337,7 +269,7 @@ namespace WashGUI.Tests
             ids.SelectedItem = "2";
             Set(form, "txtName", file2);
             Click(form, "btnOK");
-            Assert.Equal(new[] { new object[] { "Reach", "2", file2 } }, Query("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
+            Assert.Equal(new[] { new object[] { "Reach", "2", file2 } }, Rows("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
             Assert.Equal(1, Control<DataGridView>(form, "gvSources").Rows.Count);
             AssertNoMessages();
         }
@@ -354,14 +286,14 @@ namespace WashGUI.Tests
             App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
             // the form opens on its first row, which names a reach of a model without reaches
             Assert.Equal(0, Control<DataGridView>(OpenForm<frmPointSource>(), "gvSources").Rows.Count);
-            Assert.Empty(Query("SELECT * FROM PointSource"));
+            Assert.Empty(Rows("SELECT * FROM PointSource"));
             AssertNoMessages();
         }
 
         /// <summary>Marks the end points of these segments as outflow points (what Flow Analysis does with map clicks).</summary>
         private static void TagOutflow(params int[] segments)
         {
-            IFeatureClass fc = WashGUI_ArcMap10.WashGUI.ActiveModel.Layers[WashLayerType.ReachEndPoints].FeatureClass;
+            IFeatureClass fc = Active.Layers[WashLayerType.ReachEndPoints].FeatureClass;
             IFeatureCursor cursor = fc.Search(null, false);
             for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
                 if (segments.Contains(Convert.ToInt32(f.get_Value(fc.FindField("SEG_ID")))))
@@ -375,7 +307,7 @@ namespace WashGUI.Tests
         public void DownstreamTransport_TideAndTransportConstantsOrFiles_PerOutflowSegment()
         {
             NewModel("Down");
-            ImportReaches(this, 1000, TwoRivers);
+            ImportReaches(TwoRivers());
             TagOutflow(2, 5);
             On<frmListDialog>(f => { f.ddlField.SelectedIndex = 1; Click(f, "btnOK"); });
             App.Click("WashGUI_ArcMap10_TransportOptionCmd");
@@ -408,7 +340,7 @@ namespace WashGUI.Tests
             {
                 new object[] { 2L, "C", 0.75, "", "C", 1.5, 3.0, 4.5, 6.0, 7.5, "" },
                 new object[] { 5L, "F", DBNull.Value, tide, "F", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, trans }
-            }, Query("SELECT SEG_ID, TideOpt, Tide_Constant, Tide_Filename, TransOpt, Transport_TSS, Transport_PartNitro, Transport_PartPhos, Transport_SolNitro, Transport_SolPhos, Transport_Filename FROM Transport ORDER BY SEG_ID"));
+            }, Rows("SELECT SEG_ID, TideOpt, Tide_Constant, Tide_Filename, TransOpt, Transport_TSS, Transport_PartNitro, Transport_PartPhos, Transport_SolNitro, Transport_SolPhos, Transport_Filename FROM Transport ORDER BY SEG_ID"));
             AssertNoMessages();
         }
 
@@ -417,7 +349,7 @@ namespace WashGUI.Tests
         {
             NewModel("NoOutflow");
             Assert.False(App.Update("WashGUI_ArcMap10_DwnTransBndCondCmd"));
-            ImportReaches(this, 1000, TwoRivers);
+            ImportReaches(TwoRivers());
             App.Click("WashGUI_ArcMap10_DwnTransBndCondCmd");
             Assert.All(Application.OpenForms.OfType<frmBoundary_DownTransBC>(), f => Assert.True(f.IsDisposed));
             Assert.Equal(new[] { ": There are no outflow points on the Reach network. Please go through the Reach Flow Analysis." }, Messages);
@@ -427,7 +359,7 @@ namespace WashGUI.Tests
         public void OutputControl_ACellFromTheMapAndASegmentFromTheList_AreAddedUpdatedAndDeleted()
         {
             NewModel("Outputs");
-            ImportReaches(this, 1000, TwoRivers);
+            ImportReaches(TwoRivers());
             App.Click("WashGUI_ArcMap10_OutputControlCmd");
             var form = OpenForm<frmOutputControl>();
             var type = Control<ComboBox>(form, "ddlFeatureType");
@@ -435,7 +367,7 @@ namespace WashGUI.Tests
             var options = Control<ComboBox>(form, "ddlOptions");
             var grid = Control<DataGridView>(form, "gvOutputs");
             Assert.Equal(new[] { "Grid Cell", "Reach Segment" }, type.Items.Cast<string>());
-            Control<CheckBox>(form, "cbSelectTool").Checked = true;
+            Check(form, "cbSelectTool");
             App.ClickMap(503500, 602500);
             Assert.Equal("4-2", ids.SelectedItem);
             options.SelectedIndex = 1;
@@ -448,7 +380,7 @@ namespace WashGUI.Tests
             Set(form, "txtName", "Seg4");
             Click(form, "btnOK");
             const string rows = "SELECT Feature_Type, Feature_ID, Output_Option, Output_Name FROM OutputControl ORDER BY Feature_Type";
-            Assert.Equal(new[] { new object[] { "Grid_Cell", "4-2", 2L, "Low" }, new object[] { "Reach_Segment", "4", 3L, "Seg4" } }, Query(rows));
+            Assert.Equal(new[] { new object[] { "Grid_Cell", "4-2", 2L, "Low" }, new object[] { "Reach_Segment", "4", 3L, "Seg4" } }, Rows(rows));
 
             grid.Rows[1].Selected = true;
             Assert.Equal("Seg4", Control<TextBox>(form, "txtName").Text);
@@ -457,7 +389,7 @@ namespace WashGUI.Tests
             Click(form, "btnOK");
             grid.Rows[0].Selected = true;
             Click(form, "btnDelete");
-            Assert.Equal(new[] { new object[] { "Reach_Segment", "5", 1L, "Seg4" } }, Query(rows));
+            Assert.Equal(new[] { new object[] { "Reach_Segment", "5", 1L, "Seg4" } }, Rows(rows));
             AssertNoMessages();
         }
 
@@ -473,26 +405,17 @@ namespace WashGUI.Tests
             row.Store();
             App.Click("WashGUI_ArcMap10_OutputControlCmd");
             // the form opens on its first row, which names a segment of a model without reaches
-            Assert.Empty(Query("SELECT * FROM OutputControl"));
+            Assert.Empty(Rows("SELECT * FROM OutputControl"));
             Assert.Equal(new[] { ": Selected feature does not exist in the current model.\n This output control will be deleted." }, Messages);
 
             var form = OpenForm<frmOutputControl>();
             Control<ComboBox>(form, "ddlFeatureID").SelectedItem = "1-1";
             Control<ComboBox>(form, "ddlOptions").SelectedIndex = 0;
             Click(form, "btnOK");
-            Assert.Empty(Query("SELECT * FROM OutputControl"));
+            Assert.Empty(Rows("SELECT * FROM OutputControl"));
             Set(form, "txtName", "Corner");
             Click(form, "btnOK");
-            Assert.Equal(new[] { new object[] { "Grid_Cell", "1-1", 1L, "Corner" } }, Query("SELECT Feature_Type, Feature_ID, Output_Option, Output_Name FROM OutputControl"));
-        }
-
-        private static List<object[]> Features(IFeatureClass fc, params string[] fields)
-        {
-            var rows = new List<object[]>();
-            IFeatureCursor cursor = fc.Search(null, false);
-            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
-                rows.Add(fields.Select(n => n == "Area" ? Math.Round(((IArea)f.Shape).Area / 1e5) * 1e5 : f.get_Value(fc.FindField(n))).ToArray());
-            return rows;
+            Assert.Equal(new[] { new object[] { "Grid_Cell", "1-1", 1L, "Corner" } }, Rows("SELECT Feature_Type, Feature_ID, Output_Option, Output_Name FROM OutputControl"));
         }
 
         [Fact]
@@ -503,7 +426,7 @@ namespace WashGUI.Tests
             App.Click("WashGUI_ArcMap10_OutputPolygonsCmd");
             var form = OpenForm<frmOutputPolygons>();
             var grid = Control<DataGridView>(form, "gvOutputs");
-            Control<CheckBox>(form, "tbDraw").Checked = true;
+            Check(form, "tbDraw");
             App.ClickMap(502000, 606000);
             App.ClickMap(504000, 606000);
             App.ClickMap(504000, 604000);
@@ -516,34 +439,16 @@ namespace WashGUI.Tests
             lakes.FeatureClass = Util.OpenFeatureClassFromFile(Folder, Path.GetFileName(WritePolygons(Path.Combine(Folder, "lakes.shp"), Square(505000, 602000, 1000), Square(520000, 620000, 1000))));
             Map.AddLayer(lakes);
             var offered = new List<string>();
-            On<frmListDialog>(f =>
-            {
-                offered.AddRange(f.ddlField.Items.Cast<string>());
-                f.ddlField.SelectedItem = "lakes";
-                // the same dialog comes back for the name field
-                f.VisibleChanged += delegate
-                {
-                    if (f.Visible)
-                        f.BeginInvoke((Action)delegate { offered.AddRange(f.ddlField.Items.Cast<string>()); f.ddlField.SelectedItem = "Name"; Click(f, "btnOK"); });
-                };
-                Click(f, "btnOK");
-            });
+            Action<frmListDialog> offer = f => offered.AddRange(f.ddlField.Items.Cast<string>());
+            Answer(offer + Choose("lakes"), offer + Choose("Name")); // the same dialog comes back for the name field
             Click(form, "btnImport");
 
             Assert.Equal(new[] { "lakes", "Name" }, offered.Where(o => o != "FID"));
             var polygons = model.Layers[WashLayerType.OutputPolygons].FeatureClass;
             Assert.Equal(new[] { new object[] { "Drawn", 2, 4000000.0 }, new object[] { "P1", 3, 1000000.0 } }, Features(polygons, "Output_Name", "Output_Option", "Area"));
             Assert.Equal(2, grid.Rows.Count);
-            Assert.Equal(2, Query("SELECT * FROM OutputPolygons").Count);
+            Assert.Equal(2, Rows("SELECT * FROM OutputPolygons").Count);
             AssertNoMessages();
-        }
-
-        /// <summary>Simulation > Export into the folder offered (the model's), as a user does it.</summary>
-        private string Export()
-        {
-            On("Browse For Folder", f => ((Button)f.AcceptButton).PerformClick());
-            App.Click("WashGUI_ArcMap10_ExportCmd");
-            return WashGUI_ArcMap10.WashGUI.ActiveModel.ModelFolder;
         }
 
         private static string[] Lines(string folder, string file)
@@ -555,7 +460,7 @@ namespace WashGUI.Tests
         public void Export_WritesTheInputFilesRainfallAndSummary()
         {
             WashModel model = NewModel("Export", 2000);
-            ImportReaches(this, 1000, TwoRivers);
+            ImportReaches(TwoRivers());
             TagOutflow(2, 5);
             string rain = WriteSeries(Path.Combine(Folder, "rain.txt"), new DateTime(2002, 3, 1), 48, TimeSpan.FromHours(1));
             Rainfall(new DateTime(2002, 3, 1), new DateTime(2002, 3, 2), 1, rain);
@@ -569,7 +474,7 @@ namespace WashGUI.Tests
             form.Close();
             App.Click("WashGUI_ArcMap10_OutputPolygonsCmd");
             form = OpenForm<frmOutputPolygons>();
-            Control<CheckBox>(form, "tbDraw").Checked = true;
+            Check(form, "tbDraw");
             App.ClickMap(502000, 606000);
             App.ClickMap(505000, 606000);
             App.ClickMap(505000, 604500);
@@ -617,7 +522,7 @@ namespace WashGUI.Tests
             pixel(188041, "00:00=9;01:30=4");
             pixel(188042, "00:00=7;00:45=0.25");
             Rainfall(new DateTime(2003, 1, 1), new DateTime(2003, 1, 2), 0, rain, 2002);
-            WashGUI_ArcMap10.WashGUI.ActiveModel.TheWashGrid.SetAllValues("LULEVEL3", 110);
+            Active.TheWashGrid.SetAllValues("LULEVEL3", 110);
 
             string dir = Export();
 

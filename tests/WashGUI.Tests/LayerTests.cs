@@ -3,159 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using Mono.Data.Sqlite;
 using WashGUI_ArcMap10;
 using WashGUI_ArcMap10.Forms;
 using Xunit;
-using static WashGUI.Tests.Layers;
 
 namespace WashGUI.Tests
 {
-    /// <summary>Data and dialog helpers of the layer tests; ImportReaches builds a reach network as a user does.</summary>
-    public static class Layers
-    {
-        /// <summary>
-        /// Writes a shapefile (factory code 2881) of polygons (rings as Square gives them) or polylines (x0, y0, x1, y1, ...):
-        /// each feature is its field values (int: Integer field, else String) followed by its coordinates.
-        /// </summary>
-        public static string WriteShapes(string shpPath, bool lines, string[] fields, params object[][] features)
-        {
-            ISpatialReference sr = Util.DefaultSpatialReference;
-            IFieldsEdit edit = new FieldsClass();
-            edit.AddField(new FieldClass { Name = "Shape", Type = esriFieldType.esriFieldTypeGeometry, GeometryDef = new GeometryDefClass { GeometryType = lines ? esriGeometryType.esriGeometryPolyline : esriGeometryType.esriGeometryPolygon, SpatialReference = sr } });
-            for (int i = 0; i < fields.Length; i++)
-                edit.AddField(features[0][i] is int ? new FieldClass { Name = fields[i], Type = esriFieldType.esriFieldTypeInteger }
-                    : new FieldClass { Name = fields[i], Type = esriFieldType.esriFieldTypeString, Length = 20 });
-            var ws = (IFeatureWorkspace)new ShapefileWorkspaceFactoryClass().OpenFromFile(Path.GetDirectoryName(shpPath), 0);
-            IFeatureClass fc = ws.CreateFeatureClass(Path.GetFileName(shpPath), edit, null, null, esriFeatureType.esriFTSimple, "Shape", "");
-            foreach (object[] values in features)
-            {
-                var xy = (double[])values[fields.Length];
-                IPointCollection pc = lines ? (IPointCollection)new PolylineClass() : new PolygonClass();
-                object missing = Type.Missing;
-                for (int i = 0; i < xy.Length; i += 2)
-                    pc.AddPoint(new PointClass { X = xy[i], Y = xy[i + 1] }, ref missing, ref missing);
-                if (!lines)
-                    ((IPolygon)pc).Close();
-                ((IGeometry)pc).SpatialReference = sr;
-                IFeature feature = fc.CreateFeature();
-                feature.Shape = (IGeometry)pc;
-                for (int i = 0; i < fields.Length; i++)
-                    feature.set_Value(fc.FindField(fields[i]), values[i]);
-                feature.Store();
-            }
-            return shpPath;
-        }
-
-        /// <summary>A rectangle ring (lower left x, y, width, height) as WriteShapes takes it.</summary>
-        public static double[] Rect(double x, double y, double w, double h)
-        {
-            return new[] { x, y + h, x + w, y + h, x + w, y, x, y };
-        }
-
-        /// <summary>The browse dialog (GxDialog) answers with this shapefile.</summary>
-        public static void Pick(ModelTest test, string shp)
-        {
-            test.On("Add Data", f => { ModelTest.Set(f, "txtPath", shp); ModelTest.Click(f, "btnOK"); });
-        }
-
-        /// <summary>Answers each showing of a T in turn, also when a command shows the same instance again.</summary>
-        public static void Answer<T>(ModelTest test, params Action<T>[] answers) where T : Form
-        {
-            var queue = new Queue<Action<T>>(answers);
-            test.On<T>(f =>
-            {
-                Action next = () => { if (queue.Count > 0) queue.Dequeue()(f); };
-                f.VisibleChanged += delegate { if (f.Visible) f.BeginInvoke(next); };
-                next();
-            });
-        }
-
-        /// <summary>frmListDialog: choose this item and OK (null: the second button, Skip / Use Original / Not Null).</summary>
-        public static Action<frmListDialog> Choose(string item)
-        {
-            return f =>
-            {
-                if (item == null)
-                    ModelTest.Click(f, "btnCancel");
-                else
-                {
-                    f.ddlField.SelectedItem = item;
-                    ModelTest.Click(f, "btnOK");
-                }
-            };
-        }
-
-        /// <summary>The message box with this title is answered with the button of this text.</summary>
-        public static void Reply(ModelTest test, string title, string button)
-        {
-            test.On(title, f => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick());
-        }
-
-        /// <summary>
-        /// Layers > Reaches as a user builds the network: the polyline shapefile, an optional filter (field and value; a null
-        /// value: Not Null), the segment length, Yes to the water symbology update.
-        /// </summary>
-        public static void ImportReaches(ModelTest test, string shp, int segmentLength = 1000, string field = null, string value = null)
-        {
-            Pick(test, shp);
-            if (field == null)
-                Answer(test, Choose(null));
-            else
-                Answer(test, Choose(field), Choose(value));
-            Answer<frmInputDialog>(test, f => { f.txtInput.Text = segmentLength.ToString(); ModelTest.Click(f, "btnOK"); });
-            Reply(test, "Water Symbology needs to be updated", "Yes");
-            ModelTest.App.Click("WashGUI_ArcMap10_ReachesCmd");
-        }
-
-        /// <summary>Rows of a query on the model's WashModel.mdb.</summary>
-        public static List<object[]> Rows(string sql)
-        {
-            using (var db = new SqliteConnection("Data Source=" + Path.Combine(WashGUI_ArcMap10.WashGUI.ActiveModel.ModelFolder, "Core", "WashModel.mdb")))
-            {
-                db.Open();
-                using (SqliteCommand cmd = db.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    var rows = new List<object[]>();
-                    using (SqliteDataReader r = cmd.ExecuteReader())
-                        while (r.Read())
-                        {
-                            var row = new object[r.FieldCount];
-                            r.GetValues(row);
-                            rows.Add(row);
-                        }
-                    return rows;
-                }
-            }
-        }
-
-        /// <summary>A field of every stored grid cell, by Row_Col.</summary>
-        public static Dictionary<string, object> Grid(string field)
-        {
-            IFeatureClass fc = WashGUI_ArcMap10.WashGUI.ActiveModel.TheWashGrid.FeatureClass;
-            var cells = new Dictionary<string, object>();
-            IFeatureCursor cursor = fc.Search(null, false);
-            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
-                cells.Add((string)f.get_Value(fc.FindField("Row_Col")), f.get_Value(fc.FindField(field)));
-            return cells;
-        }
-
-        /// <summary>"row-col=value" of every stored grid cell, in Row_Col order.</summary>
-        public static string Cells(string field)
-        {
-            return string.Join(" ", Grid(field).OrderBy(c => c.Key).Select(c => c.Key + "=" + c.Value));
-        }
-
-        public static bool InModel(WashLayerType type)
-        {
-            return WashGUI_ArcMap10.WashGUI.ActiveModel.Layers.Contains(type);
-        }
-    }
-
     /// <summary>Jobs 8-12: basins, land uses, soil types, reaches and their flow analysis.</summary>
     public class LayerTests : ModelTest
     {
@@ -172,14 +27,14 @@ namespace WashGUI.Tests
                 new object[] { "A", "A1", Rect(502000, 604550, 1600, 1450) },
                 new object[] { "A", "A2", Rect(502000, 603400, 1600, 1150) },
                 new object[] { "B", "B1", Rect(503600, 603400, 1000, 2600) });
-            Pick(this, shp);
-            Answer(this, Choose("BASIN"), Choose("SUB"));
+            Pick(shp);
+            Answer(Choose("BASIN"), Choose("SUB"));
             App.Click("WashGUI_ArcMap10_BasinsCmd");
 
             Assert.Equal("1-1=Y 1-2=Y 1-3=Y 2-1=Y 2-2=Y 2-3=Y 3-1=Y 3-2=Y 3-3=Y", Cells("Active"));
             Assert.Equal("1-1=A 1-2=A 1-3=B 2-1=A 2-2=A 2-3=B 3-1=A 3-2=A 3-3=B", Cells("Basin"));
             Assert.Equal("1-1=A1 1-2=A1 1-3=B1 2-1=A2 2-2=B1 2-3=B1 3-1=A2 3-2=A2 3-3=B1", Cells("SubBasin"));
-            Assert.Equal(9, WashGUI_ArcMap10.WashGUI.ActiveModel.TheWashGrid.Cells.Count);
+            Assert.Equal(9, Active.TheWashGrid.Cells.Count);
             Assert.True(InModel(WashLayerType.Basins));
             AssertNoMessages();
         }
@@ -188,13 +43,13 @@ namespace WashGUI.Tests
         public void Basins_SkippedNameField_StaysEmpty_AndASecondClickTogglesTheLayer()
         {
             NewModel("Skip");
-            Pick(this, WriteShapes(Path.Combine(Folder, "one.shp"), false, new[] { "BASIN", "SUB" }, new object[] { "A", "A1", Rect(502000, 602000, 4000, 4000) }));
-            Answer(this, Choose(null), Choose("SUB"));
+            Pick(WriteShapes(Path.Combine(Folder, "one.shp"), false, new[] { "BASIN", "SUB" }, new object[] { "A", "A1", Rect(502000, 602000, 4000, 4000) }));
+            Answer(Choose(null), Choose("SUB"));
             App.Click("WashGUI_ArcMap10_BasinsCmd");
             Assert.Equal(16, Grid("SubBasin").Values.Count(v => (string)v == "A1"));
             Assert.All(Grid("Basin").Values, v => Assert.Equal(DBNull.Value, v));
 
-            var layer = WashGUI_ArcMap10.WashGUI.ActiveModel.Layers[WashLayerType.Basins];
+            var layer = Active.Layers[WashLayerType.Basins];
             Assert.True(layer.IsVisible);
             App.Click("WashGUI_ArcMap10_BasinsCmd");
             Assert.False(layer.IsVisible);
@@ -213,11 +68,11 @@ namespace WashGUI.Tests
         {
             NewModel("LandUse");
             // columns 1-2: code 35 (two digits: 350); column 3: 214; column 4: 214 on 400 ft, code 5 (500) on 600 ft
-            Pick(this, WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LUCODE" },
+            Pick(WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LUCODE" },
                 new object[] { 35, Rect(502000, 602000, 2000, 4000) },
                 new object[] { 214, Rect(504000, 602000, 1400, 4000) },
                 new object[] { 5, Rect(505400, 602000, 600, 4000) }));
-            Answer(this, Choose("Level 3"), Choose("LUCODE"));
+            Answer(Choose("Level 3"), Choose("LUCODE"));
             App.Click("WashGUI_ArcMap10_LandUsesCmd");
 
             Func<string, string> everyRow = cells => string.Join(" ", Enumerable.Range(1, 4).Select(row => string.Format(cells, row)));
@@ -232,8 +87,8 @@ namespace WashGUI.Tests
         public void LandUses_ACodeFieldThatIsNotNumeric_FailsAndLeavesNoLayer()
         {
             NewModel("BadCode");
-            Pick(this, WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LABEL" }, new object[] { "forest", Rect(502000, 602000, 4000, 4000) }));
-            Answer(this, Choose("Level 1"), Choose("LABEL"));
+            Pick(WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LABEL" }, new object[] { "forest", Rect(502000, 602000, 4000, 4000) }));
+            Answer(Choose("Level 1"), Choose("LABEL"));
             App.Click("WashGUI_ArcMap10_LandUsesCmd");
             Assert.False(InModel(WashLayerType.LandUses));
             Assert.DoesNotContain("<LandUses>", File.ReadAllText(Path.Combine(Folder, "Model", "BadCode.cid")));
@@ -245,12 +100,12 @@ namespace WashGUI.Tests
         {
             NewModel("Soil");
             // columns 1-2: "b"; column 3: "C/D"; column 4: "X" (unknown) on 900 ft and "a" on 100 ft of rows 1-3; cell 4-4 "X"
-            Pick(this, WriteShapes(Path.Combine(Folder, "soil.shp"), false, new[] { "HYDGRP" },
+            Pick(WriteShapes(Path.Combine(Folder, "soil.shp"), false, new[] { "HYDGRP" },
                 new object[] { "b", Rect(502000, 602000, 2000, 4000) },
                 new object[] { "C/D", Rect(504000, 602000, 1000, 4000) },
                 new object[] { "X", Rect(505000, 602000, 900, 4000) },
                 new object[] { "a", Rect(505900, 603000, 100, 3000) }));
-            Answer(this, Choose("HYDGRP"));
+            On(Choose("HYDGRP"));
             App.Click("WashGUI_ArcMap10_SoilTypesCmd");
             Assert.Equal("1-1=B 1-2=B 1-3=C/D 1-4=A 2-1=B 2-2=B 2-3=C/D 2-4=A 3-1=B 3-2=B 3-3=C/D 3-4=A 4-1=B 4-2=B 4-3=C/D 4-4=X", Cells("Soil"));
             AssertNoMessages();
@@ -262,16 +117,16 @@ namespace WashGUI.Tests
         public void LandUsesAndSoilTypes_WhenPresent_ToggleOrRemoveTheLayer(string command, WashLayerType type)
         {
             NewModel("Present");
-            Pick(this, WriteShapes(Path.Combine(Folder, "poly.shp"), false, new[] { "CODE" }, new object[] { "100", Rect(502000, 602000, 4000, 4000) }));
-            Answer(this, Choose("Level 1"), Choose("CODE"));
+            Pick(WriteShapes(Path.Combine(Folder, "poly.shp"), false, new[] { "CODE" }, new object[] { "100", Rect(502000, 602000, 4000, 4000) }));
+            Answer(Choose("Level 1"), Choose("CODE"));
             if (type == WashLayerType.SoilTypes)
-                Answer(this, Choose("CODE"));
+                On(Choose("CODE"));
             App.Click("WashGUI_ArcMap10_" + command);
             string cid = Path.Combine(Folder, "Model", "Present.cid");
             Assert.Contains("<" + type + ">", File.ReadAllText(cid));
-            WashLayer layer = WashGUI_ArcMap10.WashGUI.ActiveModel.Layers[type];
+            WashLayer layer = Active.Layers[type];
 
-            Answer<frmLayerActions>(this, f => Click(f, "btnToggle"), f => Click(f, "btnToggle"), f => Click(f, "btnCancel"), f => Click(f, "btnRemove"));
+            Answer<frmLayerActions>(f => Click(f, "btnToggle"), f => Click(f, "btnToggle"), f => Click(f, "btnCancel"), f => Click(f, "btnRemove"));
             App.Click("WashGUI_ArcMap10_" + command);
             Assert.False(layer.IsVisible);
             App.Update("WashGUI_ArcMap10_" + command);
@@ -280,7 +135,7 @@ namespace WashGUI.Tests
             Assert.True(layer.IsVisible);
             App.Click("WashGUI_ArcMap10_" + command);
             Assert.True(layer.IsVisible);
-            Reply(this, "Confirm Delete", "Yes");
+            Reply("Confirm Delete", "Yes");
             App.Click("WashGUI_ArcMap10_" + command);
             Assert.False(InModel(type));
             Assert.False(layer.IsVisible);
@@ -316,7 +171,7 @@ namespace WashGUI.Tests
         public void Reaches_SplitIntoSegments_WithEndPointsCrawlerTablesAndReachGrid()
         {
             NewModel("Reaches");
-            ImportReaches(this, WriteY());
+            ImportReaches(WriteY());
 
             Dictionary<long, long> branch;
             Dictionary<long, string> seg = Segments(out branch);
@@ -363,7 +218,7 @@ namespace WashGUI.Tests
                 new object[] { "river", new double[] { 502100, 605100, 502645, 605100 } },
                 new object[] { "river", new double[] { 502100, 604100, 502200, 604100 } },
                 new object[] { "canal", new double[] { 503000, 603500, 505000, 603500 } });
-            ImportReaches(this, shp, 500, "KIND", "'river'");
+            ImportReaches(shp, 500, "KIND", "'river'");
             Assert.Equal(new[] { "502100 604100>502200 604100 100", "502100 605100>502645 605100 545", "502100 605900>502517 605900 417",
                 "502517 605900>502934 605900 417", "502934 605900>503350 605900 416" },
                 Rows("SELECT FromX, FromY, ToX, ToY, SegLength FROM Reaches").Select(r => string.Format("{0} {1}>{2} {3} {4:0.###}", r)).OrderBy(x => x));
@@ -374,16 +229,16 @@ namespace WashGUI.Tests
         public void Reaches_WhenPresent_ReopenToggleAndRemoveWithTheirTables()
         {
             NewModel("Remove");
-            ImportReaches(this, WriteY());
+            ImportReaches(WriteY());
             App.Click("WashGUI_ArcMap10_CloseModelCmd");
             string cid = Path.Combine(Folder, "Model", "Remove.cid");
             On("Open Model", f => AnswerFileDialog(f, cid));
             App.Click("WashGUI_ArcMap10_OpenModelCmd");
-            WashLayerCollection layers = WashGUI_ArcMap10.WashGUI.ActiveModel.Layers;
+            WashLayerCollection layers = Active.Layers;
             Assert.Equal(5, layers[WashLayerType.Reaches].FeatureClass.FeatureCount(null));
             Assert.Equal(3, layers[WashLayerType.ReachEndPoints].FeatureClass.FeatureCount(null));
 
-            Answer<frmLayerActions>(this, f => Click(f, "btnToggle"), f => Click(f, "btnToggle"), f => Click(f, "btnRemove"));
+            Answer<frmLayerActions>(f => Click(f, "btnToggle"), f => Click(f, "btnToggle"), f => Click(f, "btnRemove"));
             bool visible = layers[WashLayerType.ReachEndPoints].IsVisible;
             for (int i = 0; i < 2; i++)
             {
@@ -392,7 +247,7 @@ namespace WashGUI.Tests
                 Assert.Equal(visible, layers[WashLayerType.Reaches].IsVisible);
                 Assert.Equal(visible, layers[WashLayerType.ReachEndPoints].IsVisible);
             }
-            Reply(this, "Confirm Delete", "Yes");
+            Reply("Confirm Delete", "Yes");
             App.Click("WashGUI_ArcMap10_ReachesCmd");
             Assert.False(InModel(WashLayerType.Reaches) || InModel(WashLayerType.ReachEndPoints));
             Assert.Empty(Rows("SELECT name FROM sqlite_master WHERE name IN ('Reaches', 'ReachEndPoints', 'ReachGrid', 'ReachCrawler_Connected_Segments', 'ReachCrawler_Connected_Branches')"));
@@ -407,10 +262,10 @@ namespace WashGUI.Tests
         /// <summary>Layers > Reaches > Flow Analysis, with the outflow tagging (the drawing tool) turned on.</summary>
         private frmReachFlowAnalysis OpenFlowAnalysis()
         {
-            Answer<frmLayerActions>(this, f => Click(f, "btn3"));
+            On<frmLayerActions>(f => Click(f, "btn3"));
             App.Click("WashGUI_ArcMap10_ReachesCmd");
             var form = OpenForm<frmReachFlowAnalysis>();
-            ((CheckBox)form.Controls.Find("cbOutflow", true).Single()).Checked = true;
+            Check(form, "cbOutflow");
             Assert.True(SimpleDrawTool.IsActive);
             return form;
         }
@@ -425,7 +280,7 @@ namespace WashGUI.Tests
         public void FlowAnalysis_FromAClickedOutflow_MarksEverySegmentDownOrUpItsDrawnDirection()
         {
             NewModel("Flow");
-            ImportReaches(this, WriteY());
+            ImportReaches(WriteY());
             frmReachFlowAnalysis form = OpenFlowAnalysis();
             App.ClickMap(504500, 602500);
             Assert.Equal(new object[] { "outflow" }, Rows("SELECT Status FROM ReachEndPoints WHERE SEG_ID = (SELECT SEG_ID FROM Reaches WHERE ToY = 602500)").Single());
@@ -439,7 +294,7 @@ namespace WashGUI.Tests
         public void FlowAnalysis_AClickUntags_AnUnreachedBranchStops_OutflowsAtBothEndsSplitABranch()
         {
             NewModel("Ends");
-            ImportReaches(this, WriteShapes(Path.Combine(Folder, "two.shp"), true, new[] { "NAME" },
+            ImportReaches(WriteShapes(Path.Combine(Folder, "two.shp"), true, new[] { "NAME" },
                 new object[] { "L1", new double[] { 502500, 605500, 505500, 605500 } },
                 new object[] { "L2", new double[] { 502500, 603500, 504500, 603500 } }));
             frmReachFlowAnalysis form = OpenFlowAnalysis();

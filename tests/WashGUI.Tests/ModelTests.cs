@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
-using Mono.Data.Sqlite;
 using WashGUI_ArcMap10;
 using Xunit;
 
@@ -12,35 +11,6 @@ namespace WashGUI.Tests
     /// <summary>Jobs 2-7: new, open, copy and close model, model info, grid legend.</summary>
     public class ModelTests : ModelTest
     {
-        private static List<IFeature> Cells(IFeatureClass grid)
-        {
-            var cells = new List<IFeature>();
-            IFeatureCursor cursor = grid.Search(null, false);
-            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
-                cells.Add(f);
-            return cells;
-        }
-
-        private static object[] ModelWideRow(string modelFolder)
-        {
-            using (var db = new SqliteConnection("Data Source=" + Path.Combine(modelFolder, "Core", "WashModel.mdb")))
-            {
-                db.Open();
-                using (SqliteCommand cmd = db.CreateCommand())
-                {
-                    cmd.CommandText = "SELECT ModelName, ModelDescription, CellSize FROM ModelWide_Parameters";
-                    using (SqliteDataReader r = cmd.ExecuteReader())
-                    {
-                        Assert.True(r.Read());
-                        var row = new object[3];
-                        r.GetValues(row);
-                        Assert.False(r.Read());
-                        return row;
-                    }
-                }
-            }
-        }
-
         [Fact]
         public void NewModel_WritesCidGridAndDatabase_AndShowsTheGrid()
         {
@@ -49,18 +19,18 @@ namespace WashGUI.Tests
             Assert.Equal(folder, model.ModelFolder);
             Assert.Contains("<ModelName>Basin1</ModelName>", File.ReadAllText(Path.Combine(folder, "Basin1.cid")));
             Assert.True(File.Exists(Path.Combine(folder, "Core", "WashGrid.shp")));
-            Assert.Equal(new object[] { "Basin1", "Basin1 description", 1000L }, ModelWideRow(folder));
+            Assert.Equal(new object[] { "Basin1", "Basin1 description", 1000L }, Rows("SELECT ModelName, ModelDescription, CellSize FROM ModelWide_Parameters").Single());
 
-            List<IFeature> cells = Cells(model.TheWashGrid.FeatureClass);
+            List<object[]> cells = Features(model.TheWashGrid.FeatureClass, "gridRow", "gridCol", "Row_Col", "CentroidX", "CentroidY", "GridArea");
             Assert.Equal(16, cells.Count);
-            foreach (IFeature c in cells)
+            foreach (object[] c in cells)
             {
                 // rows from the top, columns from the left, numbered from 1
-                int row = (int)c.get_Value(c.Fields.FindField("gridRow")), col = (int)c.get_Value(c.Fields.FindField("gridCol"));
-                Assert.Equal(row + "-" + col, c.get_Value(c.Fields.FindField("Row_Col")));
-                Assert.Equal(502000 + (col - 0.5) * 1000, (double)c.get_Value(c.Fields.FindField("CentroidX")), 3);
-                Assert.Equal(606000 - (row - 0.5) * 1000, (double)c.get_Value(c.Fields.FindField("CentroidY")), 3);
-                Assert.Equal(1000000.0, (double)c.get_Value(c.Fields.FindField("GridArea")), 3);
+                int row = (int)c[0], col = (int)c[1];
+                Assert.Equal(row + "-" + col, c[2]);
+                Assert.Equal(502000 + (col - 0.5) * 1000, (double)c[3], 3);
+                Assert.Equal(606000 - (row - 0.5) * 1000, (double)c[4], 3);
+                Assert.Equal(1000000.0, (double)c[5], 3);
             }
             Assert.Equal(16, model.TheWashGrid.Cells.Count);
             Assert.Same(model.TheWashGrid.MapLayer, Map.get_Layer(0));
@@ -74,15 +44,15 @@ namespace WashGUI.Tests
             // and a detached square that makes cell 1-4
             string basin = WritePolygons(Path.Combine(Folder, "two.shp"),
                 new double[] { 502000, 606000, 506000, 602000, 502000, 602000 }, Square(505000, 605000, 1000));
-            WashModel model = NewModel("Two", 1000, basin);
-            var cells = Cells(model.TheWashGrid.FeatureClass).ToDictionary(c => (string)c.get_Value(c.Fields.FindField("Row_Col")), c => (double)c.get_Value(c.Fields.FindField("GridArea")));
+            NewModel("Two", 1000, basin);
+            Dictionary<string, object> cells = Grid("GridArea");
             var expected = new Dictionary<string, double> { { "1-4", 1000000.0 } };
             for (int i = 1; i <= 4; i++)
                 for (int j = 1; j <= i; j++)
                     expected.Add(i + "-" + j, i == j ? 500000.0 : 1000000.0);
             Assert.Equal(expected.Keys.OrderBy(k => k), cells.Keys.OrderBy(k => k));
             foreach (var cell in cells)
-                Assert.Equal(expected[cell.Key], cell.Value, 3);
+                Assert.Equal(expected[cell.Key], (double)cell.Value, 3);
             AssertNoMessages();
         }
 
@@ -99,7 +69,7 @@ namespace WashGUI.Tests
             On("Open Model", f => AnswerFileDialog(f, cid));
             App.Click("WashGUI_ArcMap10_OpenModelCmd");
 
-            WashModel model = WashGUI_ArcMap10.WashGUI.ActiveModel;
+            WashModel model = Active;
             Assert.NotNull(model);
             Assert.NotSame(made, model);
             Assert.Equal("Reopen", model.ModelName);
@@ -142,7 +112,7 @@ namespace WashGUI.Tests
             App.Click("WashGUI_ArcMap10_OpenModelCmd");
 
             Assert.Equal(new[] { gone, made.RainfallFilePath }, asked);
-            WashModel model = WashGUI_ArcMap10.WashGUI.ActiveModel;
+            WashModel model = Active;
             Assert.NotNull(model);
             Assert.Equal(Seed, model.SeedFolder);
             Assert.Equal(rain, model.RainfallFilePath);
@@ -162,7 +132,7 @@ namespace WashGUI.Tests
             Set(form, "txtDescription", "the copy");
             Click(form, "btnOK");
 
-            WashModel copy = WashGUI_ArcMap10.WashGUI.ActiveModel;
+            WashModel copy = Active;
             Assert.Equal(dest, copy.ModelFolder);
             Assert.Equal("Copied", copy.ModelName);
             string cid = File.ReadAllText(Path.Combine(dest, "Copied.cid"));

@@ -9,28 +9,28 @@ using ESRI.ArcGIS.Geometry;
 using WashGUI_ArcMap10;
 using WashGUI_ArcMap10.Forms;
 using Xunit;
-using static WashGUI.Tests.Layers;
-using static WashGUI.Tests.Tables;
 
 namespace WashGUI.Tests
 {
-    /// <summary>Helpers of the table and water tests (beside those of Layers).</summary>
-    public static class Tables
+    /// <summary>Jobs 13-15 (parameter tables) and 25-27 (reservoirs and connections, flow lines, pump structure).</summary>
+    public class TableTests : ModelTest
     {
+        private const string TableCmd = "WashGUI_ArcMap10_OpenModelTableCmd";
+
         /// <summary>The field calculator answers with this expression.</summary>
-        public static void Calculate(ModelTest test, string expression)
+        private void Calculate(string expression)
         {
-            test.On("Field Calculator", f => { f.Controls.OfType<TextBox>().Single().Text = expression; ((Button)f.AcceptButton).PerformClick(); });
+            On("Field Calculator", f => { f.Controls.OfType<TextBox>().Single().Text = expression; ((Button)f.AcceptButton).PerformClick(); });
         }
 
         /// <summary>"first=rest ..." of the rows of a query on WashModel.mdb (null as empty), in its order.</summary>
-        public static string Pairs(string sql)
+        private static string Pairs(string sql)
         {
             return string.Join(" ", Rows(sql).Select(r => r[0] + "=" + string.Join(" ", r.Skip(1))));
         }
 
         /// <summary>The values of a field of the selected features of a map layer, sorted.</summary>
-        public static string Selected(IFeatureLayer layer, string field)
+        private static string Selected(IFeatureLayer layer, string field)
         {
             var values = new List<string>();
             IEnumIDs ids = ((IFeatureSelection)layer).SelectionSet.IDs;
@@ -42,48 +42,29 @@ namespace WashGUI.Tests
             return string.Join(" ", values.OrderBy(v => v));
         }
 
-        /// <summary>Checks (or unchecks) a check box of a form, as a click on it does.</summary>
-        public static void Check(Form form, string name, bool value = true)
-        {
-            ((CheckBox)form.Controls.Find(name, true).Single()).Checked = value;
-        }
-
-        /// <summary>The centre of grid cell row-col of the 1000 ft grid on the test basin.</summary>
-        public static double[] Centre(int row, int col)
-        {
-            return new[] { 502000 + (col - 0.5) * 1000, 606000 - (row - 0.5) * 1000 };
-        }
-
         /// <summary>A river across row 3 (y 603500) of the test grid: four 1000 ft segments, SEG_ID 1-4 from the west.</summary>
-        public static void River(ModelTest test)
+        private void River()
         {
-            ImportReaches(test, WriteShapes(Path.Combine(test.Folder, "river.shp"), true, new[] { "NAME" },
+            ImportReaches(WriteShapes(Path.Combine(Folder, "river.shp"), true, new[] { "NAME" },
                 new object[] { "river", new double[] { 502000, 603500, 506000, 603500 } }));
         }
 
         /// <summary>The row of a table editor's grid whose key cell (column 0) holds this value.</summary>
-        public static DataGridViewRow Row(Form editor, object key)
+        private static DataGridViewRow Row(Form editor, object key)
         {
-            var grid = (DataGridView)editor.Controls.Find("GridView", true).Single();
-            return grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == key.ToString());
+            return Control<DataGridView>(editor, "GridView").Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == key.ToString());
         }
-    }
-
-    /// <summary>Jobs 13-15 (parameter tables) and 25-27 (reservoirs and connections, flow lines, pump structure).</summary>
-    public class TableTests : ModelTest
-    {
-        private const string TableCmd = "WashGUI_ArcMap10_OpenModelTableCmd";
 
         /// <summary>Land uses 1150 (left half) and 7000 (right half), soils B (top half) and "x" (bottom half) on the 4 x 4 grid.</summary>
         private void LandUsesAndSoils()
         {
-            Pick(this, WriteShapes(Path.Combine(Folder, "lu.shp"), false, new[] { "LU" }, new object[] { 1150, Rect(502000, 602000, 2000, 4000) },
+            Pick(WriteShapes(Path.Combine(Folder, "lu.shp"), false, new[] { "LU" }, new object[] { 1150, Rect(502000, 602000, 2000, 4000) },
                 new object[] { 7000, Rect(504000, 602000, 2000, 4000) }));
-            Answer(this, Choose("Level 3"), Choose("LU"));
+            Answer(Choose("Level 3"), Choose("LU"));
             App.Click("WashGUI_ArcMap10_LandUsesCmd");
-            Pick(this, WriteShapes(Path.Combine(Folder, "soil.shp"), false, new[] { "HSG" }, new object[] { "B", Rect(502000, 604000, 4000, 2000) },
+            Pick(WriteShapes(Path.Combine(Folder, "soil.shp"), false, new[] { "HSG" }, new object[] { "B", Rect(502000, 604000, 4000, 2000) },
                 new object[] { "x", Rect(502000, 602000, 4000, 2000) }));
-            Answer(this, Choose("HSG"));
+            On(Choose("HSG"));
             App.Click("WashGUI_ArcMap10_SoilTypesCmd");
         }
 
@@ -92,7 +73,7 @@ namespace WashGUI.Tests
         {
             NewModel("Cells");
             LandUsesAndSoils();
-            Answer(this, Choose("Surface Inputs: Hydrology"));
+            On(Choose("Surface Inputs: Hydrology"));
             App.Click(TableCmd);
             Form editor = OpenForm<frmTableEditor>();
 
@@ -107,11 +88,11 @@ namespace WashGUI.Tests
             // a query selects the matching cells on the map
             On<frmTableQueryWizard>(f => { Set(f, "txtWhere", "Soil = 'B' AND LandUse = 110"); Click(f, "btnSelect"); });
             Click(editor, "btnQuery");
-            Assert.Equal("1-1 1-2 2-1 2-2", Selected(WashGUI_ArcMap10.WashGUI.ActiveModel.TheWashGrid.MapLayer, "Row_Col"));
+            Assert.Equal("1-1 1-2 2-1 2-2", Selected(Active.TheWashGrid.MapLayer, "Row_Col"));
 
             // the calculator on the selected rows
-            Answer(this, Choose("UZSN"), Choose("Selected Rows"));
-            Calculate(this, "[UZSN] * 3");
+            Answer(Choose("UZSN"), Choose("Selected Rows"));
+            Calculate("[UZSN] * 3");
             Click(editor, "btnUpdate");
             Assert.Equal("1-1=1.5 1-2=1.5 2-1=1.5 2-2=1.5 3-1=0.5",
                 Pairs("SELECT Row_Col, UZSN FROM CellData_1 WHERE Row_Col IN ('1-1', '1-2', '2-1', '2-2', '3-1') ORDER BY Row_Col"));
@@ -119,8 +100,8 @@ namespace WashGUI.Tests
             // a cell selected on the map is the row the calculator changes
             Click(editor, "btnSelectByTool");
             App.ClickMap(Centre(4, 1)[0], Centre(4, 1)[1]);
-            Answer(this, Choose("INFILT"), Choose("Selected Rows"));
-            Calculate(this, "2");
+            Answer(Choose("INFILT"), Choose("Selected Rows"));
+            Calculate("2");
             Click(editor, "btnUpdate");
             Assert.Equal("4-1=2", Pairs("SELECT Row_Col, INFILT FROM CellData_1 WHERE INFILT = 2"));
             Assert.Equal(new[] { ": Updated 4 Rows", ": Updated 1 Rows" }, Messages);
@@ -131,7 +112,7 @@ namespace WashGUI.Tests
         {
             WashModel model = NewModel("Pan");
             LandUsesAndSoils();
-            Answer(this, Choose("Seasonal Evaporation Coefficient Inputs"));
+            On(Choose("Seasonal Evaporation Coefficient Inputs"));
             App.Click(TableCmd);
             var editor = OpenForm<frmTableEditor>();
             Assert.Equal("1-1=110 0.8 2-4=700 ", Pairs("SELECT Row_Col, LandUse, PAN_COEF1 FROM CellData_2 WHERE Row_Col IN ('1-1', '2-4') ORDER BY Row_Col"));
@@ -151,17 +132,17 @@ namespace WashGUI.Tests
         public void ReachTable_StoresAnEdit_AndCalculatesTheRowsAQuerySelected()
         {
             NewModel("Reach");
-            River(this);
-            Answer(this, Choose("Hydrodynamics and Hydrology"));
+            River();
+            On(Choose("Hydrodynamics and Hydrology"));
             App.Click("WashGUI_ArcMap10_OpenReachTableCmd");
             Form editor = OpenForm<frmReachTableEditor>();
 
             Row(editor, 2).Cells["CONDUCTANCE"].Value = "0.5";
             On<frmTableQueryWizard>(f => { Set(f, "txtWhere", "SEG_ID >= 3"); Click(f, "btnSelect"); });
             Click(editor, "btnQuery");
-            Assert.Equal("3 4", Selected(WashGUI_ArcMap10.WashGUI.ActiveModel.Layers[WashLayerType.Reaches].MapLayer, "SEG_ID"));
-            Answer(this, Choose("WIDTH"), Choose("Selected Rows"));
-            Calculate(this, "[WIDTH] + 5");
+            Assert.Equal("3 4", Selected(Active.Layers[WashLayerType.Reaches].MapLayer, "SEG_ID"));
+            Answer(Choose("WIDTH"), Choose("Selected Rows"));
+            Calculate("[WIDTH] + 5");
             Click(editor, "btnUpdate");
 
             Assert.Equal("1=20 0.01 N 2=20 0.5 Y 3=25 0.01 Y 4=25 0.01 Y", Pairs("SELECT SEG_ID, WIDTH, CONDUCTANCE, isCustom FROM Reaches ORDER BY SEG_ID"));
@@ -173,9 +154,9 @@ namespace WashGUI.Tests
         {
             App.Click("WashGUI_ArcMap10_ReservoirsCmd");
             var form = OpenForm<frmReservoirParameters>();
-            Pick(this, WritePolygons(Path.Combine(Folder, "res.shp"), rings));
+            Pick(WritePolygons(Path.Combine(Folder, "res.shp"), rings));
             Click(form, "btnImportReservoirs");
-            Reply(this, "Changes Made", "No");
+            Reply("Changes Made", "No");
             Click(form, "btnDone");
         }
 
@@ -188,8 +169,8 @@ namespace WashGUI.Tests
             Form editor = OpenForm<frmReservoirTableEditor>();
 
             Row(editor, 2).Cells["WeirElev"].Value = "4.5";
-            Answer(this, Choose("WeirWidth"));
-            Calculate(this, "[WeirWidth] * 2");
+            On(Choose("WeirWidth"));
+            Calculate("[WeirWidth] * 2");
             Click(editor, "btnUpdate");
 
             Assert.Equal("2=4.5 20 Y 3=0 20 Y", Pairs("SELECT RES_ID, WeirElev, WeirWidth, isCustom FROM Reservoirs ORDER BY RES_ID"));
@@ -200,7 +181,7 @@ namespace WashGUI.Tests
         public void Reservoirs_DrawnWithAnOutflowToAReach_AreProcessedIntoTheGrid()
         {
             NewModel("Lakes");
-            River(this);
+            River();
             App.Click("WashGUI_ArcMap10_ReservoirsCmd");
             var form = OpenForm<frmReservoirParameters>();
             // a 2000 ft square over cell 1-1 whole and parts of 1-2, 2-1, 2-2
@@ -216,11 +197,11 @@ namespace WashGUI.Tests
             Check(form, "cbOutflowToReach");
             App.ClickMap(505500, 603500);
             Click(OpenForm<frmConnectionProperties>(), "btnSave");
-            Reply(this, "Water Symbology needs to be updated", "No");
+            Reply("Water Symbology needs to be updated", "No");
             Click(form, "btnProcess");
             Click(form, "btnDone");
 
-            IFeature lake = WashGUI_ArcMap10.WashGUI.ActiveModel.Layers[WashLayerType.Reservoirs].FeatureClass.GetFeature(1);
+            IFeature lake = Active.Layers[WashLayerType.Reservoirs].FeatureClass.GetFeature(1);
             double area = ((IArea)lake.Shape).Area;
             Assert.InRange(area, 3960000, 4040000);
             Assert.Equal("2=Lake " + Math.Round(area / 43560) + " 12.5 0.3 N 10", Pairs("SELECT RES_ID, ResName, ResArea, botElev, conduct, isCustom, WeirWidth FROM Reservoirs"));
@@ -244,7 +225,7 @@ namespace WashGUI.Tests
             NewModel("Chain");
             App.Click("WashGUI_ArcMap10_ReservoirsCmd");
             var form = OpenForm<frmReservoirParameters>();
-            Pick(this, WritePolygons(Path.Combine(Folder, "res.shp"), Square(502000, 605000, 1000), Square(504000, 603000, 1000), Square(502000, 602000, 1000)));
+            Pick(WritePolygons(Path.Combine(Folder, "res.shp"), Square(502000, 605000, 1000), Square(504000, 603000, 1000), Square(502000, 602000, 1000)));
             Click(form, "btnImportReservoirs");
             // RES_ID 2, 3, 4; a connection needs a selected reservoir
             Check(form, "cbDischargeToReservoir");
@@ -262,11 +243,11 @@ namespace WashGUI.Tests
             Assert.Equal("2=3 3=4 2=4", Pairs("SELECT RES_ID, RES_ID2 FROM Connections ORDER BY OID"));
 
             Check(form, "cbDeleteFeature");
-            Reply(this, "Confirm Delete", "Yes");
+            Reply("Confirm Delete", "Yes");
             App.ClickMap(504900, 603900);
             Assert.Equal("2=4", Pairs("SELECT RES_ID, RES_ID2 FROM Connections"));
             Assert.Equal(new object[] { 2L, 4L }, Rows("SELECT RES_ID FROM Reservoirs ORDER BY RES_ID").Select(r => r[0]));
-            Reply(this, "Changes Made", "No");
+            Reply("Changes Made", "No");
             form.Close();
             Assert.Equal(new[] { ": You must first select a Reservoir before you can make connections" }, Messages);
         }
@@ -318,8 +299,8 @@ namespace WashGUI.Tests
         public void PumpStructure_BetweenTwoSegments_SavesItsNameRatesAndCriteria_OnlyOnceItIsNamed()
         {
             NewModel("Pump");
-            River(this);
-            Answer<frmListDialog>(this, f => { f.ddlField.SelectedIndex = f.ddlField.FindStringExact("Upstream 1 - Downstream 2"); Click(f, "btnOK"); });
+            River();
+            On<frmListDialog>(f => { f.ddlField.SelectedIndex = f.ddlField.FindStringExact("Upstream 1 - Downstream 2"); Click(f, "btnOK"); });
             App.Click("WashGUI_ArcMap10_PumpStructureCmd");
             var form = OpenForm<frmStructures_Pump>();
             Click(form, "cmdSave");
@@ -335,7 +316,7 @@ namespace WashGUI.Tests
 
             Assert.Equal("P1=2 1", Pairs("SELECT STRUCT_NAME, UPSTREAM_SEG_ID, DOWNSTREAM_SEG_ID FROM Structures"));
             Assert.Equal("P1=Y 12.5 N  Y 3.5", Pairs("SELECT STRUCT_NAME, IS_UP_PUMP_RATE, UP_PUMP_RATE, IS_DOWN_PUMP_RATE, DOWN_PUMP_RATE, IS_UP_UP_ELEV_CONSTANT, UP_UP_ELEV_CONSTANT FROM Structure_Pump"));
-            var junction = (IPoint)WashGUI_ArcMap10.WashGUI.ActiveModel.Layers[WashLayerType.Structures].FeatureClass.GetFeature(1).Shape;
+            var junction = (IPoint)Active.Layers[WashLayerType.Structures].FeatureClass.GetFeature(1).Shape;
             Assert.Equal(new[] { 503000, 603500.0 }, new[] { junction.X, junction.Y });
             AssertNoMessages();
         }

@@ -2,16 +2,18 @@
 // - One host for the run (Host.Start(false), shared by every test); tests run one at a time (attribute below).
 // - Derive a test class from ModelTest. Each test gets Folder, a new temporary folder, holding Basin (basin.shp: a
 //   4000 ft square at x 502000..506000, y 602000..606000 in factory code 2881, inside the seed Rainfall_Grid);
-//   Seed is the repository's seed/ folder, Map the focus map. WritePolygons(path, Square(...), ...) writes other
-//   polygon shapefiles.
+//   Seed is the repository's seed/ folder, Map the focus map, Active the active model. WriteShapes (WritePolygons)
+//   writes other shapefiles.
 // - NewModel(name, cellSize, basin) makes a model as a user does (Model > New Model, frmNewModel filled, OK) and
-//   returns WashGUI.ActiveModel. Dispose closes the model (Model > Close Model) and every form but the main window.
+//   returns it. Dispose closes every form but the main window, then the model (Model > Close Model).
 // - Modal dialogs: register On<TForm>(f => ...) or On("Title", f => ...) before the action that shows them; while the
-//   test runs, a WinForms timer hands each new modal form to its handler (fill with Set, press with Click; a Mono
-//   file dialog is answered with AnswerFileDialog). Message boxes (and modal forms with no handler) are recorded in
+//   test runs, a WinForms timer hands each showing of a modal form to its handler (fill with Set, press with Click; a Mono
+//   file dialog is answered with AnswerFileDialog; Choose, Reply, Pick and Answer, for successive answers, are ready-made
+//   handlers). Message boxes (and modal forms with no handler) are recorded in
 //   Messages as "title: text" and closed with their default button (Cancel for forms): AssertNoMessages() shows
 //   that no error box (Util.ReportException) appeared.
 // - Modeless forms (frmNewModel, frmCopyModel, frmModelInfo) are found after the click with OpenForm<TForm>().
+// - ImportReaches, Rainfall and Export run those jobs as a user does; Rows queries WashModel.mdb, Grid and Cells the cells.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,7 +26,9 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
+using Mono.Data.Sqlite;
 using WashGUI_ArcMap10;
+using WashGUI_ArcMap10.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -69,42 +73,61 @@ namespace WashGUI.Tests
             throw new DirectoryNotFoundException("seed/ not found above the test assembly");
         }
 
-        /// <summary>A clockwise square ring (x, y the lower left corner), as WritePolygons takes it.</summary>
-        public static double[] Square(double x, double y, double size)
+        /// <summary>A clockwise rectangle ring (lower left x, y, width, height) as WriteShapes takes it.</summary>
+        public static double[] Rect(double x, double y, double w, double h)
         {
-            return new[] { x, y + size, x + size, y + size, x + size, y, x, y };
+            return new[] { x, y + h, x + w, y + h, x + w, y, x, y };
         }
 
-        /// <summary>Writes a polygon shapefile (factory code 2881, field Name = "P1", "P2", ...), one feature per ring (x0, y0, x1, y1, ...).</summary>
-        public static string WritePolygons(string shpPath, params double[][] rings)
+        public static double[] Square(double x, double y, double size)
+        {
+            return Rect(x, y, size, size);
+        }
+
+        /// <summary>
+        /// Writes a shapefile (factory code 2881) of polygons (rings as Rect gives them) or polylines (x0, y0, x1, y1, ...):
+        /// each feature is its field values (int: Integer field, else String) followed by its coordinates.
+        /// </summary>
+        public static string WriteShapes(string shpPath, bool lines, string[] fields, params object[][] features)
         {
             ISpatialReference sr = Util.DefaultSpatialReference;
-            IFieldsEdit fields = new FieldsClass();
-            fields.AddField(new FieldClass { Name = "Shape", Type = esriFieldType.esriFieldTypeGeometry, GeometryDef = new GeometryDefClass { GeometryType = esriGeometryType.esriGeometryPolygon, SpatialReference = sr } });
-            fields.AddField(new FieldClass { Name = "Name", Type = esriFieldType.esriFieldTypeString, Length = 20 });
+            IFieldsEdit edit = new FieldsClass();
+            edit.AddField(new FieldClass { Name = "Shape", Type = esriFieldType.esriFieldTypeGeometry, GeometryDef = new GeometryDefClass { GeometryType = lines ? esriGeometryType.esriGeometryPolyline : esriGeometryType.esriGeometryPolygon, SpatialReference = sr } });
+            for (int i = 0; i < fields.Length; i++)
+                edit.AddField(features[0][i] is int ? new FieldClass { Name = fields[i], Type = esriFieldType.esriFieldTypeInteger }
+                    : new FieldClass { Name = fields[i], Type = esriFieldType.esriFieldTypeString, Length = 20 });
             var ws = (IFeatureWorkspace)new ShapefileWorkspaceFactoryClass().OpenFromFile(Path.GetDirectoryName(shpPath), 0);
-            IFeatureClass fc = ws.CreateFeatureClass(Path.GetFileName(shpPath), fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
-            for (int r = 0; r < rings.Length; r++)
+            IFeatureClass fc = ws.CreateFeatureClass(Path.GetFileName(shpPath), edit, null, null, esriFeatureType.esriFTSimple, "Shape", "");
+            foreach (object[] values in features)
             {
-                IPointCollection pc = new PolygonClass();
+                var xy = (double[])values[fields.Length];
+                IPointCollection pc = lines ? (IPointCollection)new PolylineClass() : new PolygonClass();
                 object missing = Type.Missing;
-                for (int i = 0; i < rings[r].Length; i += 2)
-                    pc.AddPoint(new PointClass { X = rings[r][i], Y = rings[r][i + 1] }, ref missing, ref missing);
-                ((IPolygon)pc).Close();
+                for (int i = 0; i < xy.Length; i += 2)
+                    pc.AddPoint(new PointClass { X = xy[i], Y = xy[i + 1] }, ref missing, ref missing);
+                if (!lines)
+                    ((IPolygon)pc).Close();
                 ((IGeometry)pc).SpatialReference = sr;
                 IFeature feature = fc.CreateFeature();
                 feature.Shape = (IGeometry)pc;
-                feature.set_Value(fc.FindField("Name"), "P" + (r + 1));
+                for (int i = 0; i < fields.Length; i++)
+                    feature.set_Value(fc.FindField(fields[i]), values[i]);
                 feature.Store();
             }
             return shpPath;
+        }
+
+        /// <summary>Writes a polygon shapefile, one feature per ring, with field Name = "P1", "P2", ...</summary>
+        public static string WritePolygons(string shpPath, params double[][] rings)
+        {
+            return WriteShapes(shpPath, false, new[] { "Name" }, rings.Select((r, i) => new object[] { "P" + (i + 1), r }).ToArray());
         }
 
         /// <summary>Model > New Model: frmNewModel filled with Folder\Model, name, description, Seed, cell size and basin; OK.</summary>
         public WashModel NewModel(string name = "Test", double cellSize = 1000, string basin = null)
         {
             App.Click("WashGUI_ArcMap10_NewModelCmd");
-            Form form = OpenForm<WashGUI_ArcMap10.Forms.frmNewModel>();
+            Form form = OpenForm<frmNewModel>();
             Set(form, "txtModelFolder", Path.Combine(Folder, "Model"));
             Set(form, "txtModelName", name);
             Set(form, "txtDescription", name + " description");
@@ -113,7 +136,12 @@ namespace WashGUI.Tests
             Set(form, "txtBasin", basin ?? Basin);
             Click(form, "btnOK");
             Assert.True(WashGUI_ArcMap10.WashGUI.IsModelActive, "no model made: " + string.Join("; ", Messages));
-            return WashGUI_ArcMap10.WashGUI.ActiveModel;
+            return Active;
+        }
+
+        public static WashModel Active
+        {
+            get { return WashGUI_ArcMap10.WashGUI.ActiveModel; }
         }
 
         /// <summary>The last opened form of that type (null when none is open).</summary>
@@ -122,14 +150,25 @@ namespace WashGUI.Tests
             return Application.OpenForms.OfType<T>().LastOrDefault();
         }
 
+        public static T Control<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
         public static void Set(Form form, string control, string text)
         {
-            form.Controls.Find(control, true).Single().Text = text;
+            Control<Control>(form, control).Text = text;
         }
 
         public static void Click(Form form, string button)
         {
-            ((Button)form.Controls.Find(button, true).Single()).PerformClick();
+            Control<Button>(form, button).PerformClick();
+        }
+
+        /// <summary>Checks a check box of a form, as a click on it does.</summary>
+        public static void Check(Form form, string name)
+        {
+            Control<CheckBox>(form, name).Checked = true;
         }
 
         /// <summary>Mono's file dialog: the file name typed in, then Open (or Save).</summary>
@@ -149,6 +188,40 @@ namespace WashGUI.Tests
             handlers[title] = handler;
         }
 
+        /// <summary>Answers each showing of a T in turn with the next of these answers.</summary>
+        public void Answer<T>(params Action<T>[] answers) where T : Form
+        {
+            var queue = new Queue<Action<T>>(answers);
+            On<T>(f => { if (queue.Count > 0) queue.Dequeue()(f); });
+        }
+
+        /// <summary>frmListDialog: choose this item and OK (null: the second button, Skip / Use Original / Not Null).</summary>
+        public static Action<frmListDialog> Choose(string item)
+        {
+            return f =>
+            {
+                if (item == null)
+                    Click(f, "btnCancel");
+                else
+                {
+                    f.ddlField.SelectedItem = item;
+                    Click(f, "btnOK");
+                }
+            };
+        }
+
+        /// <summary>The message box with this title is answered with the button of this text.</summary>
+        public void Reply(string title, string button)
+        {
+            On(title, f => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick());
+        }
+
+        /// <summary>The browse dialog (GxDialog) answers with this shapefile.</summary>
+        public void Pick(string shp)
+        {
+            On("Add Data", f => { Set(f, "txtPath", shp); Click(f, "btnOK"); });
+        }
+
         /// <summary>Fails, showing them, when message boxes or unhandled dialogs appeared.</summary>
         public void AssertNoMessages()
         {
@@ -161,6 +234,8 @@ namespace WashGUI.Tests
             {
                 if (!form.Modal || !form.Visible || !seen.Add(form))
                     continue;
+                // forgotten once hidden, so that a form shown again goes to its handler again
+                form.VisibleChanged += delegate { if (!form.Visible) seen.Remove(form); };
                 Action<Form> handler;
                 if (!handlers.TryGetValue(form.GetType(), out handler) && !handlers.TryGetValue(form.Text, out handler))
                     handler = Record;
@@ -178,6 +253,101 @@ namespace WashGUI.Tests
                 button.PerformClick();
             else
                 form.DialogResult = DialogResult.Cancel;
+        }
+
+        /// <summary>
+        /// Layers > Reaches as a user builds the network: the polyline shapefile, an optional filter (field and value; a null
+        /// value: Not Null), the segment length, Yes to the water symbology update.
+        /// </summary>
+        public void ImportReaches(string shp, int segmentLength = 1000, string field = null, string value = null)
+        {
+            Pick(shp);
+            if (field == null)
+                On(Choose(null));
+            else
+                Answer(Choose(field), Choose(value));
+            On<frmInputDialog>(f => { f.txtInput.Text = segmentLength.ToString(); Click(f, "btnOK"); });
+            Reply("Water Symbology needs to be updated", "Yes");
+            App.Click("WashGUI_ArcMap10_ReachesCmd");
+            Assert.True(InModel(WashLayerType.Reaches));
+        }
+
+        /// <summary>Boundary > Rainfall: the form filled (option 0 NexRad/GridIO folder, 1 one file), OK.</summary>
+        public static frmRainfallSettings Rainfall(DateTime start, DateTime end, int option, string path, int splitYear = 2002)
+        {
+            App.Click("WashGUI_ArcMap10_RainfallCmd");
+            var form = OpenForm<frmRainfallSettings>();
+            Control<DateTimePicker>(form, "dpStartDate").Value = start;
+            Control<DateTimePicker>(form, "dpEndDate").Value = end;
+            Control<ComboBox>(form, "ddlRainfallOption").SelectedIndex = option;
+            Control<ComboBox>(form, "ddlSplitYear").SelectedIndex = splitYear - 2000;
+            Set(form, "txtPath", path);
+            Click(form, "btnOK");
+            return form;
+        }
+
+        /// <summary>Simulation > Export into the folder offered (the model's), as often as asked; that folder.</summary>
+        public string Export(int times = 1)
+        {
+            On("Browse For Folder", f => ((Button)f.AcceptButton).PerformClick());
+            for (int i = 0; i < times; i++)
+                App.Click("WashGUI_ArcMap10_ExportCmd");
+            return Active.ModelFolder;
+        }
+
+        /// <summary>Rows of a query on the model's WashModel.mdb.</summary>
+        public static List<object[]> Rows(string sql)
+        {
+            using (var db = new SqliteConnection("Data Source=" + Path.Combine(Active.ModelFolder, "Core", "WashModel.mdb")))
+            {
+                db.Open();
+                using (SqliteCommand cmd = db.CreateCommand())
+                {
+                    cmd.CommandText = sql;
+                    var rows = new List<object[]>();
+                    using (SqliteDataReader r = cmd.ExecuteReader())
+                        while (r.Read())
+                        {
+                            var row = new object[r.FieldCount];
+                            r.GetValues(row);
+                            rows.Add(row);
+                        }
+                    return rows;
+                }
+            }
+        }
+
+        /// <summary>These fields of every feature ("Area": the shape's area, rounded to 100000).</summary>
+        public static List<object[]> Features(IFeatureClass fc, params string[] fields)
+        {
+            var rows = new List<object[]>();
+            IFeatureCursor cursor = fc.Search(null, false);
+            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                rows.Add(fields.Select(n => n == "Area" ? Math.Round(((IArea)f.Shape).Area / 1e5) * 1e5 : f.get_Value(fc.FindField(n))).ToArray());
+            return rows;
+        }
+
+        /// <summary>A field of every stored grid cell (or feature of another class with Row_Col), by Row_Col.</summary>
+        public static Dictionary<string, object> Grid(string field, IFeatureClass fc = null)
+        {
+            return Features(fc ?? Active.TheWashGrid.FeatureClass, "Row_Col", field).ToDictionary(r => (string)r[0], r => r[1]);
+        }
+
+        /// <summary>"row-col=value" of every stored grid cell, in Row_Col order.</summary>
+        public static string Cells(string field)
+        {
+            return string.Join(" ", Grid(field).OrderBy(c => c.Key).Select(c => c.Key + "=" + c.Value));
+        }
+
+        public static bool InModel(WashLayerType type)
+        {
+            return Active.Layers.Contains(type);
+        }
+
+        /// <summary>The centre of grid cell row-col of the 1000 ft grid on the test basin.</summary>
+        public static double[] Centre(int row, int col)
+        {
+            return new[] { 502000 + (col - 0.5) * 1000, 606000 - (row - 0.5) * 1000 };
         }
 
         public virtual void Dispose()
