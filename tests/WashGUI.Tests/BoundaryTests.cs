@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.Geodatabase;
-using ESRI.ArcGIS.Geometry;
-using Mono.Data.Sqlite;
 using WashGUI_ArcMap10;
 using WashGUI_ArcMap10.Forms;
 using Xunit;
@@ -155,18 +152,8 @@ namespace WashGUI.Tests
             row.set_Value(mw.FindField("SolarRadiation_File"), extra);
             row.set_Value(mw.FindField("Temperature_File"), Path.Combine(Folder, "none.txt"));
             row.Store();
-            ITable ps = Util.GetWashModelTable(WashTable.PointSource);
-            row = ps.CreateRow();
-            row.set_Value(ps.FindField("Feature_Type"), "Grid");
-            row.set_Value(ps.FindField("Feature_ID"), "2-3");
-            row.set_Value(ps.FindField("FileName"), day);
-            row.Store();
-            ITable tr = Util.GetWashModelTable(WashTable.Transport);
-            row = tr.CreateRow();
-            row.set_Value(tr.FindField("SEG_ID"), 7);
-            row.set_Value(tr.FindField("TideOpt"), "F");
-            row.set_Value(tr.FindField("Tide_Filename"), hourly);
-            row.Store();
+            AddRow(WashTable.PointSource, "Feature_Type", "Grid", "Feature_ID", "2-3", "FileName", day);
+            AddRow(WashTable.Transport, "SEG_ID", 7, "TideOpt", "F", "Tide_Filename", hourly);
             model.RainfallOption = 1;
             model.RainfallFilePath = hourly;
 
@@ -278,11 +265,7 @@ namespace WashGUI.Tests
         public void PointSources_ARowForAReachTheModelLacks_IsDeletedWhenChosen()
         {
             NewModel("Stale");
-            ITable ps = Util.GetWashModelTable(WashTable.PointSource);
-            IRow row = ps.CreateRow();
-            row.set_Value(ps.FindField("Feature_Type"), "Reach");
-            row.set_Value(ps.FindField("Feature_ID"), "3");
-            row.Store();
+            AddRow(WashTable.PointSource, "Feature_Type", "Reach", "Feature_ID", "3");
             App.Click("WashGUI_ArcMap10_PtSource_GridCmd");
             // the form opens on its first row, which names a reach of a model without reaches
             Assert.Equal(0, Control<DataGridView>(OpenForm<frmPointSource>(), "gvSources").Rows.Count);
@@ -397,12 +380,7 @@ namespace WashGUI.Tests
         public void OutputControl_ARowForAFeatureTheModelLacksIsDeleted_ANameIsRequired()
         {
             NewModel("Stale");
-            ITable oc = Util.GetWashModelTable(WashTable.OutputControl);
-            IRow row = oc.CreateRow();
-            row.set_Value(oc.FindField("Feature_Type"), "Reach_Segment");
-            row.set_Value(oc.FindField("Feature_ID"), "3");
-            row.set_Value(oc.FindField("Output_Option"), 1);
-            row.Store();
+            AddRow(WashTable.OutputControl, "Feature_Type", "Reach_Segment", "Feature_ID", "3", "Output_Option", 1);
             App.Click("WashGUI_ArcMap10_OutputControlCmd");
             // the form opens on its first row, which names a segment of a model without reaches
             Assert.Empty(Rows("SELECT * FROM OutputControl"));

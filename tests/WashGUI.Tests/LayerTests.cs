@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ESRI.ArcGIS.Geodatabase;
-using ESRI.ArcGIS.Geometry;
 using WashGUI_ArcMap10;
 using WashGUI_ArcMap10.Forms;
 using Xunit;
@@ -258,17 +256,6 @@ namespace WashGUI.Tests
         #endregion
 
         #region Reach flow analysis (job 12)
-
-        /// <summary>Layers > Reaches > Flow Analysis, with the outflow tagging (the drawing tool) turned on.</summary>
-        private frmReachFlowAnalysis OpenFlowAnalysis()
-        {
-            On<frmLayerActions>(f => Click(f, "btn3"));
-            App.Click("WashGUI_ArcMap10_ReachesCmd");
-            var form = OpenForm<frmReachFlowAnalysis>();
-            Check(form, "cbOutflow");
-            Assert.True(SimpleDrawTool.IsActive);
-            return form;
-        }
 
         /// <summary>UpOrDown of every segment ("fromX fromY>toX toY=U"), in that order.</summary>
         private static string Flow()

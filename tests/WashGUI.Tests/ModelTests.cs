@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using ESRI.ArcGIS.Geodatabase;
 using WashGUI_ArcMap10;
 using Xunit;
 

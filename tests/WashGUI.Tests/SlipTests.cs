@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -110,10 +109,7 @@ namespace WashGUI.Tests
             NewModel();
             ImportReaches(WriteShapes(Path.Combine(Folder, "reaches.shp"), true, new[] { "Name" }, lines.Select(l => new object[] { "r", l }).ToArray()), 300);
 
-            On<frmLayerActions>(f => Click(f, "btn3"));
-            App.Click("WashGUI_ArcMap10_ReachesCmd");
-            frmReachFlowAnalysis form = OpenForm<frmReachFlowAnalysis>();
-            Check(form, "cbOutflow");
+            frmReachFlowAnalysis form = OpenFlowAnalysis();
             foreach (double[] o in new[] { O1, O2, O3 })
                 App.ClickMap(o[0], o[1]);
             return form;
@@ -179,21 +175,17 @@ namespace WashGUI.Tests
             AssertNoMessages();
         }
 
-        /// <summary>Layers > Reservoirs, the reservoir square imported (the form stays open).</summary>
-        private frmReservoirParameters Reservoirs(double x, double y, double size)
+        /// <summary>A model with a reservoir over cell 1-1 whole, imported (the form stays open).</summary>
+        private frmReservoirParameters Reservoirs()
         {
             NewModel();
-            App.Click("WashGUI_ArcMap10_ReservoirsCmd");
-            var form = OpenForm<frmReservoirParameters>();
-            Pick(WritePolygons(Path.Combine(Folder, "res.shp"), Square(x, y, size)));
-            Click(form, "btnImportReservoirs");
-            return form;
+            return ImportReservoirs(Square(502000, 605000, 1000));
         }
 
         [Fact]
         public void Reservoirs_ProcessedAgain_ClearAllResOfACellNoLongerCovered()
         {
-            frmReservoirParameters form = Reservoirs(502000, 605000, 1000); // cell 1-1 whole
+            frmReservoirParameters form = Reservoirs();
             Click(form, "btnProcess"); // and Yes to updating the water symbology
             Assert.Equal("Y", Grid("AllRes")["1-1"]);
             Assert.Equal("Inactive", Grid("WaterSym")["1-1"]);
@@ -214,7 +206,7 @@ namespace WashGUI.Tests
         [Fact]
         public void EditConnection_OnAConnectionWithoutType_DoesNothing()
         {
-            frmReservoirParameters form = Reservoirs(502000, 605000, 1000);
+            frmReservoirParameters form = Reservoirs();
             Check(form, "cbSelectReservoir");
             App.ClickMap(502500, 605500);
             // a connection stored before its type is set (AddNewConnection, as each connection mode starts)
@@ -230,7 +222,7 @@ namespace WashGUI.Tests
         [Fact]
         public void ReservoirTable_EditInColumnOne_IsStored()
         {
-            Reservoirs(502000, 605000, 1000).Close();
+            Reservoirs().Close();
             App.Click("WashGUI_ArcMap10_OpenReservoirTableCmd");
             var grid = Control<DataGridView>(OpenForm<frmReservoirTableEditor>(), "GridView");
             Assert.Equal("botElev", grid.Columns[1].Name);
@@ -303,11 +295,7 @@ namespace WashGUI.Tests
             App.Click("WashGUI_ArcMap10_PumpStructureCmd");
             OpenForm<frmStructures_Pump>().Close();
             // a weir for that structure, as entered in its table
-            IRow weir = Util.GetWashModelTable(WashTable.Structure_Weir).CreateRow();
-            weir.set_Value(weir.Fields.FindField("STRUCT_NAME"), "TempStructureName");
-            weir.set_Value(weir.Fields.FindField("IS_HEIGHT_CONSTANT"), "Y");
-            weir.set_Value(weir.Fields.FindField("COEF"), 3.1);
-            weir.Store();
+            AddRow(WashTable.Structure_Weir, "STRUCT_NAME", "TempStructureName", "IS_HEIGHT_CONSTANT", "Y", "COEF", 3.1);
             LandAndSoil(Active);
             Rainfall(new DateTime(2005, 1, 1), new DateTime(2005, 1, 2), 1, Basin);
             string[] csv = Export("Structures_Weirs.csv");

@@ -149,22 +149,13 @@ namespace WashGUI.Tests
             Assert.Equal(new[] { ": Updated 2 Rows" }, Messages);
         }
 
-        /// <summary>Layers > Reservoirs: these polygons imported, the form left with Done (No to processing them).</summary>
-        private void ImportReservoirs(params double[][] rings)
-        {
-            App.Click("WashGUI_ArcMap10_ReservoirsCmd");
-            var form = OpenForm<frmReservoirParameters>();
-            Pick(WritePolygons(Path.Combine(Folder, "res.shp"), rings));
-            Click(form, "btnImportReservoirs");
-            Reply("Changes Made", "No");
-            Click(form, "btnDone");
-        }
-
         [Fact]
         public void ReservoirTable_StoresAnEdit_AndCalculatesEveryRowWhenNoneIsSelected()
         {
             NewModel("ResTable");
-            ImportReservoirs(Square(502000, 605000, 1000), Square(504000, 603000, 1000));
+            frmReservoirParameters form = ImportReservoirs(Square(502000, 605000, 1000), Square(504000, 603000, 1000));
+            Reply("Changes Made", "No");
+            Click(form, "btnDone");
             App.Click("WashGUI_ArcMap10_OpenReservoirTableCmd");
             Form editor = OpenForm<frmReservoirTableEditor>();
 
@@ -223,10 +214,7 @@ namespace WashGUI.Tests
         public void Reservoirs_DeletingOne_DeletesTheConnectionsFromAndToIt()
         {
             NewModel("Chain");
-            App.Click("WashGUI_ArcMap10_ReservoirsCmd");
-            var form = OpenForm<frmReservoirParameters>();
-            Pick(WritePolygons(Path.Combine(Folder, "res.shp"), Square(502000, 605000, 1000), Square(504000, 603000, 1000), Square(502000, 602000, 1000)));
-            Click(form, "btnImportReservoirs");
+            var form = ImportReservoirs(Square(502000, 605000, 1000), Square(504000, 603000, 1000), Square(502000, 602000, 1000));
             // RES_ID 2, 3, 4; a connection needs a selected reservoir
             Check(form, "cbDischargeToReservoir");
             Action<double[], double[]> discharge = (from, to) =>

@@ -2,18 +2,19 @@
 // - One host for the run (Host.Start(false), shared by every test); tests run one at a time (attribute below).
 // - Derive a test class from ModelTest. Each test gets Folder, a new temporary folder, holding Basin (basin.shp: a
 //   4000 ft square at x 502000..506000, y 602000..606000 in factory code 2881, inside the seed Rainfall_Grid);
-//   Seed is the repository's seed/ folder, Map the focus map, Active the active model. WriteShapes (WritePolygons)
-//   writes other shapefiles.
+//   Seed is the repository's seed/ folder, Map the focus map, Active the active model. WriteShapes writes polygon
+//   (Rect, Square) or polyline shapefiles with fields, WritePolygons polygons named P1, P2, ...
 // - NewModel(name, cellSize, basin) makes a model as a user does (Model > New Model, frmNewModel filled, OK) and
 //   returns it. Dispose closes every form but the main window, then the model (Model > Close Model).
 // - Modal dialogs: register On<TForm>(f => ...) or On("Title", f => ...) before the action that shows them; while the
-//   test runs, a WinForms timer hands each showing of a modal form to its handler (fill with Set, press with Click; a Mono
-//   file dialog is answered with AnswerFileDialog; Choose, Reply, Pick and Answer, for successive answers, are ready-made
-//   handlers). Message boxes (and modal forms with no handler) are recorded in
+//   test runs, a WinForms timer hands each showing of a modal form to its handler (fill with Set or Check, press with
+//   Click; a Mono file dialog is answered with AnswerFileDialog; Pick, Choose and Reply make handlers, Answer gives
+//   successive showings different answers). Message boxes (and modal forms with no handler) are recorded in
 //   Messages as "title: text" and closed with their default button (Cancel for forms): AssertNoMessages() shows
 //   that no error box (Util.ReportException) appeared.
 // - Modeless forms (frmNewModel, frmCopyModel, frmModelInfo) are found after the click with OpenForm<TForm>().
-// - ImportReaches, Rainfall and Export run those jobs as a user does; Rows queries WashModel.mdb, Grid and Cells the cells.
+// - ImportReaches, Rainfall and Export run those jobs as a user does; Rows queries WashModel.mdb, Features, Grid and
+//   Cells read feature classes and the grid's cells.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -270,6 +271,36 @@ namespace WashGUI.Tests
             Reply("Water Symbology needs to be updated", "Yes");
             App.Click("WashGUI_ArcMap10_ReachesCmd");
             Assert.True(InModel(WashLayerType.Reaches));
+        }
+
+        /// <summary>Layers > Reaches > Flow Analysis, with the outflow tagging (the drawing tool) turned on.</summary>
+        public frmReachFlowAnalysis OpenFlowAnalysis()
+        {
+            On<frmLayerActions>(f => Click(f, "btn3"));
+            App.Click("WashGUI_ArcMap10_ReachesCmd");
+            var form = OpenForm<frmReachFlowAnalysis>();
+            Check(form, "cbOutflow");
+            Assert.True(SimpleDrawTool.IsActive);
+            return form;
+        }
+
+        /// <summary>Layers > Reservoirs: these polygons imported (the form stays open).</summary>
+        public frmReservoirParameters ImportReservoirs(params double[][] rings)
+        {
+            App.Click("WashGUI_ArcMap10_ReservoirsCmd");
+            var form = OpenForm<frmReservoirParameters>();
+            Pick(WritePolygons(Path.Combine(Folder, "res.shp"), rings));
+            Click(form, "btnImportReservoirs");
+            return form;
+        }
+
+        /// <summary>Stores a new row in that table of WashModel.mdb, as entered in the table: field, value, field, value, ...</summary>
+        public static void AddRow(WashTable table, params object[] values)
+        {
+            IRow row = Util.GetWashModelTable(table).CreateRow();
+            for (int i = 0; i < values.Length; i += 2)
+                row.set_Value(row.Fields.FindField((string)values[i]), values[i + 1]);
+            row.Store();
         }
 
         /// <summary>Boundary > Rainfall: the form filled (option 0 NexRad/GridIO folder, 1 one file), OK.</summary>
