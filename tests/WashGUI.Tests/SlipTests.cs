@@ -58,19 +58,28 @@ namespace WashGUI.Tests
             AssertNoMessages();
         }
 
-        /// <summary>Model > Open Model Table with the view of that index; the editor's grid.</summary>
-        private DataGridView OpenCellView(int view)
+        /// <summary>Model > Open Model Table (or Reach Table) with the view of that index; the editor's grid.</summary>
+        private DataGridView OpenTable<T>(int view, string command = "WashGUI_ArcMap10_OpenModelTableCmd") where T : Form
         {
             On<frmListDialog>(f => { f.ddlField.SelectedIndex = view; Click(f, "btnOK"); });
-            App.Click("WashGUI_ArcMap10_OpenModelTableCmd");
-            return Control<DataGridView>(OpenForm<frmTableEditor>(), "GridView");
+            App.Click(command);
+            return Control<DataGridView>(OpenForm<T>(), "GridView");
+        }
+
+        /// <summary>The Water Quality Advanced view has a KNIT and a KBOD column, and no "Error" in its first row.</summary>
+        private static void KnitAndKbod(DataGridView grid)
+        {
+            var columns = grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name).ToList();
+            Assert.Contains("KNIT", columns);
+            Assert.Contains("KBOD", columns);
+            Assert.DoesNotContain("Error", grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
         }
 
         [Fact]
         public void CellTable_EditInColumnThree_IsStored()
         {
             SmallModel();
-            DataGridView grid = OpenCellView(3); // Groundwater Inputs: Hydrology: Row_Col, TYPE, Soil, HYDCON, ...
+            DataGridView grid = OpenTable<frmTableEditor>(3); // Groundwater Inputs: Hydrology: Row_Col, TYPE, Soil, HYDCON, ...
             Assert.Equal("HYDCON", grid.Columns[3].Name);
             grid.Rows[0].Cells[3].Value = "2.5";
             object[] row = Rows("SELECT HYDCON, isCustom FROM CellData_1 WHERE Row_Col = '" + grid.Rows[0].Cells[0].Value + "'").Single();
@@ -83,11 +92,7 @@ namespace WashGUI.Tests
         public void CellTable_KnitAndKbod_HaveAColumnEach()
         {
             SmallModel();
-            DataGridView grid = OpenCellView(8); // Tertiary Canals: Water Quality Advanced
-            var columns = grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name).ToList();
-            Assert.Contains("KNIT", columns);
-            Assert.Contains("KBOD", columns);
-            Assert.DoesNotContain("Error", grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+            KnitAndKbod(OpenTable<frmTableEditor>(8)); // Tertiary Canals: Water Quality Advanced
             AssertNoMessages();
         }
 
@@ -155,9 +160,7 @@ namespace WashGUI.Tests
         public void ReachTable_EditsInColumnsOneToThree_AreStored_AndKnitAndKbodHaveAColumnEach()
         {
             Network().Close();
-            On<frmListDialog>(f => { f.ddlField.SelectedIndex = 0; Click(f, "btnOK"); }); // Hydrodynamics and Hydrology
-            App.Click("WashGUI_ArcMap10_OpenReachTableCmd");
-            var grid = Control<DataGridView>(OpenForm<frmReachTableEditor>(), "GridView");
+            var grid = OpenTable<frmReachTableEditor>(0, "WashGUI_ArcMap10_OpenReachTableCmd"); // Hydrodynamics and Hydrology
             Assert.Equal(new[] { "WIDTH", "ELEVATION", "MANNINGS_N" }, new[] { 1, 2, 3 }.Select(i => grid.Columns[i].Name));
             grid.Rows[0].Cells[1].Value = "11";
             grid.Rows[0].Cells[2].Value = "12";
@@ -165,13 +168,7 @@ namespace WashGUI.Tests
             string seg = grid.Rows[0].Cells[0].Value.ToString();
             Assert.Equal(new object[] { 11.0, 12.0, 0.13, "Y" }, Rows("SELECT WIDTH, ELEVATION, MANNINGS_N, isCustom FROM Reaches WHERE SEG_ID = " + seg).Single());
 
-            On<frmListDialog>(f => { f.ddlField.SelectedIndex = 2; Click(f, "btnOK"); }); // Water Quality Advanced
-            App.Click("WashGUI_ArcMap10_OpenReachTableCmd");
-            grid = Control<DataGridView>(OpenForm<frmReachTableEditor>(), "GridView");
-            var columns = grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name).ToList();
-            Assert.Contains("KNIT", columns);
-            Assert.Contains("KBOD", columns);
-            Assert.DoesNotContain("Error", grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+            KnitAndKbod(OpenTable<frmReachTableEditor>(2, "WashGUI_ArcMap10_OpenReachTableCmd")); // Water Quality Advanced
             AssertNoMessages();
         }
 
