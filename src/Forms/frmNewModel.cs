@@ -86,19 +86,11 @@ namespace WashGUI_ArcMap10.Forms
                     return;
                 }
 
-                // The basin is its single polygon, or else the union of all of them.
-                ITopologicalOperator basinShape;
-                if (basin.FeatureCount(null) == 1)
-                {
-                    basinShape = (ITopologicalOperator)basin.Search(null, false).NextFeature().ShapeCopy;
-                }
-                else
-                {
-                    EnumFeatureGeometryClass polygons = new EnumFeatureGeometryClass();
-                    polygons.BindGeometrySource(null, basin);
-                    basinShape = (ITopologicalOperator)new PolygonClass();
-                    basinShape.ConstructUnion(polygons);
-                }
+                // The basin is the union of its polygons.
+                EnumFeatureGeometryClass polygons = new EnumFeatureGeometryClass();
+                polygons.BindGeometrySource(null, basin);
+                ITopologicalOperator basinShape = (ITopologicalOperator)new PolygonClass();
+                basinShape.ConstructUnion(polygons);
 
                 // The grid covers the extent of the basin shapefile.
                 IFeatureLayer basinLayer = new FeatureLayerClass();

@@ -67,11 +67,7 @@ namespace WashGUI_ArcMap10.LayersMenu
                 IPoint junction = pair[3] == 1 ? line.ToPoint : line.FromPoint;
 
                 if (!WashGUI.ActiveModel.Layers.Contains(WashLayerType.Structures))
-                {
-                    IFeatureClass fc = Util.CreateWashModelFeatureClass("Structures", StructureFields());
-                    WashGUI.ActiveModel.Layers.AddNewLayer(WashLayerType.Structures, "WashModel", WashGUI.ActiveModel.ModelFolder + WashGUI.mySettings.ModelMDBPath, "Structures", new FieldNameCollection());
-                    WashGUI.ActiveModel.Layers[WashLayerType.Structures].FeatureClass = fc;
-                }
+                    ReservoirsCmd.AddModelLayer(WashLayerType.Structures, "Structures", StructureFields());
                 WashGUI.ActiveModel.Layers[WashLayerType.Structures].AddToMap();
 
                 // The form shows the placeholder name blank and makes the user give a real one.

@@ -28,18 +28,10 @@ namespace WashGUI_ArcMap10.LayersMenu
                 }
 
                 if (!WashGUI.ActiveModel.Layers.Contains(WashLayerType.Reservoirs))
-                {
-                    IFeatureClass fc = Util.CreateWashModelFeatureClass("Reservoirs", ReservoirFields());
-                    WashGUI.ActiveModel.Layers.AddNewLayer(WashLayerType.Reservoirs, "WashModel", WashGUI.ActiveModel.ModelFolder + WashGUI.mySettings.ModelMDBPath, "Reservoirs", new FieldNameCollection());
-                    WashGUI.ActiveModel.Layers[WashLayerType.Reservoirs].FeatureClass = fc;
-                }
+                    AddModelLayer(WashLayerType.Reservoirs, "Reservoirs", ReservoirFields());
 
                 if (!WashGUI.ActiveModel.Layers.Contains(WashLayerType.Connections))
-                {
-                    IFeatureClass fc = Util.CreateWashModelFeatureClass("Connections", ConnectionFields());
-                    WashGUI.ActiveModel.Layers.AddNewLayer(WashLayerType.Connections, "WashModel", WashGUI.ActiveModel.ModelFolder + WashGUI.mySettings.ModelMDBPath, "Connections", new FieldNameCollection());
-                    WashGUI.ActiveModel.Layers[WashLayerType.Connections].FeatureClass = fc;
-                }
+                    AddModelLayer(WashLayerType.Connections, "Connections", ConnectionFields());
 
                 Forms.frmReservoirParameters f = new Forms.frmReservoirParameters();
                 f.Show(WashGUI.ArcMapParent);
@@ -53,6 +45,16 @@ namespace WashGUI_ArcMap10.LayersMenu
         protected override void OnUpdate()
         {
             Enabled = WashGUI.IsModelActive;
+        }
+
+        /// <summary>
+        /// Creates the feature class in the model geodatabase and adds it to the model as a layer
+        /// of that type, as ReachesCmd does for the reaches.
+        /// </summary>
+        internal static void AddModelLayer(WashLayerType type, string name, IFields fields)
+        {
+            IFeatureClass fc = Util.CreateWashModelFeatureClass(name, fields);
+            WashGUI.ActiveModel.Layers.AddNewLayer(type, "WashModel", WashGUI.ActiveModel.ModelFolder + WashGUI.mySettings.ModelMDBPath, name, new FieldNameCollection()).FeatureClass = fc;
         }
 
         /// <summary>
