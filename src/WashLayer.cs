@@ -516,10 +516,12 @@ namespace WashGUI_ArcMap10
         {
             xw.WriteStartElement(WashLayer.GetLayerName(this.LayerType));
             xw.WriteElementString("type", classType);
-            // The model folder is removed from the path so it is stored relative to the model, for
+            // A parent that is the model folder or lies inside it is stored relative to the model, for
             // example "C:\Proj\Data" with model folder "C:\Proj" becomes "\Data". ReadFromXML
             // restores the path from the settings file's folder.
-            xw.WriteElementString("parent", parent.Replace(WashGUI.ActiveModel.ModelFolder, ""));
+            string folder = WashGUI.ActiveModel.ModelFolder;
+            bool inside = parent == folder || parent.StartsWith(folder + @"\") || parent.StartsWith(folder + "/");
+            xw.WriteElementString("parent", inside ? @"\" + parent.Substring(folder.Length).TrimStart('\\', '/') : parent);
             xw.WriteElementString("source", source);
             DataFields.WriteToXML(xw);
             xw.WriteEndElement();

@@ -56,11 +56,20 @@ namespace WashGUI.Tests
         }
 
         [Fact]
-        public void OpenModel_FromItsCid_RestoresCellSizeDatesAndGrid()
+        public void OpenModel_FromItsCid_RestoresCellSizeDatesGridAndLayers()
         {
             WashModel made = NewModel("Reopen", 500);
             made.StartDate = new DateTime(2010, 1, 2);
             made.EndDate = new DateTime(2010, 12, 31);
+            // layers from a folder inside the model folder and from one beside it whose name begins with the model folder's
+            Directory.CreateDirectory(Path.Combine(Folder, "Model", "data", "in"));
+            Pick(WritePolygons(Path.Combine(Folder, "Model", "data", "in", "basins2.shp"), Square(502000, 602000, 4000)));
+            Answer(Choose(null), Choose(null));
+            App.Click("WashGUI_ArcMap10_BasinsCmd");
+            Directory.CreateDirectory(Path.Combine(Folder, "Modeldata"));
+            Pick(WriteShapes(Path.Combine(Folder, "Modeldata", "soil.shp"), false, new[] { "HYDGRP" }, new object[] { "A", Square(502000, 602000, 4000) }));
+            On(Choose("HYDGRP"));
+            App.Click("WashGUI_ArcMap10_SoilTypesCmd");
             made.WriteToXML();
             App.Click("WashGUI_ArcMap10_CloseModelCmd");
 
@@ -77,7 +86,9 @@ namespace WashGUI.Tests
             Assert.Equal(new DateTime(2010, 12, 31), model.EndDate);
             Assert.Equal(Seed, model.SeedFolder);
             Assert.Equal(64, model.TheWashGrid.Cells.Count);
-            Assert.Same(model.TheWashGrid.MapLayer, Map.get_Layer(0));
+            Assert.Same(model.TheWashGrid.MapLayer, Map.get_Layer(2));
+            Assert.True(InModel(WashLayerType.Basins));
+            Assert.True(InModel(WashLayerType.SoilTypes));
             AssertNoMessages();
         }
 
