@@ -31,16 +31,18 @@ namespace WashGUI_ArcMap10.LayersMenu
                 if (idx < 0)
                     return;
 
-                IQueryFilter qf = null;
-                if (rowCol != null)
+                // The cell's flow line is found by comparing Row_Col here, not in a where clause.
+                int rowColIdx = table.FindField("Row_Col");
+                ICursor cursor = table.Search(null, false);
+                for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
                 {
-                    qf = new QueryFilterClass();
-                    qf.WhereClause = "Row_Col = '" + rowCol.Replace("'", "''") + "'";
+                    if (rowCol == null || row.get_Value(rowColIdx).ToString() == rowCol)
+                    {
+                        row.set_Value(idx, value);
+                        row.Store();
+                    }
                 }
-
-                IRowBuffer rowbuffer = table.CreateRowBuffer();
-                rowbuffer.set_Value(idx, value);
-                table.UpdateSearchedRows(qf, rowbuffer);
+                Util.ReleaseComObject(cursor);
             }
             catch (Exception exc)
             {

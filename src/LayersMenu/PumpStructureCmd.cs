@@ -58,12 +58,16 @@ namespace WashGUI_ArcMap10.LayersMenu
 
                 int[] pair = (int[])((ValuePair)dlg.ddlField.SelectedItem).Value;
 
-                // The junction is the end point of the row's segment that touches its kin.
-                IQueryFilter qf = new QueryFilterClass();
-                qf.WhereClause = "SEG_ID = " + pair[2];
-                IFeatureCursor reachCursor = WashGUI.ActiveModel.Layers[WashLayerType.Reaches].FeatureClass.Search(qf, false);
-                IPolyline line = (IPolyline)reachCursor.NextFeature().Shape;
+                // The junction is the end point of the row's segment that touches its kin; the segment
+                // is found by comparing SEG_ID here, not in a where clause.
+                IFeatureClass reaches = WashGUI.ActiveModel.Layers[WashLayerType.Reaches].FeatureClass;
+                int segIdx = reaches.FindField("SEG_ID");
+                IFeatureCursor reachCursor = reaches.Search(null, false);
+                IFeature reach = reachCursor.NextFeature();
+                while (Convert.ToInt32(reach.get_Value(segIdx)) != pair[2])
+                    reach = reachCursor.NextFeature();
                 Util.ReleaseComObject(reachCursor);
+                IPolyline line = (IPolyline)reach.Shape;
                 IPoint junction = pair[3] == 1 ? line.ToPoint : line.FromPoint;
 
                 if (!WashGUI.ActiveModel.Layers.Contains(WashLayerType.Structures))

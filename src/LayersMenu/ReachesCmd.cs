@@ -198,10 +198,12 @@ namespace WashGUI_ArcMap10.LayersMenu
 
                      if (pInputFeatureClass.Fields.get_Field(pInputFeatureClass.FindField(pFieldName)).Type == esriFieldType.esriFieldTypeString)
                      {
-                        // The list shows string values in quotes ('Main'); they are taken off, and the
-                        // value quoted with embedded single quotes doubled so a value such as O'Brien
+                        // The list shows string values in quotes ('Main'); that one pair is taken off, and
+                        // the value quoted with embedded single quotes doubled so a value such as O'Brien
                         // still forms a valid clause.
-                        pFilteredQuery.WhereClause = pFieldName + " = '" + pFieldValue.Trim('\'').Replace("'", "''") + "'";
+                        if (pFieldValue.StartsWith("'"))
+                           pFieldValue = pFieldValue.Substring(1, pFieldValue.Length - 2);
+                        pFilteredQuery.WhereClause = pFieldName + " = '" + pFieldValue.Replace("'", "''") + "'";
                      }
                      else
                      {

@@ -514,6 +514,7 @@ namespace WashGUI.Tests
                 "2003, 1, 1, 2, 2, 0, 0, 0",
                 "2003, 1, 1, 3, 0, 0, 0, 0"
             }, lines.Take(5));
+            Assert.Equal(1 + 48, lines.Length);
             Assert.Equal("2003, 1, 2, 23, 0, 0, 0, 0", lines[48]);
             var index = new List<string> { "4", "gridRow, gridCol, IDX" };
             for (int r = 1; r <= 4; r++)

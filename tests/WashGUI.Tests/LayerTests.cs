@@ -212,11 +212,11 @@ namespace WashGUI.Tests
             NewModel("Split");
             // at 500 ft: 1250 ft in three pieces of 417 (416 left), 545 ft (within 10 %) whole, 100 ft (under 30 %) warned
             string shp = WriteShapes(Path.Combine(Folder, "lines.shp"), true, new[] { "KIND" },
-                new object[] { "river", new double[] { 502100, 605900, 503350, 605900 } },
-                new object[] { "river", new double[] { 502100, 605100, 502645, 605100 } },
-                new object[] { "river", new double[] { 502100, 604100, 502200, 604100 } },
+                new object[] { "river'", new double[] { 502100, 605900, 503350, 605900 } },
+                new object[] { "river'", new double[] { 502100, 605100, 502645, 605100 } },
+                new object[] { "river'", new double[] { 502100, 604100, 502200, 604100 } },
                 new object[] { "canal", new double[] { 503000, 603500, 505000, 603500 } });
-            ImportReaches(shp, 500, "KIND", "'river'");
+            ImportReaches(shp, 500, "KIND", "'river''"); // a value that ends in a quote
             Assert.Equal(new[] { "502100 604100>502200 604100 100", "502100 605100>502645 605100 545", "502100 605900>502517 605900 417",
                 "502517 605900>502934 605900 417", "502934 605900>503350 605900 416" },
                 Rows("SELECT FromX, FromY, ToX, ToY, SegLength FROM Reaches").Select(r => string.Format("{0} {1}>{2} {3} {4:0.###}", r)).OrderBy(x => x));

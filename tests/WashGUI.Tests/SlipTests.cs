@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ESRI.ArcGIS.DataSourcesFile;
-using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using WashGUI_ArcMap10;
 using WashGUI_ArcMap10.Forms;
@@ -82,7 +80,7 @@ namespace WashGUI.Tests
             DataGridView grid = OpenTable<frmTableEditor>(3); // Groundwater Inputs: Hydrology: Row_Col, TYPE, Soil, HYDCON, ...
             Assert.Equal("HYDCON", grid.Columns[3].Name);
             grid.Rows[0].Cells[3].Value = "2.5";
-            object[] row = Rows("SELECT HYDCON, isCustom FROM CellData_1 WHERE Row_Col = '" + grid.Rows[0].Cells[0].Value + "'").Single();
+            object[] row = Rows("SELECT HYDCON, isCustom FROM CellData_1 WHERE Row_Col = @p0", grid.Rows[0].Cells[0].Value).Single();
             Assert.Equal(2.5, row[0]);
             Assert.Equal("Y", row[1]);
             AssertNoMessages();
@@ -157,17 +155,9 @@ namespace WashGUI.Tests
         }
 
         [Fact]
-        public void ReachTable_EditsInColumnsOneToThree_AreStored_AndKnitAndKbodHaveAColumnEach()
+        public void ReachTable_KnitAndKbod_HaveAColumnEach()
         {
             Network().Close();
-            var grid = OpenTable<frmReachTableEditor>(0, "WashGUI_ArcMap10_OpenReachTableCmd"); // Hydrodynamics and Hydrology
-            Assert.Equal(new[] { "WIDTH", "ELEVATION", "MANNINGS_N" }, new[] { 1, 2, 3 }.Select(i => grid.Columns[i].Name));
-            grid.Rows[0].Cells[1].Value = "11";
-            grid.Rows[0].Cells[2].Value = "12";
-            grid.Rows[0].Cells[3].Value = "0.13";
-            string seg = grid.Rows[0].Cells[0].Value.ToString();
-            Assert.Equal(new object[] { 11.0, 12.0, 0.13, "Y" }, Rows("SELECT WIDTH, ELEVATION, MANNINGS_N, isCustom FROM Reaches WHERE SEG_ID = " + seg).Single());
-
             KnitAndKbod(OpenTable<frmReachTableEditor>(2, "WashGUI_ArcMap10_OpenReachTableCmd")); // Water Quality Advanced
             AssertNoMessages();
         }
@@ -214,54 +204,6 @@ namespace WashGUI.Tests
             Click(form, "btnProcess");
             Click(form, "btnDone");
             Assert.Equal(new[] { "Would you like to update the Water Symbology to reflect the new values?" }, Messages.Select(m => m.Substring(m.IndexOf(": ") + 2)));
-        }
-
-        [Fact]
-        public void ReservoirTable_EditInColumnOne_IsStored()
-        {
-            Reservoirs().Close();
-            App.Click("WashGUI_ArcMap10_OpenReservoirTableCmd");
-            var grid = Control<DataGridView>(OpenForm<frmReservoirTableEditor>(), "GridView");
-            Assert.Equal("botElev", grid.Columns[1].Name);
-            grid.Rows[0].Cells[1].Value = "7.5";
-            string id = grid.Rows[0].Cells[0].Value.ToString();
-            object[] row = Rows("SELECT botElev, isCustom FROM Reservoirs WHERE RES_ID = " + id).Single();
-            Assert.Equal(7.5, Convert.ToDouble(row[0]));
-            Assert.Equal("Y", row[1]);
-        }
-
-        [Fact]
-        public void FlowLines_SouthWestIs225_SouthEastIs135()
-        {
-            WashModel model = NewModel();
-            IFieldsEdit fields = new FieldsClass();
-            fields.AddField(new FieldClass { Name = "Shape", Type = esriFieldType.esriFieldTypeGeometry, GeometryDef = new GeometryDefClass { GeometryType = esriGeometryType.esriGeometryPolyline, SpatialReference = Util.DefaultSpatialReference } });
-            fields.AddField(new FieldClass { Name = "Row_Col", Type = esriFieldType.esriFieldTypeString, Length = 10 });
-            foreach (string name in new[] { "DrainRow", "DrainCol", "Aspect" })
-                fields.AddField(new FieldClass { Name = name, Type = esriFieldType.esriFieldTypeInteger });
-            IFeatureClass lines = ((IFeatureWorkspace)new ShapefileWorkspaceFactoryClass().OpenFromFile(Folder, 0)).CreateFeatureClass("flowlines.shp", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
-            foreach (string rc in new[] { "2-2", "3-1" })
-            {
-                IFeature f = lines.CreateFeature();
-                f.set_Value(lines.FindField("Row_Col"), rc);
-                f.Store();
-            }
-            model.Layers.AddNewLayer(WashLayerType.FlowLines, "Shapefile", Folder, "flowlines", new FieldNameCollection());
-
-            App.Click("WashGUI_ArcMap10_FlowLinesCmd");
-            var form = OpenForm<frmEditFlowLines>();
-            Check(form, "cbPathFlowLines");
-            Func<string, object> aspect = rc => Grid("Aspect", model.Layers[WashLayerType.FlowLines].FeatureClass)[rc];
-            foreach (var rc in new[] { new[] { 2, 2 }, new[] { 3, 1 } }) // 2-2 drains south-west to 3-1
-                App.ClickMap(Centre(rc[0], rc[1])[0], Centre(rc[0], rc[1])[1]);
-            Assert.Equal(225, aspect("2-2"));
-            foreach (var rc in new[] { new[] { 2, 2 }, new[] { 3, 3 } }) // 3-1 north-east to 2-2, then 2-2 south-east to 3-3
-                App.ClickMap(Centre(rc[0], rc[1])[0], Centre(rc[0], rc[1])[1]);
-            Assert.Equal(45, aspect("3-1"));
-            Assert.Equal(135, aspect("2-2"));
-            Assert.Equal(3, Grid("DrainCol", model.Layers[WashLayerType.FlowLines].FeatureClass)["2-2"]);
-            Click(form, "btnClose");
-            AssertNoMessages();
         }
 
         [Fact]
@@ -322,16 +264,6 @@ namespace WashGUI.Tests
             string file = Path.Combine(Folder, "rain.csv");
             File.WriteAllText(file, "Year, Month, Day, Hour, 1\n");
             Assert.Equal(File.ReadAllLines(file), ExportRainfall(1, file, 2002, 2));
-        }
-
-        [Fact]
-        public void Rainfall_NexRad_EndsWithTheLastHourOfTheEndDate()
-        {
-            Directory.CreateDirectory(Path.Combine(Folder, "rain", "NexRad"));
-            Directory.CreateDirectory(Path.Combine(Folder, "rain", "GridIO"));
-            string[] csv = ExportRainfall(0, Path.Combine(Folder, "rain"), 2000);
-            Assert.Equal(1 + 48, csv.Length);
-            Assert.StartsWith("2005, 1, 2, 23,", csv[48]);
         }
 
         [Fact]

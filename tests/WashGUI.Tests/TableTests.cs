@@ -137,7 +137,7 @@ namespace WashGUI.Tests
             App.Click("WashGUI_ArcMap10_OpenReachTableCmd");
             Form editor = OpenForm<frmReachTableEditor>();
 
-            Row(editor, 2).Cells["CONDUCTANCE"].Value = "0.5";
+            Row(editor, 2).Cells["WIDTH"].Value = "22"; // column 1
             On<frmTableQueryWizard>(f => { Set(f, "txtWhere", "SEG_ID >= 3"); Click(f, "btnSelect"); });
             Click(editor, "btnQuery");
             Assert.Equal("3 4", Selected(Active.Layers[WashLayerType.Reaches].MapLayer, "SEG_ID"));
@@ -145,7 +145,7 @@ namespace WashGUI.Tests
             Calculate("[WIDTH] + 5");
             Click(editor, "btnUpdate");
 
-            Assert.Equal("1=20 0.01 N 2=20 0.5 Y 3=25 0.01 Y 4=25 0.01 Y", Pairs("SELECT SEG_ID, WIDTH, CONDUCTANCE, isCustom FROM Reaches ORDER BY SEG_ID"));
+            Assert.Equal("1=20 N 2=22 Y 3=25 Y 4=25 Y", Pairs("SELECT SEG_ID, WIDTH, isCustom FROM Reaches ORDER BY SEG_ID"));
             Assert.Equal(new[] { ": Updated 2 Rows" }, Messages);
         }
 
@@ -159,12 +159,12 @@ namespace WashGUI.Tests
             App.Click("WashGUI_ArcMap10_OpenReservoirTableCmd");
             Form editor = OpenForm<frmReservoirTableEditor>();
 
-            Row(editor, 2).Cells["WeirElev"].Value = "4.5";
+            Row(editor, 2).Cells["botElev"].Value = "4.5"; // column 1
             On(Choose("WeirWidth"));
             Calculate("[WeirWidth] * 2");
             Click(editor, "btnUpdate");
 
-            Assert.Equal("2=4.5 20 Y 3=0 20 Y", Pairs("SELECT RES_ID, WeirElev, WeirWidth, isCustom FROM Reservoirs ORDER BY RES_ID"));
+            Assert.Equal("2=4.5 20 Y 3=0 20 Y", Pairs("SELECT RES_ID, botElev, WeirWidth, isCustom FROM Reservoirs ORDER BY RES_ID"));
             Assert.Equal(new[] { ": Updated 2 Rows" }, Messages);
         }
 
@@ -266,20 +266,26 @@ namespace WashGUI.Tests
             App.Click("WashGUI_ArcMap10_FlowLinesCmd");
             var form = OpenForm<frmEditFlowLines>();
             Check(form, "cbPathFlowLines");
-            // a path north-east, east, south, west, north-west, north
-            foreach (var cell in new[] { Centre(3, 2), Centre(2, 3), Centre(2, 4), Centre(3, 4), Centre(3, 3), Centre(2, 2), Centre(1, 2) })
+            // a path north-east, east, south, west, north-west, north, south-west, south-east
+            foreach (var cell in new[] { Centre(3, 2), Centre(2, 3), Centre(2, 4), Centre(3, 4), Centre(3, 3), Centre(2, 2), Centre(1, 2), Centre(2, 1), Centre(3, 2) })
                 App.ClickMap(cell[0], cell[1]);
             // a cell two rows away starts a new path; clicking it again ends it
-            App.ClickMap(Centre(3, 2)[0], Centre(3, 2)[1]);
-            Assert.Equal("3-2", Selected(model.TheWashGrid.MapLayer, "Row_Col"));
-            App.ClickMap(Centre(3, 2)[0], Centre(3, 2)[1]);
+            App.ClickMap(Centre(1, 1)[0], Centre(1, 1)[1]);
+            Assert.Equal("1-1", Selected(model.TheWashGrid.MapLayer, "Row_Col"));
+            App.ClickMap(Centre(1, 1)[0], Centre(1, 1)[1]);
             Assert.Equal("", Selected(model.TheWashGrid.MapLayer, "Row_Col"));
 
-            Assert.Equal("1-2=0   2-2=1 2 0 2-3=2 4 90 2-4=3 4 180 3-2=2 3 45 3-3=2 2 315 3-4=3 3 270",
-                Pairs("SELECT Row_Col, DrainRow, DrainCol, Aspect FROM FlowLines WHERE Row_Col IN ('1-2', '2-2', '2-3', '2-4', '3-2', '3-3', '3-4') ORDER BY Row_Col"));
+            Assert.Equal("1-2=2 1 225 2-1=3 2 135 2-2=1 2 0 2-3=2 4 90 2-4=3 4 180 3-2=2 3 45 3-3=2 2 315 3-4=3 3 270",
+                Pairs("SELECT Row_Col, DrainRow, DrainCol, Aspect FROM FlowLines WHERE Row_Col IN ('1-2', '2-1', '2-2', '2-3', '2-4', '3-2', '3-3', '3-4') ORDER BY Row_Col"));
             IFeatureCursor cursor = lines.Search(new QueryFilterClass { WhereClause = "Row_Col = '3-2'" }, false);
             var shape = (IPolyline)cursor.NextFeature().Shape;
             Assert.Equal(new[] { 503500, 603500, 504500, 604500.0 }, new[] { shape.FromPoint.X, shape.FromPoint.Y, shape.ToPoint.X, shape.ToPoint.Y });
+
+            // updating the water symbology after Layers > Reaches turns off the flow lines of the cells a reach crosses
+            Click(form, "btnClose");
+            ImportReaches(WriteShapes(Path.Combine(Folder, "reach.shp"), true, new[] { "Name" }, new object[] { "r", new double[] { 502000, 602500, 506000, 602500 } }));
+            Assert.Equal("4-1 4-2 4-3 4-4", string.Join(" ", Grid("IsActive", lines).Where(c => (string)c.Value == "N").Select(c => c.Key).OrderBy(k => k)));
+            Assert.Equal(12, Grid("IsActive", lines).Count(c => (string)c.Value == "Y"));
             AssertNoMessages();
         }
 

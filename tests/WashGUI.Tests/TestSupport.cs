@@ -326,8 +326,8 @@ namespace WashGUI.Tests
             return Active.ModelFolder;
         }
 
-        /// <summary>Rows of a query on the model's WashModel.mdb.</summary>
-        public static List<object[]> Rows(string sql)
+        /// <summary>Rows of a query on the model's WashModel.mdb; the values are its parameters @p0, @p1, ...</summary>
+        public static List<object[]> Rows(string sql, params object[] values)
         {
             using (var db = new SqliteConnection("Data Source=" + Path.Combine(Active.ModelFolder, "Core", "WashModel.mdb")))
             {
@@ -335,6 +335,8 @@ namespace WashGUI.Tests
                 using (SqliteCommand cmd = db.CreateCommand())
                 {
                     cmd.CommandText = sql;
+                    for (int i = 0; i < values.Length; i++)
+                        cmd.Parameters.AddWithValue("@p" + i, values[i]);
                     var rows = new List<object[]>();
                     using (SqliteDataReader r = cmd.ExecuteReader())
                         while (r.Read())
