@@ -34,12 +34,8 @@ namespace WashGUI_ArcMap10.Forms
 			this.lblType = new System.Windows.Forms.Label();
 			this.lblReservoir = new System.Windows.Forms.Label();
 			this.lblTarget = new System.Windows.Forms.Label();
-			this.dgFields = new System.Windows.Forms.DataGridView();
-			this.dgFieldName = new System.Windows.Forms.DataGridViewTextBoxColumn();
-			this.dgFieldValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.btnSave = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
-			((System.ComponentModel.ISupportInitialize)(this.dgFields)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// label1
@@ -93,43 +89,13 @@ namespace WashGUI_ArcMap10.Forms
 			this.lblTarget.Size = new System.Drawing.Size(0, 13);
 			this.lblTarget.TabIndex = 5;
 			// 
-			// dgFields
-			// 
-			this.dgFields.AllowUserToAddRows = false;
-			this.dgFields.AllowUserToDeleteRows = false;
-			this.dgFields.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-						| System.Windows.Forms.AnchorStyles.Left)
-						| System.Windows.Forms.AnchorStyles.Right)));
-			this.dgFields.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-			this.dgFields.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
-			this.dgFieldName,
-			this.dgFieldValue});
-			this.dgFields.Location = new System.Drawing.Point(12, 78);
-			this.dgFields.Name = "dgFields";
-			this.dgFields.RowHeadersVisible = false;
-			this.dgFields.Size = new System.Drawing.Size(310, 150);
-			this.dgFields.TabIndex = 6;
-			// 
-			// dgFieldName
-			// 
-			this.dgFieldName.HeaderText = "Field";
-			this.dgFieldName.Name = "dgFieldName";
-			this.dgFieldName.ReadOnly = true;
-			this.dgFieldName.Width = 140;
-			// 
-			// dgFieldValue
-			// 
-			this.dgFieldValue.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-			this.dgFieldValue.HeaderText = "Value";
-			this.dgFieldValue.Name = "dgFieldValue";
-			// 
 			// btnSave
 			// 
 			this.btnSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.btnSave.Location = new System.Drawing.Point(166, 236);
+			this.btnSave.Location = new System.Drawing.Point(166, 78);
 			this.btnSave.Name = "btnSave";
 			this.btnSave.Size = new System.Drawing.Size(75, 23);
-			this.btnSave.TabIndex = 7;
+			this.btnSave.TabIndex = 6;
 			this.btnSave.Text = "Save";
 			this.btnSave.UseVisualStyleBackColor = true;
 			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
@@ -137,10 +103,10 @@ namespace WashGUI_ArcMap10.Forms
 			// btnCancel
 			// 
 			this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.btnCancel.Location = new System.Drawing.Point(247, 236);
+			this.btnCancel.Location = new System.Drawing.Point(247, 78);
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Size = new System.Drawing.Size(75, 23);
-			this.btnCancel.TabIndex = 8;
+			this.btnCancel.TabIndex = 7;
 			this.btnCancel.Text = "Cancel";
 			this.btnCancel.UseVisualStyleBackColor = true;
 			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
@@ -149,10 +115,9 @@ namespace WashGUI_ArcMap10.Forms
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(334, 271);
+			this.ClientSize = new System.Drawing.Size(334, 113);
 			this.Controls.Add(this.btnCancel);
 			this.Controls.Add(this.btnSave);
-			this.Controls.Add(this.dgFields);
 			this.Controls.Add(this.lblTarget);
 			this.Controls.Add(this.lblReservoir);
 			this.Controls.Add(this.lblType);
@@ -165,7 +130,6 @@ namespace WashGUI_ArcMap10.Forms
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
 			this.Text = "Connection Properties";
-			((System.ComponentModel.ISupportInitialize)(this.dgFields)).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
@@ -176,9 +140,6 @@ namespace WashGUI_ArcMap10.Forms
 		private System.Windows.Forms.Label lblType;
 		private System.Windows.Forms.Label lblReservoir;
 		private System.Windows.Forms.Label lblTarget;
-		private System.Windows.Forms.DataGridView dgFields;
-		private System.Windows.Forms.DataGridViewTextBoxColumn dgFieldName;
-		private System.Windows.Forms.DataGridViewTextBoxColumn dgFieldValue;
 		private System.Windows.Forms.Button btnSave;
 		private System.Windows.Forms.Button btnCancel;
 	}

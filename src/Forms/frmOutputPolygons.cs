@@ -147,9 +147,6 @@ namespace WashGUI_ArcMap10.Forms
             try
             {
                 InitializeComponent();
-                // Like the other drawing forms: the draw tool's user while open.
-                Load += delegate { SimpleDrawTool.RegisterActiveUser(this); };
-                FormClosing += delegate { SimpleDrawTool.UnregisterActiveUser(this); };
 
                 gvOutputs.AutoGenerateColumns = false;
                 gvOutputs.DataSource = OutputPolygons;
@@ -606,6 +603,17 @@ namespace WashGUI_ArcMap10.Forms
             this.Close();
         }
 
+        private void frmOutputPolygons_Load(object sender, EventArgs e)
+        {
+            // Like the other drawing forms: the draw tool's user while open.
+            SimpleDrawTool.RegisterActiveUser(this);
+        }
+
+        private void frmOutputPolygons_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            SimpleDrawTool.UnregisterActiveUser(this);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -738,6 +746,8 @@ namespace WashGUI_ArcMap10.Forms
             this.Controls.Add(this.gvOutputs);
             this.Name = "frmOutputPolygons";
             this.Text = "Output Polyons";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmOutputPolygons_FormClosing);
+            this.Load += new System.EventHandler(this.frmOutputPolygons_Load);
             ((System.ComponentModel.ISupportInitialize)(this.gvOutputs)).EndInit();
             this.ResumeLayout(false);
         }

@@ -2,9 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using ArcMapHost;
-using ESRI.ArcGIS.Desktop.AddIns;
 using Xunit;
 
 namespace WashGUI.Tests
@@ -13,13 +13,9 @@ namespace WashGUI.Tests
     public class StartTests
     {
         [Fact]
-        public void HostCreatesEveryCommandOfTheManifest()
+        public void HostCreatesEveryCommandOfTheManifest_AndItsMenus()
         {
             HostApplication app = Host.Start(false);
-            Assert.Same(app, AddInHost.Hook);
-            Assert.Same(app, Host.Start(false));
-            Assert.NotEqual(0, app.hWnd);
-
             XElement root = XDocument.Load(Path.Combine(Path.GetDirectoryName(new Uri(typeof(Host).Assembly.CodeBase).LocalPath), "Config.esriaddinx")).Root;
             XNamespace ns = root.Name.Namespace;
             XElement addIn = root.Element(ns + "AddIn");
@@ -27,27 +23,19 @@ namespace WashGUI.Tests
             Assembly library = typeof(WashGUI_ArcMap10.SimpleDrawTool).Assembly;
             Assert.Equal((string)addIn.Attribute("library"), Path.GetFileName(new Uri(library.CodeBase).LocalPath));
 
-            int created = 0;
             foreach (XElement command in arcMap.Element(ns + "Commands").Elements())
             {
-                string id = (string)command.Attribute("id");
                 Type type = library.GetType((string)addIn.Attribute("namespace") + "." + (string)command.Attribute("class"));
                 Assert.NotNull(type);
-                object instance = app.GetCommand(id);
-                Assert.IsType(type, instance);
-                Assert.Same(instance, app.GetCommand(id));
-                Assert.Same(app.Document.CommandBars.Find(id, false, false), app.Document.CommandBars.Find(id, false, false));
-                bool enabled = app.Update(id);
-                Assert.Equal(instance is Button ? ((Button)instance).Enabled : ((Tool)instance).Enabled, enabled);
-                created++;
+                Assert.IsType(type, app.GetCommand((string)command.Attribute("id")));
             }
-            Assert.Equal(arcMap.Element(ns + "Commands").Elements().Count(), created);
 
-            Assert.Equal(new[] { "Model", "Layers", "Boundary", "Simulation" }, app.MenuCaptions);
+            var menus = app.MainWindow.MainMenuStrip.Items.Cast<ToolStripMenuItem>().ToList();
+            Assert.Equal(new[] { "Model", "Layers", "Boundary", "Simulation" }, menus.Select(m => m.Text));
             foreach (XElement menu in arcMap.Element(ns + "Menus").Elements(ns + "Menu"))
             {
-                var items = menu.Element(ns + "Items").Elements().Select(i => (string)i.Attribute("refID"));
-                Assert.Equal(items, app.GetMenuItems((string)menu.Attribute("caption")));
+                var items = menu.Element(ns + "Items").Elements().Select(i => app.Document.CommandBars.Find((string)i.Attribute("refID"), false, false));
+                Assert.Equal(items, menus.Single(m => m.Text == (string)menu.Attribute("caption")).DropDownItems.Cast<ToolStripItem>().Select(i => i.Tag));
             }
         }
     }

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using ESRI.ArcGIS.Desktop.AddIns;
@@ -215,18 +214,6 @@ namespace ArcMapHost
             ClickMap(x, y);
             if (currentTool != null)
                 currentTool.Tool.DoubleClick();
-        }
-
-        /// <summary>The captions of the menus, in manifest order.</summary>
-        public IList<string> MenuCaptions
-        {
-            get { return Menus.Select(m => m.Caption).ToList(); }
-        }
-
-        /// <summary>The ids of the commands that the menu with this caption holds.</summary>
-        public IList<string> GetMenuItems(string menuCaption)
-        {
-            return Menus.First(m => m.Caption == menuCaption).Items.Select(i => i.Id).ToList();
         }
 
         #endregion
