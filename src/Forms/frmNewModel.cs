@@ -111,8 +111,7 @@ namespace WashGUI_ArcMap10.Forms
                 // A grid cancelled in its progress dialog leaves no feature class and no model.
                 if (WashGUI.ActiveModel.TheWashGrid.FeatureClass == null)
                 {
-                    WashGUI.ActiveModel = null;
-                    ModelMenu.OpenModelCmd.StopLog();
+                    ModelMenu.CloseModelCmd.CloseModel();
                     return;
                 }
 
@@ -125,11 +124,7 @@ namespace WashGUI_ArcMap10.Forms
             {
                 Util.ReportException("Error in frmNewModel.btnOK_Click", ex);
                 if (modelMade)
-                {
-                    WashGUI.ClearLayers();
-                    WashGUI.ActiveModel = null;
-                    ModelMenu.OpenModelCmd.StopLog();
-                }
+                    ModelMenu.CloseModelCmd.CloseModel();
             }
         }
 

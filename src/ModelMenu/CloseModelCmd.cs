@@ -13,17 +13,30 @@ namespace WashGUI_ArcMap10.ModelMenu
         {
         }
 
+        protected override void OnClick()
+        {
+            CloseModel();
+        }
+
         /// <summary>
         /// Layers are cleared before the model reference is dropped, since clearing them may still
-        /// need the active model.
+        /// need the active model. A failed New or Open Model is taken down the same way.
         /// </summary>
-        protected override void OnClick()
+        internal static void CloseModel()
         {
             //Remove Layers
             WashGUI.ClearLayers();
             WashGUI.ActiveModel = null;
 
             //Remove Trace Listener
+            StopLog();
+        }
+
+        /// <summary>
+        /// Closes and removes the "WashLog" listener.
+        /// </summary>
+        internal static void StopLog()
+        {
             System.Diagnostics.TraceListener tr = System.Diagnostics.Trace.Listeners["WashLog"];
             // The log listener is closed before removal so buffered output is flushed and the file
             // released; with no listener present nothing happens.

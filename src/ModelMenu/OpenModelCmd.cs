@@ -76,9 +76,7 @@ namespace WashGUI_ArcMap10.ModelMenu
                 Trace.WriteLine("Error in OpenModelCmd.OpenModel: " + WashGUI.GetError(ex));
                 Trace.WriteLine(ex.StackTrace);
                 Trace.Flush();
-                WashGUI.ClearLayers();
-                WashGUI.ActiveModel = null;
-                StopLog();
+                CloseModelCmd.CloseModel();
                 throw;
             }
         }
@@ -109,21 +107,8 @@ namespace WashGUI_ArcMap10.ModelMenu
         /// </summary>
         internal static void StartLog(string logFile)
         {
-            StopLog();
+            CloseModelCmd.StopLog();
             Trace.Listeners.Add(new TextWriterTraceListener(logFile, "WashLog"));
-        }
-
-        /// <summary>
-        /// Closes and removes the "WashLog" listener, as Close Model does.
-        /// </summary>
-        internal static void StopLog()
-        {
-            TraceListener tr = Trace.Listeners["WashLog"];
-            if (tr != null)
-            {
-                tr.Close();
-                Trace.Listeners.Remove(tr);
-            }
         }
 
         /// <summary>
