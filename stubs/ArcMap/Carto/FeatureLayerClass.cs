@@ -1,6 +1,5 @@
 // Stand-in for ArcObjects (ESRI.ArcGIS.Carto): the feature layer, with its selection.
 using System.Collections.Generic;
-using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using NetTopologySuite.Geometries;
@@ -32,11 +31,8 @@ namespace ESRI.ArcGIS.Carto
         {
             get
             {
-                var factory = new GeometryFactory();
-                Envelope extent = ExtentOf(featureClass);
                 var dataset = featureClass as IGeoDataset;
-                return (IEnvelope)GeometryBridge.FromNts(extent == null ? factory.CreatePolygon() : factory.ToGeometry(extent),
-                    esriGeometryType.esriGeometryEnvelope, dataset == null ? null : dataset.SpatialReference);
+                return GeometryBridge.FromEnvelope(ExtentOf(featureClass), dataset == null ? null : dataset.SpatialReference);
             }
         }
 
@@ -107,7 +103,7 @@ namespace ESRI.ArcGIS.Carto
                 found.RemoveAll(oid => !old.Contains(oid));
 
             ISelectionSet set = NewSet();
-            foreach (int oid in found.Distinct())
+            foreach (int oid in found)
                 set.Add(oid);
             SelectionSet = set;
         }

@@ -150,13 +150,11 @@ namespace ESRI.ArcGIS.Display
         /// <summary>The envelope from the start point to the last point moved to. The feedback can be started again.</summary>
         public IEnvelope Stop()
         {
-            var factory = new GeometryFactory();
             IPoint a = band.Points.Count > 0 ? band.Points[0] : band.Current;
             IPoint b = band.Current;
             band.Points.Clear();
             band.Show(false);
-            NetTopologySuite.Geometries.Geometry box = a == null ? factory.CreatePolygon() : factory.ToGeometry(new Envelope(a.X, b.X, a.Y, b.Y));
-            return (IEnvelope)GeometryBridge.FromNts(box, esriGeometryType.esriGeometryEnvelope, a == null ? null : a.SpatialReference);
+            return GeometryBridge.FromEnvelope(a == null ? null : new Envelope(a.X, b.X, a.Y, b.Y), a == null ? null : a.SpatialReference);
         }
     }
 

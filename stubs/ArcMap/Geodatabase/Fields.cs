@@ -56,7 +56,7 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             var copy = new FieldsClass();
             foreach (IField f in List)
-                copy.List.Add(f is FieldClass ? ((FieldClass)f).Copy() : f);
+                copy.List.Add(((FieldClass)f).Copy());
             return copy;
         }
     }
@@ -72,11 +72,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
         internal GeometryDefClass Copy()
         {
-            var copy = (GeometryDefClass)MemberwiseClone();
-            var sr = SpatialReference as IClone;
-            if (sr != null)
-                copy.SpatialReference = (ISpatialReference)sr.Clone();
-            return copy;
+            return (GeometryDefClass)MemberwiseClone();
         }
     }
 

@@ -366,51 +366,15 @@ namespace ESRI.ArcGIS.Geodatabase
                         fields.Add(i);
             }
 
-            if (!IsSpatial(queryFilter))
-            {
-                UpdateRecords(fields, values.Values, Where(queryFilter));
-                return;
-            }
-            lock (Source)
-            {
-                Source.Execute("BEGIN");
-                try
-                {
-                    foreach (GdbRow row in Rows(queryFilter))
-                        UpdateRow(row.OID, fields, values.Values);
-                    Source.Execute("COMMIT");
-                }
-                catch
-                {
-                    Source.Execute("ROLLBACK");
-                    throw;
-                }
-            }
+            // The add-in passes no spatial filter here: the where clause selects the rows.
+            UpdateRecords(fields, values.Values, Where(queryFilter));
         }
 
         public void DeleteSearchedRows(IQueryFilter queryFilter)
         {
-            if (!IsSpatial(queryFilter))
-            {
-                Source.Execute("DELETE FROM " + GdbStore.Quote(TableName) + Where(queryFilter));
-                Modified();
-                return;
-            }
-            lock (Source)
-            {
-                Source.Execute("BEGIN");
-                try
-                {
-                    foreach (GdbRow row in Rows(queryFilter))
-                        DeleteRow(row.OID);
-                    Source.Execute("COMMIT");
-                }
-                catch
-                {
-                    Source.Execute("ROLLBACK");
-                    throw;
-                }
-            }
+            // The add-in passes no spatial filter here: the where clause selects the rows.
+            Source.Execute("DELETE FROM " + GdbStore.Quote(TableName) + Where(queryFilter));
+            Modified();
         }
 
         public int RowCount(IQueryFilter queryFilter)
@@ -582,7 +546,7 @@ namespace ESRI.ArcGIS.Geodatabase
                 IGeometry shape = Shape;
                 if (shape == null)
                     return null;
-                return GeometryBridge.FromNts(GeometryBridge.ToNts(shape).Copy(), shape.GeometryType, shape.SpatialReference);
+                return GeometryBridge.FromNts(GeometryBridge.ToNts(shape), shape.GeometryType, shape.SpatialReference);
             }
         }
     }

@@ -50,6 +50,20 @@ namespace ESRI.ArcGIS.Geometry
             return (IGeometry)result;
         }
 
+        /// <summary>A stand-in envelope of e (null: an empty envelope), with that spatial reference.</summary>
+        internal static IEnvelope FromEnvelope(NetTopologySuite.Geometries.Envelope e, ISpatialReference spatialReference)
+        {
+            var result = new EnvelopeClass { SpatialReference = spatialReference };
+            if (e != null && !e.IsNull)
+            {
+                result.XMin = e.MinX;
+                result.YMin = e.MinY;
+                result.XMax = e.MaxX;
+                result.YMax = e.MaxY;
+            }
+            return result;
+        }
+
         /// <summary>The text that stores a spatial reference (also the content of a shapefile's .prj); null gives null.</summary>
         internal static string ToWkt(ISpatialReference spatialReference)
         {

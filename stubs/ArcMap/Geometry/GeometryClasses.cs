@@ -83,9 +83,7 @@ namespace ESRI.ArcGIS.Geometry
             geometries.Reset();
             for (IGeometry g = geometries.Next(); g != null; g = geometries.Next())
                 all.Add(GeometryBridge.ToNts(g));
-            NtsGeometry union = all.Count == 0 ? null : UnaryUnionOp.Union(all);
-            if (union == null)
-                union = Factory.CreateGeometryCollection();
+            NtsGeometry union = UnaryUnionOp.Union(all) ?? Factory.CreateGeometryCollection();
             if (GeometryType == esriGeometryType.esriGeometryPolyline)
             {
                 // The union is noded at every crossing; merging joins the pieces between junctions and ends.

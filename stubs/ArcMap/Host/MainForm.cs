@@ -107,8 +107,7 @@ namespace ArcMapHost
         {
             CommandItem item = application.CurrentToolItem;
             MapPanel.Cursor = item != null && item.Tool.Cursor != null ? item.Tool.Cursor : Cursors.Default;
-            if (toolStrip.Items.Count > 0)
-                UpdateItems(toolStrip.Items);
+            UpdateItems(toolStrip.Items);
         }
     }
 }

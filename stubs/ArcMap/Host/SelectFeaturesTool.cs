@@ -31,8 +31,7 @@ namespace ArcMapHost
             MapPanel panel = application.Panel;
             IPoint a = panel.ToMapPoint(arg.X - Tolerance, arg.Y + Tolerance);
             IPoint b = panel.ToMapPoint(arg.X + Tolerance, arg.Y - Tolerance);
-            var box = new GeometryFactory().ToGeometry(new Envelope(a.X, b.X, a.Y, b.Y));
-            IGeometry area = GeometryBridge.FromNts(box, esriGeometryType.esriGeometryEnvelope, application.Map.SpatialReference);
+            IGeometry area = GeometryBridge.FromEnvelope(new Envelope(a.X, b.X, a.Y, b.Y), application.Map.SpatialReference);
 
             HostMap map = application.Map;
             for (int i = 0; i < map.LayerCount; i++)
@@ -44,9 +43,9 @@ namespace ArcMapHost
                 filter.Geometry = area;
                 filter.GeometryField = layer.FeatureClass.ShapeFieldName;
                 filter.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
+                // each new selection redraws the map (HostMap.AddLayer)
                 ((IFeatureSelection)layer).SelectFeatures(filter, esriSelectionResultEnum.esriSelectionResultNew, false);
             }
-            panel.Redraw();
         }
     }
 }
