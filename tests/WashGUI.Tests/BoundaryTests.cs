@@ -429,11 +429,6 @@ namespace WashGUI.Tests
             AssertNoMessages();
         }
 
-        private static string[] Lines(string folder, string file)
-        {
-            return File.ReadAllLines(Path.Combine(folder, file));
-        }
-
         [Fact]
         public void Export_WritesTheInputFilesRainfallAndSummary()
         {
@@ -463,25 +458,24 @@ namespace WashGUI.Tests
 
             string dir = Export();
 
-            Assert.Equal(new[] { ": Export Completed Successfully" }, Messages);
             Assert.True(Directory.Exists(Path.Combine(dir, "output")));
             foreach (string name in new[] { "Reaches", "ReachGrid", "ReachCon", "Structures_Culverts", "Structures_Gates", "Structures_Pumps", "Structures_Weirs",
                 "FlowLines", "Reservoirs", "ResGrid", "Connections", "ModelParams", "OutputControl_Grid", "OutputControl_ReachSeg", "OutputControl_Reservoir",
                 "PointSource_Reach", "Transport", "CellData_2", "chem_parms" })
                 Assert.True(File.Exists(Path.Combine(dir, name + ".csv")), name);
-            Assert.Equal(5, Lines(dir, "WashGrid.csv").Length);
-            Assert.Equal(6, Lines(dir, "Reaches.csv").Length);
-            Assert.Equal(new[] { "SEG_ID", "2", "5" }, Lines(dir, "Outflow_Points.csv"));
-            Assert.Equal(new[] { "gridRow, gridCol, FileName", "2, 1, \"" + ps + "\"" }, Lines(dir, "PointSource_Grid.csv"));
-            Assert.Equal(new[] { "Output_Name, Output_Option", "\"Pond\", 3" }, Lines(dir, "OutputPolygons.csv"));
-            string[] cover = Lines(dir, "OutputPolygon_Pond.csv");
+            Assert.Equal(5, Lines("WashGrid.csv").Length);
+            Assert.Equal(6, Lines("Reaches.csv").Length);
+            Assert.Equal(new[] { "SEG_ID", "2", "5" }, Lines("Outflow_Points.csv"));
+            Assert.Equal(new[] { "gridRow, gridCol, FileName", "2, 1, \"" + ps + "\"" }, Lines("PointSource_Grid.csv"));
+            Assert.Equal(new[] { "Output_Name, Output_Option", "\"Pond\", 3" }, Lines("OutputPolygons.csv"));
+            string[] cover = Lines("OutputPolygon_Pond.csv");
             Assert.Equal(new[] { "gridRow, gridCol", "1, 1", "1, 2" }, cover.Select(l => l.Substring(0, l.LastIndexOf(','))));
             Assert.Equal(0.75, double.Parse(cover[1].Split(',')[2]), 0.01);
             Assert.Equal(0.375, double.Parse(cover[2].Split(',')[2]), 0.01);
-            Assert.Equal(5, Lines(dir, "CellData_1.csv").Length);
-            Assert.Equal(File.ReadAllLines(rain), Lines(dir, "Rainfall.csv"));
-            Assert.Equal(new[] { "1", "gridRow, gridCol, IDX", "1, 1, 1", "1, 2, 1", "2, 1, 1", "2, 2, 1" }, Lines(dir, "RFmap_index.csv"));
-            string[] summary = Lines(dir, "Summary.txt");
+            Assert.Equal(5, Lines("CellData_1.csv").Length);
+            Assert.Equal(File.ReadAllLines(rain), Lines("Rainfall.csv"));
+            Assert.Equal(new[] { "1", "gridRow, gridCol, IDX", "1, 1, 1", "1, 2, 1", "2, 1, 1", "2, 2, 1" }, Lines("RFmap_index.csv"));
+            string[] summary = Lines("Summary.txt");
             Assert.Equal("Model Name: Export", summary[1]);
             Assert.Contains("Grid Point Source: 2-1 - " + ps + " " + new DateTime(2002, 3, 1).ToShortDateString() + " - " + new DateTime(2002, 3, 2).ToShortDateString(), summary);
             Assert.StartsWith("Model Exported at ", summary.Last());
@@ -502,10 +496,9 @@ namespace WashGUI.Tests
             Rainfall(new DateTime(2003, 1, 1), new DateTime(2003, 1, 2), 0, rain, 2002);
             Active.TheWashGrid.SetAllValues("LULEVEL3", 110);
 
-            string dir = Export();
+            Export();
 
-            Assert.Equal(new[] { ": Export Completed Successfully" }, Messages);
-            string[] lines = Lines(dir, "Rainfall.csv");
+            string[] lines = Lines("Rainfall.csv");
             Assert.Equal(new[]
             {
                 "Year, Month, Day, Hour, 189041, 189042, 188041, 188042",
@@ -520,7 +513,7 @@ namespace WashGUI.Tests
             for (int r = 1; r <= 4; r++)
                 for (int c = 1; c <= 4; c++)
                     index.Add(r + ", " + c + ", " + ((r < 3 ? 1 : 3) + (c < 3 ? 0 : 1)));
-            Assert.Equal(index, Lines(dir, "RFmap_index.csv"));
+            Assert.Equal(index, Lines("RFmap_index.csv"));
         }
     }
 }

@@ -25,9 +25,7 @@ namespace WashGUI.Tests
                 new object[] { "A", "A1", Rect(502000, 604550, 1600, 1450) },
                 new object[] { "A", "A2", Rect(502000, 603400, 1600, 1150) },
                 new object[] { "B", "B1", Rect(503600, 603400, 1000, 2600) });
-            Pick(shp);
-            Answer(Choose("BASIN"), Choose("SUB"));
-            App.Click("WashGUI_ArcMap10_BasinsCmd");
+            AddLayer("WashGUI_ArcMap10_BasinsCmd", shp, Choose("BASIN"), Choose("SUB"));
 
             Assert.Equal("1-1=Y 1-2=Y 1-3=Y 2-1=Y 2-2=Y 2-3=Y 3-1=Y 3-2=Y 3-3=Y", Cells("Active"));
             Assert.Equal("1-1=A 1-2=A 1-3=B 2-1=A 2-2=A 2-3=B 3-1=A 3-2=A 3-3=B", Cells("Basin"));
@@ -41,9 +39,7 @@ namespace WashGUI.Tests
         public void Basins_SkippedNameField_StaysEmpty_AndASecondClickTogglesTheLayer()
         {
             NewModel("Skip");
-            Pick(WriteShapes(Path.Combine(Folder, "one.shp"), false, new[] { "BASIN", "SUB" }, new object[] { "A", "A1", Rect(502000, 602000, 4000, 4000) }));
-            Answer(Choose(null), Choose("SUB"));
-            App.Click("WashGUI_ArcMap10_BasinsCmd");
+            AddLayer("WashGUI_ArcMap10_BasinsCmd", WriteShapes(Path.Combine(Folder, "one.shp"), false, new[] { "BASIN", "SUB" }, new object[] { "A", "A1", Rect(502000, 602000, 4000, 4000) }), Choose(null), Choose("SUB"));
             Assert.Equal(16, Grid("SubBasin").Values.Count(v => (string)v == "A1"));
             Assert.All(Grid("Basin").Values, v => Assert.Equal(DBNull.Value, v));
 
@@ -65,13 +61,12 @@ namespace WashGUI.Tests
         public void LandUses_TheLargestCodeByArea_ScaledToThreeDigits_GivesTheThreeLevels()
         {
             NewModel("LandUse");
-            // columns 1-2: code 35 (two digits: 350); column 3: 214; column 4: 214 on 400 ft, code 5 (500) on 600 ft
-            Pick(WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LUCODE" },
+            // columns 1-2: code 35 (two digits: 350); column 3: 2149 (four digits: cut to 214); column 4: 2149 on 400 ft,
+            // code 5 (500) on 600 ft
+            AddLayer("WashGUI_ArcMap10_LandUsesCmd", WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LUCODE" },
                 new object[] { 35, Rect(502000, 602000, 2000, 4000) },
-                new object[] { 214, Rect(504000, 602000, 1400, 4000) },
-                new object[] { 5, Rect(505400, 602000, 600, 4000) }));
-            Answer(Choose("Level 3"), Choose("LUCODE"));
-            App.Click("WashGUI_ArcMap10_LandUsesCmd");
+                new object[] { 2149, Rect(504000, 602000, 1400, 4000) },
+                new object[] { 5, Rect(505400, 602000, 600, 4000) }), Choose("Level 3"), Choose("LUCODE"));
 
             Func<string, string> everyRow = cells => string.Join(" ", Enumerable.Range(1, 4).Select(row => string.Format(cells, row)));
             Assert.Equal(everyRow("{0}-1=300 {0}-2=300 {0}-3=200 {0}-4=500"), Cells("LULEVEL1"));
@@ -85,9 +80,7 @@ namespace WashGUI.Tests
         public void LandUses_ACodeFieldThatIsNotNumeric_FailsAndLeavesNoLayer()
         {
             NewModel("BadCode");
-            Pick(WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LABEL" }, new object[] { "forest", Rect(502000, 602000, 4000, 4000) }));
-            Answer(Choose("Level 1"), Choose("LABEL"));
-            App.Click("WashGUI_ArcMap10_LandUsesCmd");
+            AddLayer("WashGUI_ArcMap10_LandUsesCmd", WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LABEL" }, new object[] { "forest", Rect(502000, 602000, 4000, 4000) }), Choose("Level 1"), Choose("LABEL"));
             Assert.False(InModel(WashLayerType.LandUses));
             Assert.DoesNotContain("<LandUses>", File.ReadAllText(Path.Combine(Folder, "Model", "BadCode.cid")));
             Assert.Equal(new[] { ": Process Failed" }, Messages);
@@ -98,13 +91,11 @@ namespace WashGUI.Tests
         {
             NewModel("Soil");
             // columns 1-2: "b"; column 3: "C/D"; column 4: "X" (unknown) on 900 ft and "a" on 100 ft of rows 1-3; cell 4-4 "X"
-            Pick(WriteShapes(Path.Combine(Folder, "soil.shp"), false, new[] { "HYDGRP" },
+            AddLayer("WashGUI_ArcMap10_SoilTypesCmd", WriteShapes(Path.Combine(Folder, "soil.shp"), false, new[] { "HYDGRP" },
                 new object[] { "b", Rect(502000, 602000, 2000, 4000) },
                 new object[] { "C/D", Rect(504000, 602000, 1000, 4000) },
                 new object[] { "X", Rect(505000, 602000, 900, 4000) },
-                new object[] { "a", Rect(505900, 603000, 100, 3000) }));
-            On(Choose("HYDGRP"));
-            App.Click("WashGUI_ArcMap10_SoilTypesCmd");
+                new object[] { "a", Rect(505900, 603000, 100, 3000) }), Choose("HYDGRP"));
             Assert.Equal("1-1=B 1-2=B 1-3=C/D 1-4=A 2-1=B 2-2=B 2-3=C/D 2-4=A 3-1=B 3-2=B 3-3=C/D 3-4=A 4-1=B 4-2=B 4-3=C/D 4-4=X", Cells("Soil"));
             AssertNoMessages();
         }
@@ -115,11 +106,8 @@ namespace WashGUI.Tests
         public void LandUsesAndSoilTypes_WhenPresent_ToggleOrRemoveTheLayer(string command, WashLayerType type)
         {
             NewModel("Present");
-            Pick(WriteShapes(Path.Combine(Folder, "poly.shp"), false, new[] { "CODE" }, new object[] { "100", Rect(502000, 602000, 4000, 4000) }));
-            Answer(Choose("Level 1"), Choose("CODE"));
-            if (type == WashLayerType.SoilTypes)
-                On(Choose("CODE"));
-            App.Click("WashGUI_ArcMap10_" + command);
+            AddLayer("WashGUI_ArcMap10_" + command, WriteShapes(Path.Combine(Folder, "poly.shp"), false, new[] { "CODE" }, new object[] { "100", Rect(502000, 602000, 4000, 4000) }),
+                type == WashLayerType.SoilTypes ? new[] { Choose("CODE") } : new[] { Choose("Level 1"), Choose("CODE") });
             string cid = Path.Combine(Folder, "Model", "Present.cid");
             Assert.Contains("<" + type + ">", File.ReadAllText(cid));
             WashLayer layer = Active.Layers[type];

@@ -27,8 +27,8 @@ namespace WashGUI.Tests
                 // rows from the top, columns from the left, numbered from 1
                 int row = (int)c[0], col = (int)c[1];
                 Assert.Equal(row + "-" + col, c[2]);
-                Assert.Equal(502000 + (col - 0.5) * 1000, (double)c[3], 3);
-                Assert.Equal(606000 - (row - 0.5) * 1000, (double)c[4], 3);
+                Assert.Equal(Centre(row, col)[0], (double)c[3], 3);
+                Assert.Equal(Centre(row, col)[1], (double)c[4], 3);
                 Assert.Equal(1000000.0, (double)c[5], 3);
             }
             Assert.Equal(16, model.TheWashGrid.Cells.Count);
@@ -63,13 +63,9 @@ namespace WashGUI.Tests
             made.EndDate = new DateTime(2010, 12, 31);
             // layers from a folder inside the model folder and from one beside it whose name begins with the model folder's
             Directory.CreateDirectory(Path.Combine(Folder, "Model", "data", "in"));
-            Pick(WritePolygons(Path.Combine(Folder, "Model", "data", "in", "basins2.shp"), Square(502000, 602000, 4000)));
-            Answer(Choose(null), Choose(null));
-            App.Click("WashGUI_ArcMap10_BasinsCmd");
+            AddLayer("WashGUI_ArcMap10_BasinsCmd", WritePolygons(Path.Combine(Folder, "Model", "data", "in", "basins2.shp"), Square(502000, 602000, 4000)), Choose(null), Choose(null));
             Directory.CreateDirectory(Path.Combine(Folder, "Modeldata"));
-            Pick(WriteShapes(Path.Combine(Folder, "Modeldata", "soil.shp"), false, new[] { "HYDGRP" }, new object[] { "A", Square(502000, 602000, 4000) }));
-            On(Choose("HYDGRP"));
-            App.Click("WashGUI_ArcMap10_SoilTypesCmd");
+            AddLayer("WashGUI_ArcMap10_SoilTypesCmd", WriteShapes(Path.Combine(Folder, "Modeldata", "soil.shp"), false, new[] { "HYDGRP" }, new object[] { "A", Square(502000, 602000, 4000) }), Choose("HYDGRP"));
             made.WriteToXML();
             App.Click("WashGUI_ArcMap10_CloseModelCmd");
 
@@ -173,7 +169,7 @@ namespace WashGUI.Tests
             model.StartDate = new DateTime(2011, 3, 4);
             App.Click("WashGUI_ArcMap10_ModelInfoCmd");
             var form = OpenForm<WashGUI_ArcMap10.Forms.frmModelInfo>();
-            Func<string, string> text = name => form.Controls.Find(name, true).Single().Text;
+            Func<string, string> text = name => Control<System.Windows.Forms.Control>(form, name).Text;
             Assert.Equal("Info", text("txtModelName"));
             Assert.Equal("Info description", text("txtDescription"));
             Assert.Equal(Path.Combine(Folder, "Model"), text("txtModelFolder"));

@@ -12,25 +12,17 @@ namespace WashGUI.Tests
     /// <summary>Issue 9: slips that gave wrong results, each run as a user runs its job.</summary>
     public class SlipTests : ModelTest
     {
-        /// <summary>A Layers menu command that asks for a shapefile (Add Data), then list dialogs.</summary>
-        private void AddLayer(string command, string shp, params Action<frmListDialog>[] lists)
-        {
-            Pick(shp);
-            Answer(lists);
-            App.Click(command);
-        }
-
         /// <summary>A model (16 cells) with land use code 1999 and soil B everywhere.</summary>
-        private WashModel SmallModel()
+        private void SmallModel()
         {
-            return LandAndSoil(NewModel());
+            NewModel();
+            LandAndSoil();
         }
 
-        private WashModel LandAndSoil(WashModel model)
+        private void LandAndSoil()
         {
             AddLayer("WashGUI_ArcMap10_LandUsesCmd", WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "Name" }, new object[] { "1999", Square(502000, 602000, 4000) }), Choose("Level 3"), Choose("Name"));
             AddLayer("WashGUI_ArcMap10_SoilTypesCmd", WriteShapes(Path.Combine(Folder, "soil.shp"), false, new[] { "Name" }, new object[] { "B", Square(502000, 602000, 4000) }), Choose("Name"));
-            return model;
         }
 
         [Fact]
@@ -42,17 +34,6 @@ namespace WashGUI.Tests
             Assert.Equal(new[] { "3-1", "3-2", "4-1", "4-2" }, active.Keys.OrderBy(k => k));
             Assert.All(active.Values, v => Assert.Equal("Y", v));
             Assert.Equal(4, model.TheWashGrid.Cells.Count);
-            AssertNoMessages();
-        }
-
-        [Fact]
-        public void LandUse_CodeOfFourDigits_IsCutToThree()
-        {
-            SmallModel();
-            Assert.Equal(16, Grid("LULEVEL3").Count);
-            Assert.All(Grid("LULEVEL3").Values, v => Assert.Equal(199, v));
-            Assert.All(Grid("LULEVEL2").Values, v => Assert.Equal(190, v));
-            Assert.All(Grid("LULEVEL1").Values, v => Assert.Equal(100, v));
             AssertNoMessages();
         }
 
@@ -223,7 +204,8 @@ namespace WashGUI.Tests
                 Control<DataGridView>(form, "gvOutputs").ClearSelection();
             }
             form.Close();
-            Assert.Equal(new[] { "\"Flow\"", "\"Flow_1\"", "\"Flow_2\"" }, Export("OutputControl_Grid.csv").Skip(1).Select(l => l.Split(',')[2].Trim()));
+            Export();
+            Assert.Equal(new[] { "\"Flow\"", "\"Flow_1\"", "\"Flow_2\"" }, Lines("OutputControl_Grid.csv").Skip(1).Select(l => l.Split(',')[2].Trim()));
         }
 
         [Fact]
@@ -235,27 +217,21 @@ namespace WashGUI.Tests
             OpenForm<frmStructures_Pump>().Close();
             // a weir for that structure, as entered in its table
             AddRow(WashTable.Structure_Weir, "STRUCT_NAME", "TempStructureName", "IS_HEIGHT_CONSTANT", "Y", "COEF", 3.1);
-            LandAndSoil(Active);
+            LandAndSoil();
             Rainfall(new DateTime(2005, 1, 1), new DateTime(2005, 1, 2), 1, Basin);
-            string[] csv = Export("Structures_Weirs.csv");
+            Export();
+            string[] csv = Lines("Structures_Weirs.csv");
             Assert.Equal(2, csv.Length);
             Assert.Equal(csv[0].Split(',').Length, csv[1].Split(',').Length);
             Assert.EndsWith(", 3.1", csv[1]);
-        }
-
-        /// <summary>Simulation > Export into the model folder (as often as asked); that file of it.</summary>
-        private string[] Export(string file, int exports = 1)
-        {
-            string dir = Export(exports);
-            Assert.Equal(Enumerable.Repeat(": Export Completed Successfully", exports), Messages);
-            return File.ReadAllLines(Path.Combine(dir, file));
         }
 
         private string[] ExportRainfall(int option, string path, int splitYear, int exports = 1)
         {
             SmallModel();
             Rainfall(new DateTime(2005, 1, 1), new DateTime(2005, 1, 2), option, path, splitYear);
-            return Export("Rainfall.csv", exports);
+            Export(exports);
+            return Lines("Rainfall.csv");
         }
 
         [Fact]

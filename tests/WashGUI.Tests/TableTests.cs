@@ -58,14 +58,10 @@ namespace WashGUI.Tests
         /// <summary>Land uses 1150 (left half) and 7000 (right half), soils B (top half) and "x" (bottom half) on the 4 x 4 grid.</summary>
         private void LandUsesAndSoils()
         {
-            Pick(WriteShapes(Path.Combine(Folder, "lu.shp"), false, new[] { "LU" }, new object[] { 1150, Rect(502000, 602000, 2000, 4000) },
-                new object[] { 7000, Rect(504000, 602000, 2000, 4000) }));
-            Answer(Choose("Level 3"), Choose("LU"));
-            App.Click("WashGUI_ArcMap10_LandUsesCmd");
-            Pick(WriteShapes(Path.Combine(Folder, "soil.shp"), false, new[] { "HSG" }, new object[] { "B", Rect(502000, 604000, 4000, 2000) },
-                new object[] { "x", Rect(502000, 602000, 4000, 2000) }));
-            On(Choose("HSG"));
-            App.Click("WashGUI_ArcMap10_SoilTypesCmd");
+            AddLayer("WashGUI_ArcMap10_LandUsesCmd", WriteShapes(Path.Combine(Folder, "lu.shp"), false, new[] { "LU" }, new object[] { 1150, Rect(502000, 602000, 2000, 4000) },
+                new object[] { 7000, Rect(504000, 602000, 2000, 4000) }), Choose("Level 3"), Choose("LU"));
+            AddLayer("WashGUI_ArcMap10_SoilTypesCmd", WriteShapes(Path.Combine(Folder, "soil.shp"), false, new[] { "HSG" }, new object[] { "B", Rect(502000, 604000, 4000, 2000) },
+                new object[] { "x", Rect(502000, 602000, 4000, 2000) }), Choose("HSG"));
         }
 
         [Fact]

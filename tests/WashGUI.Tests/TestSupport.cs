@@ -13,8 +13,8 @@
 //   Messages as "title: text" and closed with their default button (Cancel for forms): AssertNoMessages() shows
 //   that no error box (Util.ReportException) appeared.
 // - Modeless forms (frmNewModel, frmCopyModel, frmModelInfo) are found after the click with OpenForm<TForm>().
-// - ImportReaches, Rainfall and Export run those jobs as a user does; Rows queries WashModel.mdb, Features, Grid and
-//   Cells read feature classes and the grid's cells.
+// - AddLayer, ImportReaches, Rainfall and Export run those jobs as a user does; Lines reads an exported file, Rows
+//   queries WashModel.mdb, Features, Grid and Cells read feature classes and the grid's cells.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -256,6 +256,14 @@ namespace WashGUI.Tests
                 form.DialogResult = DialogResult.Cancel;
         }
 
+        /// <summary>A Layers menu command that asks for a shapefile (Add Data), then list dialogs.</summary>
+        public void AddLayer(string command, string shp, params Action<frmListDialog>[] lists)
+        {
+            Pick(shp);
+            Answer(lists);
+            App.Click(command);
+        }
+
         /// <summary>
         /// Layers > Reaches as a user builds the network: the polyline shapefile, an optional filter (field and value; a null
         /// value: Not Null), the segment length, Yes to the water symbology update.
@@ -317,13 +325,20 @@ namespace WashGUI.Tests
             return form;
         }
 
-        /// <summary>Simulation > Export into the folder offered (the model's), as often as asked; that folder.</summary>
+        /// <summary>Simulation > Export into the folder offered (the model's), as often as asked, each completing; that folder.</summary>
         public string Export(int times = 1)
         {
             On("Browse For Folder", f => ((Button)f.AcceptButton).PerformClick());
             for (int i = 0; i < times; i++)
                 App.Click("WashGUI_ArcMap10_ExportCmd");
+            Assert.Equal(Enumerable.Repeat(": Export Completed Successfully", times), Messages);
             return Active.ModelFolder;
+        }
+
+        /// <summary>The lines of a file in the model folder (where Export writes).</summary>
+        public static string[] Lines(string file)
+        {
+            return File.ReadAllLines(Path.Combine(Active.ModelFolder, file));
         }
 
         /// <summary>Rows of a query on the model's WashModel.mdb; the values are its parameters @p0, @p1, ...</summary>
