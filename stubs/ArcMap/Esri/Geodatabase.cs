@@ -187,6 +187,7 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         IFeature NextFeature();
         object InsertFeature(IFeatureBuffer buffer);
+        void Flush();
     }
 
     // Fields

@@ -578,6 +578,11 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             return table.Insert(((GdbValues)buffer).Values);
         }
+
+        /// <summary>Inserted rows are written at once, so there is nothing left to write.</summary>
+        public void Flush()
+        {
+        }
     }
 
     /// <summary>An ID set selection of a table.</summary>
