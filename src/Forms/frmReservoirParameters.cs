@@ -610,7 +610,9 @@ namespace WashGUI_ArcMap10.Forms
                 ITable tblReachData = Util.GetSeedTable("ReachData");
                 // Defaults come from the first row the seed table returns. If that table has no
                 // rows, seedRow is null and the catch below shows a message.
-                IRow seedRow = tblReachData.Search(null, false).NextRow();
+                ICursor seedCursor = tblReachData.Search(null, false);
+                IRow seedRow = seedCursor.NextRow();
+                Util.ReleaseComObject(seedCursor);
                 int isCustomPos = feat.Fields.FindField("isCustom");
                 // New reservoirs are marked "N", meaning they have not been customised.
                 feat.set_Value(isCustomPos, "N");
@@ -646,9 +648,8 @@ namespace WashGUI_ArcMap10.Forms
                 IArea area = (IArea)p;
                 // An ArcObjects polygon whose ring runs the other way reports a negative area.
                 // Rebuilding the ring with its points in reverse order flips the sign, so the
-                // centroid and acreage below are computed from a positive area. A drawn polygon
-                // with a real area between 0 and 1 also takes this path.
-                if (area.Area < 1)
+                // centroid and acreage below are computed from a positive area.
+                if (area.Area < 0)
                 {
                     IPointCollection pColl = (IPointCollection)p;
                     PolygonClass newShape = new PolygonClass();
@@ -804,6 +805,7 @@ namespace WashGUI_ArcMap10.Forms
                     newReservoir.Store();
                     fImportReservoir = cursor.NextFeature();
                 }
+                Util.ReleaseComObject(cursor);
                 ArcMap.Document.ActiveView.Refresh();
                 blnProcessReservoirs = true;
             }
