@@ -403,8 +403,9 @@ namespace WashGUI_ArcMap10.Forms
                     object existVal = row.get_Value(fieldIndex);
 
                     // The store and the isCustom flag happen only when the value actually differs
-                    // from what the table holds.
-                    if (!newVal.Equals(existVal))
+                    // from what the table holds. A typed cell holds text, so both are compared as
+                    // text.
+                    if (newVal.ToString() != existVal.ToString())
                     {
                         row.set_Value(fieldIndex, newVal);
                         // Every manual edit marks the row as customised.

@@ -328,9 +328,9 @@ namespace WashGUI_ArcMap10.Forms
                     }
 
                     object originalValue = singleRow.get_Value(fieldIndex);
-                    // The row is written only when the value differs by Equals from the stored
-                    // one. Only then is isCustom set to "Y".
-                    if (!newValue.Equals(originalValue))
+                    // The row is written only when the value differs as text from the stored
+                    // one (a typed cell holds text). Only then is isCustom set to "Y".
+                    if (newValue.ToString() != originalValue.ToString())
                     {
                         singleRow.set_Value(fieldIndex, newValue);
                         singleRow.set_Value(ReservoirDataTable.FindField("isCustom"), "Y");    //tells users this row has been customized for standalone use

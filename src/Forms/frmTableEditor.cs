@@ -1012,8 +1012,9 @@ namespace WashGUI_ArcMap10.Forms
                     object trVal = r.get_Value(valueIndex);
 
                     // A store, and marking the row as custom, happens only on a real change. This
-                    // prevents PopulateTable from later overwriting values the user touched.
-                    if (!val.Equals(trVal))
+                    // prevents PopulateTable from later overwriting values the user touched. A
+                    // typed cell holds text, so both are compared as text.
+                    if (val.ToString() != trVal.ToString())
                     {
                         r.set_Value(valueIndex, val);
                         r.set_Value(CellDataTable.FindField("isCustom"), "Y");
