@@ -638,6 +638,7 @@ namespace WashGUI_ArcMap10.Forms
                     Trace.Flush();
                     MessageBox.Show(string.Format("Error when updating records: {0}\n\nMake sure that you did not chose Python as the language", WashGUI.GetError(ex2)));
                     // After a failed calculate the grid is not refreshed and no rows are flagged.
+                    Util.ReleaseComObject(updCursor);
                     return;
                 }
 

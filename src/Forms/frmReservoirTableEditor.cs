@@ -520,6 +520,7 @@ namespace WashGUI_ArcMap10.Forms
                     MessageBox.Show(string.Format("Error when updating records: {0}\n\nMake sure that you did not chose Python as the language", CalcExc.ToString()));
                     // On a calculation error nothing is refreshed in the grid and no rows are
                     // flagged.
+                    Util.ReleaseComObject(updateCursor);
                     return;
                 }
 

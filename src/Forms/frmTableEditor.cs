@@ -801,8 +801,9 @@ namespace WashGUI_ArcMap10.Forms
                         catch
                         {
                             // If a row fails to store, the key and the map's layer names are
-                            // written to the trace, then the exception is rethrown. This aborts
-                            // the whole population run.
+                            // written to the trace, the row, the feature and both cursors are
+                            // released, then the exception is rethrown. This aborts the whole
+                            // population run.
                             System.Diagnostics.Trace.WriteLine("Failed to Store Row...");
                             System.Diagnostics.Trace.WriteLine("Row_Col: " + fet.get_Value(idLayerIndex).ToString());
 
@@ -814,6 +815,10 @@ namespace WashGUI_ArcMap10.Forms
                                 System.Diagnostics.Trace.WriteLine(ArcMap.Document.FocusMap.get_Layer(x).Name);
                             }
 
+                            Util.ReleaseComObject((object)tr);
+                            Util.ReleaseComObject((object)tableCursor);
+                            Util.ReleaseComObject((object)fet);
+                            Util.ReleaseComObject((object)feats);
                             throw;
                         }
 
@@ -1301,6 +1306,7 @@ namespace WashGUI_ArcMap10.Forms
 
                     MessageBox.Show(string.Format("Error when updating records: {0}\n\nMake sure that you did not chose Python as the language", calEx.ToString()));
 
+                    Util.ReleaseComObject(cur);
                     return;
                 }
 
