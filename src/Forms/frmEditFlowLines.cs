@@ -234,7 +234,10 @@ namespace WashGUI_ArcMap10.Forms
                     // No flow line for this cell means nothing is edited and the selection stays
                     // put.
                     if (f == null)
+                    {
+                        Util.ReleaseComObject(lineCursor);
                         return;
+                    }
 
                     f.set_Value(f.Fields.FindField("DrainRow"), row);
                     f.set_Value(f.Fields.FindField("DrainCol"), col);

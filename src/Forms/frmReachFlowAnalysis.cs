@@ -175,10 +175,14 @@ namespace WashGUI_ArcMap10.Forms
 							f.Position = branchesProcessed.Count;
 
 							if (f.isCanceled)
+							{
+								Util.ReleaseComObject(fCur);
 								return;
+							}
 						}
 						outflowPoint = fCur.NextFeature();
 					}
+					Util.ReleaseComObject(fCur);
 
 					// Breadth-first walk outward from the outflow branches. A branch whose MaxLength
 					// drops on a later visit is enqueued again, so the shorter distance flows on
@@ -233,7 +237,10 @@ namespace WashGUI_ArcMap10.Forms
 							}
 
 							if (f.isCanceled)
+							{
+								Util.ReleaseComObject(upFlow);
 								return;
+							}
 
 							branchRow = upFlow.NextRow();
 						}
@@ -311,6 +318,8 @@ namespace WashGUI_ArcMap10.Forms
 						if (f.isCanceled)
 							return;
 					}
+					Util.ReleaseComObject(allFeatures);
+					Util.ReleaseComObject(dataStats);
 				}
 			}
 			catch (Exception ex)
