@@ -403,8 +403,9 @@ namespace WashGUI_ArcMap10.Forms
                     object existVal = row.get_Value(fieldIndex);
 
                     // The store and the isCustom flag happen only when the value actually differs
-                    // from what the table holds.
-                    if (!newVal.Equals(existVal))
+                    // from what the table holds. A typed cell holds text, so both are compared as
+                    // text.
+                    if (newVal.ToString() != existVal.ToString())
                     {
                         row.set_Value(fieldIndex, newVal);
                         // Every manual edit marks the row as customised.
@@ -637,6 +638,7 @@ namespace WashGUI_ArcMap10.Forms
                     Trace.Flush();
                     MessageBox.Show(string.Format("Error when updating records: {0}\n\nMake sure that you did not chose Python as the language", WashGUI.GetError(ex2)));
                     // After a failed calculate the grid is not refreshed and no rows are flagged.
+                    Util.ReleaseComObject(updCursor);
                     return;
                 }
 

@@ -801,8 +801,9 @@ namespace WashGUI_ArcMap10.Forms
                         catch
                         {
                             // If a row fails to store, the key and the map's layer names are
-                            // written to the trace, then the exception is rethrown. This aborts
-                            // the whole population run.
+                            // written to the trace, the row, the feature and both cursors are
+                            // released, then the exception is rethrown. This aborts the whole
+                            // population run.
                             System.Diagnostics.Trace.WriteLine("Failed to Store Row...");
                             System.Diagnostics.Trace.WriteLine("Row_Col: " + fet.get_Value(idLayerIndex).ToString());
 
@@ -814,6 +815,10 @@ namespace WashGUI_ArcMap10.Forms
                                 System.Diagnostics.Trace.WriteLine(ArcMap.Document.FocusMap.get_Layer(x).Name);
                             }
 
+                            Util.ReleaseComObject((object)tr);
+                            Util.ReleaseComObject((object)tableCursor);
+                            Util.ReleaseComObject((object)fet);
+                            Util.ReleaseComObject((object)feats);
                             throw;
                         }
 
@@ -1012,8 +1017,9 @@ namespace WashGUI_ArcMap10.Forms
                     object trVal = r.get_Value(valueIndex);
 
                     // A store, and marking the row as custom, happens only on a real change. This
-                    // prevents PopulateTable from later overwriting values the user touched.
-                    if (!val.Equals(trVal))
+                    // prevents PopulateTable from later overwriting values the user touched. A
+                    // typed cell holds text, so both are compared as text.
+                    if (val.ToString() != trVal.ToString())
                     {
                         r.set_Value(valueIndex, val);
                         r.set_Value(CellDataTable.FindField("isCustom"), "Y");
@@ -1300,6 +1306,7 @@ namespace WashGUI_ArcMap10.Forms
 
                     MessageBox.Show(string.Format("Error when updating records: {0}\n\nMake sure that you did not chose Python as the language", calEx.ToString()));
 
+                    Util.ReleaseComObject(cur);
                     return;
                 }
 
