@@ -362,8 +362,9 @@ namespace WashGUI_ArcMap10.LayersMenu
                      MessageBox.Show("Found one or more segments that is less than 30% of the desired segment length.");
                   }
 
-                  // The count runs after the insert loop, so it reflects every segment just
-                  // written through the insert cursor.
+                  // The insert cursor buffers its rows, so it is flushed before the count and the
+                  // searches below; the count then reflects every segment just written.
+                  pFCursor.Flush();
                   int pTotalSegments = pOutputFClass.FeatureCount(null);
                   int pProcessedSegments = 0;
 
