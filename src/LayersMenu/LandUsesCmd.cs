@@ -71,9 +71,9 @@ namespace WashGUI_ArcMap10.LayersMenu
                     lForm.ddlField.Items.Add("Level 2");
                     lForm.ddlField.Items.Add("Level 3");
                     lForm.lblInfo.Text = "Select Land Use Level to use";
-                    if (lForm.ShowDialog() == DialogResult.Cancel) { return; }
-                    // SelectedIndex is zero-based, so picking "Level 2" gives level 2; with
-                    // nothing selected this gives 0.
+                    // OK with no level selected ends the command as Cancel does.
+                    if (lForm.ShowDialog() == DialogResult.Cancel || lForm.ddlField.SelectedIndex < 0) { return; }
+                    // SelectedIndex is zero-based, so picking "Level 2" gives level 2.
                     int level = lForm.ddlField.SelectedIndex + 1;
                     lForm.lblInfo.Text = "Select the Field that contains the Land Use Level " + level.ToString() + " Codes";
                     lForm.ddlField.Items.Clear();

@@ -63,10 +63,14 @@ namespace WashGUI.Tests
             NewModel("LandUse");
             // columns 1-2: code 35 (two digits: 350); column 3: 2149 (four digits: cut to 214); column 4: 2149 on 400 ft,
             // code 5 (500) on 600 ft
-            AddLayer("WashGUI_ArcMap10_LandUsesCmd", WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LUCODE" },
+            string shp = WriteShapes(Path.Combine(Folder, "landuse.shp"), false, new[] { "LUCODE" },
                 new object[] { 35, Rect(502000, 602000, 2000, 4000) },
                 new object[] { 2149, Rect(504000, 602000, 1400, 4000) },
-                new object[] { 5, Rect(505400, 602000, 600, 4000) }), Choose("Level 3"), Choose("LUCODE"));
+                new object[] { 5, Rect(505400, 602000, 600, 4000) });
+            // OK with no level picked adds no layer
+            AddLayer("WashGUI_ArcMap10_LandUsesCmd", shp, f => Click(f, "btnOK"), Choose("LUCODE"));
+            Assert.False(InModel(WashLayerType.LandUses));
+            AddLayer("WashGUI_ArcMap10_LandUsesCmd", shp, Choose("Level 3"), Choose("LUCODE"));
 
             Func<string, string> everyRow = cells => string.Join(" ", Enumerable.Range(1, 4).Select(row => string.Format(cells, row)));
             Assert.Equal(everyRow("{0}-1=300 {0}-2=300 {0}-3=200 {0}-4=500"), Cells("LULEVEL1"));
