@@ -214,9 +214,11 @@ namespace WashGUI_ArcMap10.LayersMenu
                   }
                   else
                   {
-                     // Choosing Not Null keeps rows whose value is neither null nor a single
-                     // space.
-                     pFilteredQuery.WhereClause = pFieldName + " IS NOT NULL AND " + pFieldName + " <> ' '";
+                     // Choosing Not Null keeps rows whose value is not null and, in a string
+                     // field, not a single space.
+                     pFilteredQuery.WhereClause = pFieldName + " IS NOT NULL";
+                     if (pInputFeatureClass.Fields.get_Field(pInputFeatureClass.FindField(pFieldName)).Type == esriFieldType.esriFieldTypeString)
+                        pFilteredQuery.WhereClause += " AND " + pFieldName + " <> ' '";
                   }
                }
 
