@@ -335,18 +335,18 @@ namespace WashGUI_ArcMap10.ModelMenu
                     // These twelve labels are listed against the AWQ_GW_BOD_EMC fields. The label
                     // text and the field name are separate strings, so each can be changed on its
                     // own.
-                    fieldNames.Add("January DO EMC Coeff.", "AWQ_GW_BOD_EMC_Jan");
-                    fieldNames.Add("February DO EMC Coeff.", "AWQ_GW_BOD_EMC_Feb");
-                    fieldNames.Add("March DO EMC Coeff.", "AWQ_GW_BOD_EMC_Mar");
-                    fieldNames.Add("April DO EMC Coeff.", "AWQ_GW_BOD_EMC_Apr");
-                    fieldNames.Add("May DO EMC Coeff.", "AWQ_GW_BOD_EMC_May");
-                    fieldNames.Add("June DO EMC Coeff.", "AWQ_GW_BOD_EMC_Jun");
-                    fieldNames.Add("July DO EMC Coeff.", "AWQ_GW_BOD_EMC_Jul");
-                    fieldNames.Add("August DO EMC Coeff.", "AWQ_GW_BOD_EMC_Aug");
-                    fieldNames.Add("September DO EMC Coeff.", "AWQ_GW_BOD_EMC_Sep");
-                    fieldNames.Add("October DO EMC Coeff.", "AWQ_GW_BOD_EMC_Oct");
-                    fieldNames.Add("November DO EMC Coeff.", "AWQ_GW_BOD_EMC_Nov");
-                    fieldNames.Add("December DO EMC Coeff.", "AWQ_GW_BOD_EMC_Dec");
+                    fieldNames.Add("January BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Jan");
+                    fieldNames.Add("February BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Feb");
+                    fieldNames.Add("March BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Mar");
+                    fieldNames.Add("April BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Apr");
+                    fieldNames.Add("May BOD EMC Coeff.", "AWQ_GW_BOD_EMC_May");
+                    fieldNames.Add("June BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Jun");
+                    fieldNames.Add("July BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Jul");
+                    fieldNames.Add("August BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Aug");
+                    fieldNames.Add("September BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Sep");
+                    fieldNames.Add("October BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Oct");
+                    fieldNames.Add("November BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Nov");
+                    fieldNames.Add("December BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Dec");
 
                 }
 

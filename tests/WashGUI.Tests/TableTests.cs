@@ -101,6 +101,12 @@ namespace WashGUI.Tests
             Click(editor, "btnUpdate");
             Assert.Equal("4-1=2", Pairs("SELECT Row_Col, INFILT FROM CellData_1 WHERE INFILT = 2"));
             Assert.Equal(new[] { ": Updated 4 Rows", ": Updated 1 Rows" }, Messages);
+
+            // the groundwater advanced view labels its twelve BOD coefficients as BOD
+            On(Choose("Groundwater Inputs: Water Quality Advanced"));
+            App.Click(TableCmd);
+            Assert.Equal(12, Control<DataGridView>(OpenForm<frmTableEditor>(), "GridView").Columns.Cast<DataGridViewColumn>()
+                .Count(c => c.Name.StartsWith("AWQ_GW_BOD_EMC_") && c.ToolTipText.EndsWith(" BOD EMC Coeff.")));
         }
 
         [Fact]
