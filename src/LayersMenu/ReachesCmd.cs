@@ -232,8 +232,9 @@ namespace WashGUI_ArcMap10.LayersMenu
                   return;
 
                double pLength = 0;
-               // Text that fails to parse falls back to the 1000 default.
-               if (!Double.TryParse(pInputForm.txtInput.Text, out pLength))
+               // Text that fails to parse, or a length not above zero, falls back to the 1000
+               // default.
+               if (!Double.TryParse(pInputForm.txtInput.Text, out pLength) || pLength <= 0)
                   pLength = 1000;
 
                // 4. Perform the Reach Conversions
