@@ -355,6 +355,7 @@ namespace WashGUI_ArcMap10.LayersMenu
                      if (pProgressBar.isCanceled)
                      {
                         pProgressBar.Hide();
+                        Util.ReleaseComObject(pFCursor);
                         return;
                      }
 
@@ -368,6 +369,7 @@ namespace WashGUI_ArcMap10.LayersMenu
                   // The insert cursor buffers its rows, so it is flushed before the count and the
                   // searches below; the count then reflects every segment just written.
                   pFCursor.Flush();
+                  Util.ReleaseComObject(pFCursor);
                   int pTotalSegments = pOutputFClass.FeatureCount(null);
                   int pProcessedSegments = 0;
 
@@ -509,9 +511,11 @@ namespace WashGUI_ArcMap10.LayersMenu
                      if (pProgressBar.isCanceled)
                      {
                         pProgressBar.Hide();
+                        Util.ReleaseComObject(pPolylineCursor);
                         return;
                      }
                   }
+                  Util.ReleaseComObject(pPolylineCursor);
 
                   pProgressBar.Hide();
 
