@@ -26,6 +26,7 @@ namespace WashGUI_ArcMap10.LayersMenu
                 {
                     frmLayerActions lActions = new frmLayerActions();
                     DialogResult actionResult = lActions.ShowDialog();
+                    lActions.Dispose();
                     // In the actions dialog, OK means toggle visibility and Abort means remove;
                     // any other result does nothing.
                     if (actionResult == DialogResult.OK)
@@ -72,7 +73,7 @@ namespace WashGUI_ArcMap10.LayersMenu
                     lForm.ddlField.Items.Add("Level 3");
                     lForm.lblInfo.Text = "Select Land Use Level to use";
                     // OK with no level selected ends the command as Cancel does.
-                    if (lForm.ShowDialog() == DialogResult.Cancel || lForm.ddlField.SelectedIndex < 0) { return; }
+                    if (lForm.ShowDialog() == DialogResult.Cancel || lForm.ddlField.SelectedIndex < 0) { lForm.Dispose(); return; }
                     // SelectedIndex is zero-based, so picking "Level 2" gives level 2.
                     int level = lForm.ddlField.SelectedIndex + 1;
                     lForm.lblInfo.Text = "Select the Field that contains the Land Use Level " + level.ToString() + " Codes";
@@ -82,11 +83,12 @@ namespace WashGUI_ArcMap10.LayersMenu
                         land_field = land_featureClass.Fields.get_Field(i);
                         lForm.ddlField.Items.Add(land_field.Name);
                     }
-                    if (lForm.ShowDialog() == DialogResult.Cancel) { return; }
+                    if (lForm.ShowDialog() == DialogResult.Cancel) { lForm.Dispose(); return; }
 
                     // The key records the chosen level, for example LULEVEL2 for level 2, with the
                     // field holding those codes.
                     land_fnc.Add("LULEVEL" + level.ToString(), lForm.ddlField.SelectedItem.ToString());
+                    lForm.Dispose();
 
                     WashGUI.ActiveModel.Layers.AddNewLayer(WashLayerType.LandUses, gxFeatClass.Category, 
                         gxFeatClass.Parent.FullName, gxFeatClass.BaseName, land_fnc);
