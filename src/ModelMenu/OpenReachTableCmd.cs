@@ -26,6 +26,7 @@ namespace WashGUI_ArcMap10.ModelMenu
                 f.ddlField.Items.Add("Water Quality Advanced");
                 if (f.ShowDialog() != DialogResult.OK)
                 {
+                    f.Dispose();
                     return;
                 }
                 if (f.ddlField.SelectedIndex == 0)
@@ -96,6 +97,7 @@ namespace WashGUI_ArcMap10.ModelMenu
                 }
                 else
                 {
+                    f.Dispose();
                     return;
                 }
                 #endregion
@@ -105,6 +107,7 @@ namespace WashGUI_ArcMap10.ModelMenu
                 // The window title is the chosen view name, which tells apart several editors open
                 // at once.
                 fe.Text = f.ddlField.SelectedItem.ToString();
+                f.Dispose();
 
                 // Shown modeless and owned by ArcMap, so the user can keep working with the map
                 // while the table is open.
