@@ -53,7 +53,7 @@ namespace WashGUI_ArcMap10.ModelMenu
                 dlg.ddlField.Items.Add("Atmospheric Deposition: Phosphorus");
 
                 // Cancel or close leaves the method before any table is chosen, so nothing opens.
-                if (dlg.ShowDialog() != DialogResult.OK) { return; }
+                if (dlg.ShowDialog() != DialogResult.OK) { dlg.Dispose(); return; }
                 // Each branch is matched by the position of its item in the list added above, not
                 // by its text. Inserting, removing or reordering an item shifts every later index.
                 // Each branch from there on would then open the wrong set of fields under the
@@ -599,6 +599,7 @@ namespace WashGUI_ArcMap10.ModelMenu
 
                 else
                 {
+                    dlg.Dispose();
                     return;
                 }
 
@@ -615,6 +616,7 @@ namespace WashGUI_ArcMap10.ModelMenu
                 {
                     frm.ShowGlobalCoef();
                 }
+                dlg.Dispose();
 
                 // Show with an owner window opens the editor without blocking. OnClick returns at
                 // once, and clicking again can open a second editor. Passing the host window as
