@@ -44,7 +44,9 @@ namespace WashGUI_ArcMap10.SimulationMenu
                 int toIndex = modelWideParamsTable.FindField("TransportOption");
                 // Only the first row is read and written; the table is treated as holding a single
                 // parameters row.
-                IRow parameterRow = modelWideParamsTable.Search(null, false).NextRow();
+                ICursor parameterCursor = modelWideParamsTable.Search(null, false);
+                IRow parameterRow = parameterCursor.NextRow();
+                Util.ReleaseComObject(parameterCursor);
 
                 if (parameterRow == null)
                 {
