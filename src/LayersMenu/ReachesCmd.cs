@@ -214,9 +214,11 @@ namespace WashGUI_ArcMap10.LayersMenu
                   }
                   else
                   {
-                     // Choosing Not Null keeps rows whose value is neither null nor a single
-                     // space.
-                     pFilteredQuery.WhereClause = pFieldName + " IS NOT NULL AND " + pFieldName + " <> ' '";
+                     // Choosing Not Null keeps rows whose value is not null and, in a string
+                     // field, not a single space.
+                     pFilteredQuery.WhereClause = pFieldName + " IS NOT NULL";
+                     if (pInputFeatureClass.Fields.get_Field(pInputFeatureClass.FindField(pFieldName)).Type == esriFieldType.esriFieldTypeString)
+                        pFilteredQuery.WhereClause += " AND " + pFieldName + " <> ' '";
                   }
                }
 
@@ -230,8 +232,9 @@ namespace WashGUI_ArcMap10.LayersMenu
                   return;
 
                double pLength = 0;
-               // Text that fails to parse falls back to the 1000 default.
-               if (!Double.TryParse(pInputForm.txtInput.Text, out pLength))
+               // Text that fails to parse, or a length not above zero, falls back to the 1000
+               // default.
+               if (!Double.TryParse(pInputForm.txtInput.Text, out pLength) || pLength <= 0)
                   pLength = 1000;
 
                // 4. Perform the Reach Conversions
@@ -352,6 +355,7 @@ namespace WashGUI_ArcMap10.LayersMenu
                      if (pProgressBar.isCanceled)
                      {
                         pProgressBar.Hide();
+                        Util.ReleaseComObject(pFCursor);
                         return;
                      }
 
@@ -362,8 +366,10 @@ namespace WashGUI_ArcMap10.LayersMenu
                      MessageBox.Show("Found one or more segments that is less than 30% of the desired segment length.");
                   }
 
-                  // The count runs after the insert loop, so it reflects every segment just
-                  // written through the insert cursor.
+                  // The insert cursor buffers its rows, so it is flushed before the count and the
+                  // searches below; the count then reflects every segment just written.
+                  pFCursor.Flush();
+                  Util.ReleaseComObject(pFCursor);
                   int pTotalSegments = pOutputFClass.FeatureCount(null);
                   int pProcessedSegments = 0;
 
@@ -505,9 +511,11 @@ namespace WashGUI_ArcMap10.LayersMenu
                      if (pProgressBar.isCanceled)
                      {
                         pProgressBar.Hide();
+                        Util.ReleaseComObject(pPolylineCursor);
                         return;
                      }
                   }
+                  Util.ReleaseComObject(pPolylineCursor);
 
                   pProgressBar.Hide();
 

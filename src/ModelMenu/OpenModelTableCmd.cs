@@ -53,7 +53,7 @@ namespace WashGUI_ArcMap10.ModelMenu
                 dlg.ddlField.Items.Add("Atmospheric Deposition: Phosphorus");
 
                 // Cancel or close leaves the method before any table is chosen, so nothing opens.
-                if (dlg.ShowDialog() != DialogResult.OK) { return; }
+                if (dlg.ShowDialog() != DialogResult.OK) { dlg.Dispose(); return; }
                 // Each branch is matched by the position of its item in the list added above, not
                 // by its text. Inserting, removing or reordering an item shifts every later index.
                 // Each branch from there on would then open the wrong set of fields under the
@@ -335,18 +335,18 @@ namespace WashGUI_ArcMap10.ModelMenu
                     // These twelve labels are listed against the AWQ_GW_BOD_EMC fields. The label
                     // text and the field name are separate strings, so each can be changed on its
                     // own.
-                    fieldNames.Add("January DO EMC Coeff.", "AWQ_GW_BOD_EMC_Jan");
-                    fieldNames.Add("February DO EMC Coeff.", "AWQ_GW_BOD_EMC_Feb");
-                    fieldNames.Add("March DO EMC Coeff.", "AWQ_GW_BOD_EMC_Mar");
-                    fieldNames.Add("April DO EMC Coeff.", "AWQ_GW_BOD_EMC_Apr");
-                    fieldNames.Add("May DO EMC Coeff.", "AWQ_GW_BOD_EMC_May");
-                    fieldNames.Add("June DO EMC Coeff.", "AWQ_GW_BOD_EMC_Jun");
-                    fieldNames.Add("July DO EMC Coeff.", "AWQ_GW_BOD_EMC_Jul");
-                    fieldNames.Add("August DO EMC Coeff.", "AWQ_GW_BOD_EMC_Aug");
-                    fieldNames.Add("September DO EMC Coeff.", "AWQ_GW_BOD_EMC_Sep");
-                    fieldNames.Add("October DO EMC Coeff.", "AWQ_GW_BOD_EMC_Oct");
-                    fieldNames.Add("November DO EMC Coeff.", "AWQ_GW_BOD_EMC_Nov");
-                    fieldNames.Add("December DO EMC Coeff.", "AWQ_GW_BOD_EMC_Dec");
+                    fieldNames.Add("January BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Jan");
+                    fieldNames.Add("February BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Feb");
+                    fieldNames.Add("March BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Mar");
+                    fieldNames.Add("April BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Apr");
+                    fieldNames.Add("May BOD EMC Coeff.", "AWQ_GW_BOD_EMC_May");
+                    fieldNames.Add("June BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Jun");
+                    fieldNames.Add("July BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Jul");
+                    fieldNames.Add("August BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Aug");
+                    fieldNames.Add("September BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Sep");
+                    fieldNames.Add("October BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Oct");
+                    fieldNames.Add("November BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Nov");
+                    fieldNames.Add("December BOD EMC Coeff.", "AWQ_GW_BOD_EMC_Dec");
 
                 }
 
@@ -599,6 +599,7 @@ namespace WashGUI_ArcMap10.ModelMenu
 
                 else
                 {
+                    dlg.Dispose();
                     return;
                 }
 
@@ -615,6 +616,7 @@ namespace WashGUI_ArcMap10.ModelMenu
                 {
                     frm.ShowGlobalCoef();
                 }
+                dlg.Dispose();
 
                 // Show with an owner window opens the editor without blocking. OnClick returns at
                 // once, and clicking again can open a second editor. Passing the host window as
