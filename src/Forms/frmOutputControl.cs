@@ -369,11 +369,14 @@ namespace WashGUI_ArcMap10.Forms {
                 }
 
                 // After a successful pick, the map tool is turned off. Any grid selection is
-                // cleared so that btnOK adds a new entry rather than updating the selected one.
+                // cleared so that btnOK adds a new entry rather than updating the selected one;
+                // clearing it empties ddlFeatureID, so the picked ID is chosen again after it.
                 if (ret) {
                     cbSelectTool.Checked = false;
+                    object picked = ddlFeatureID.SelectedItem;
                     while (gvOutputs.SelectedRows.Count > 0)
                         gvOutputs.SelectedRows[0].Selected = false;
+                    ddlFeatureID.SelectedItem = picked;
                 }
 
             }

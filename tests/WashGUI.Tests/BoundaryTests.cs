@@ -373,6 +373,14 @@ namespace WashGUI.Tests
             grid.Rows[0].Selected = true;
             Click(form, "btnDelete");
             Assert.Equal(new[] { new object[] { "Reach_Segment", "5", 1L, "Seg4" } }, Rows(rows));
+
+            // a cell picked on the map while a row is selected: the form leaves the row and keeps the pick
+            grid.Rows[0].Selected = true;
+            type.SelectedItem = "Grid Cell";
+            Check(form, "cbSelectTool");
+            App.ClickMap(505500, 605500);
+            Assert.Equal("1-4", ids.SelectedItem);
+            Assert.Empty(grid.SelectedRows);
             AssertNoMessages();
         }
 
