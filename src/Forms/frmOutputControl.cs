@@ -303,6 +303,9 @@ namespace WashGUI_ArcMap10.Forms {
                     r.Cells[2].Value = ddlOptions.SelectedItem;
                     r.Cells[3].Value = txtName.Text;
                     r.Tag = OutputRow;
+                    // The grid selects the first row added to it; deselecting it returns the form
+                    // to Add mode, so the next entry is added instead of written over this one.
+                    r.Selected = false;
                     // OutputRow is cleared so that no later handler keeps working on the row that
                     // was just saved.
                     OutputRow = null;

@@ -255,6 +255,9 @@ namespace WashGUI_ArcMap10.Forms
                     // Binding the row to the Tag here keeps later selection, update and delete
                     // pointed at the stored row.
                     dgRow.Tag = this.PtSourceRow;
+                    // The grid selects the first row added to it; deselecting it returns the editor
+                    // to Add mode, so the next source is added instead of written over this one.
+                    dgRow.Selected = false;
 
                     this.ddlFeatureID.SelectedIndex = -1;
                     this.txtName.Text = "";

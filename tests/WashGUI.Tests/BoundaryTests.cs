@@ -216,7 +216,6 @@ namespace WashGUI.Tests
             Click(form, "btnOK");
             Assert.Equal(new[] { new object[] { "Grid", "2-2", file1 } }, Rows("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
 
-            Click(form, "btnCancel"); // the new row came selected: leave it, then choose it
             grid.Rows[0].Selected = true;
             Assert.Equal(file1, Control<TextBox>(form, "txtName").Text);
             ids.SelectedItem = "1-4";
@@ -251,7 +250,6 @@ namespace WashGUI.Tests
             Assert.Empty(Rows("SELECT * FROM PointSource"));
             Set(form, "txtName", file1);
             Click(form, "btnOK");
-            Click(form, "btnCancel");
 
             ids.SelectedItem = "2";
             Set(form, "txtName", file2);
@@ -356,7 +354,6 @@ namespace WashGUI.Tests
             options.SelectedIndex = 1;
             Set(form, "txtName", "Low");
             Click(form, "btnOK");
-            Click(form, "btnCancel"); // the new row came selected: leave it
             type.SelectedItem = "Reach Segment";
             ids.SelectedItem = "4";
             options.SelectedIndex = 2;
