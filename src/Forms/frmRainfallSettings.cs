@@ -139,9 +139,9 @@ namespace WashGUI_ArcMap10.Forms {
 
         private void btnOK_Click(object sender, EventArgs e) {
             try {
-                // The comparison uses full picker values including time of day, while only .Date
-                // is stored; equal dates are rejected, so a run spans at least two days.
-                if (this.dpStartDate.Value >= this.dpEndDate.Value){
+                // The comparison uses the picker dates without their time of day, as only .Date is
+                // stored; equal dates are rejected, so a run spans at least two days.
+                if (this.dpStartDate.Value.Date >= this.dpEndDate.Value.Date){
                     MessageBox.Show("The start date needs to be before the end date.");
                     return;
                 }
@@ -185,8 +185,8 @@ namespace WashGUI_ArcMap10.Forms {
                 }
 
                 // always re-values, don't check if mw_params exists
-                modelRow.set_Value(tbl.FindField("Start_Date"), this.dpStartDate.Value);
-                modelRow.set_Value(tbl.FindField("End_Date"), this.dpEndDate.Value);
+                modelRow.set_Value(tbl.FindField("Start_Date"), this.dpStartDate.Value.Date);
+                modelRow.set_Value(tbl.FindField("End_Date"), this.dpEndDate.Value.Date);
                 modelRow.Store();
 
                 // add in the default pixel ID field

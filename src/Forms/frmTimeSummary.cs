@@ -30,16 +30,16 @@ namespace WashGUI_ArcMap10.Forms
         {
             try
             {
-                // Equal dates are rejected too, so a run must span at least one day.
-                if (dpStartDate.Value >= dpEndDate.Value)
+                // Equal dates are rejected too, so a run must span at least one day; only the dates
+                // are compared, as only they are stored.
+                if (dpStartDate.Value.Date >= dpEndDate.Value.Date)
                 {
                     MessageBox.Show("The start date needs to be before the end date.");
                     return;
                 }
                 // store the dates in the model
                 WashModel model = WashGUI.ActiveModel;
-                // The .cid stores the date only, while the table below gets the full picker value,
-                // time of day included.
+                // The .cid and the table below store the date only, without the time of day.
                 model.StartDate = dpStartDate.Value.Date;
                 model.EndDate = dpEndDate.Value.Date;
 
@@ -57,8 +57,8 @@ namespace WashGUI_ArcMap10.Forms
                 }
 
                 // store the dates into the model-wide table
-                row.Value[modelParams.FindField("Start_Date")] = dpStartDate.Value;
-                row.Value[modelParams.FindField("End_Date")] = dpEndDate.Value;
+                row.Value[modelParams.FindField("Start_Date")] = dpStartDate.Value.Date;
+                row.Value[modelParams.FindField("End_Date")] = dpEndDate.Value.Date;
                 row.Store();
                 
                 // The form closes only after both the .cid and the table have been saved.

@@ -164,6 +164,8 @@ namespace WashGUI.Tests
                 Control<DateTimePicker>(f, "dpStartDate").Value = new DateTime(2002, 3, 1);
                 Control<DateTimePicker>(f, "dpEndDate").Value = new DateTime(2002, 3, 1);
                 Click(f, "btnOK");
+                Control<DateTimePicker>(f, "dpEndDate").Value = new DateTime(2002, 3, 1, 12, 0, 0); // the same day, later
+                Click(f, "btnOK");
                 Control<DateTimePicker>(f, "dpEndDate").Value = new DateTime(2002, 3, 3);
                 Click(f, "btnOK");
             });
@@ -184,7 +186,7 @@ namespace WashGUI.Tests
                 "Reach Segment: 7 - Tide: " + hourly + " " + hours,
                 ""
             }, summary.Split('\n').Select(l => l.TrimEnd('\r')));
-            Assert.Equal(new[] { ": The start date needs to be before the end date." }, Messages);
+            Assert.Equal(Enumerable.Repeat(": The start date needs to be before the end date.", 2), Messages);
             Assert.Equal(new DateTime(2002, 3, 3), model.EndDate);
             Assert.Contains("<StartDate>" + d(new DateTime(2002, 3, 1)) + "</StartDate>", File.ReadAllText(Path.Combine(Folder, "Model", "Summary.cid")));
             Assert.Equal(new object[] { new DateTime(2002, 3, 1), new DateTime(2002, 3, 3) }, Rows("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
