@@ -62,7 +62,9 @@ namespace WashGUI_ArcMap10.Forms
                 {
                     if (Feat == null) return;
 
-                    Feat.set_Value(idxName, value);
+                    // A name longer than the field (20 characters) is cut to fit it.
+                    int length = Feat.Fields.get_Field(idxName).Length;
+                    Feat.set_Value(idxName, value != null && value.Length > length ? value.Substring(0, length) : value);
                     Feat.Store();
                 }
             }

@@ -419,9 +419,10 @@ namespace WashGUI.Tests
             grid.Rows[0].Cells[0].Value = "Drawn";
             grid.Rows[0].Cells[1].Value = "Transport";
 
-            // a polygon layer of the user's: one polygon on the grid, one far from it
+            // a polygon layer of the user's: two polygons on the grid (one with a name longer than Output_Name takes), one far from it
             var lakes = new ESRI.ArcGIS.Carto.FeatureLayerClass { Name = "lakes" };
-            lakes.FeatureClass = Util.OpenFeatureClassFromFile(Folder, Path.GetFileName(WritePolygons(Path.Combine(Folder, "lakes.shp"), Square(505000, 602000, 1000), Square(520000, 620000, 1000))));
+            lakes.FeatureClass = Util.OpenFeatureClassFromFile(Folder, Path.GetFileName(WriteShapes(Path.Combine(Folder, "lakes.shp"), false, new[] { "Name" },
+                new object[] { "P1", Square(505000, 602000, 1000) }, new object[] { "Lake of the Upper Basin", Square(503000, 603000, 1000) }, new object[] { "P3", Square(520000, 620000, 1000) })));
             Map.AddLayer(lakes);
             var offered = new List<string>();
             Action<frmListDialog> offer = f => offered.AddRange(f.ddlField.Items.Cast<string>());
@@ -430,9 +431,10 @@ namespace WashGUI.Tests
 
             Assert.Equal(new[] { "lakes", "Name" }, offered.Where(o => o != "FID"));
             var polygons = model.Layers[WashLayerType.OutputPolygons].FeatureClass;
-            Assert.Equal(new[] { new object[] { "Drawn", 2, 4000000.0 }, new object[] { "P1", 3, 1000000.0 } }, Features(polygons, "Output_Name", "Output_Option", "Area"));
-            Assert.Equal(2, grid.Rows.Count);
-            Assert.Equal(2, Rows("SELECT * FROM OutputPolygons").Count);
+            Assert.Equal(new[] { new object[] { "Drawn", 2, 4000000.0 }, new object[] { "P1", 3, 1000000.0 }, new object[] { "Lake of the Upper Ba", 3, 1000000.0 } },
+                Features(polygons, "Output_Name", "Output_Option", "Area")); // the name cut to the field's 20 characters
+            Assert.Equal(3, grid.Rows.Count);
+            Assert.Equal(3, Rows("SELECT * FROM OutputPolygons").Count);
             AssertNoMessages();
         }
 
