@@ -44,7 +44,7 @@ namespace WashGUI_ArcMap10.Forms {
             } else if (splitYear <= startDate) {
                 // all nexrad
                 this.lblDataOutput.Text = startDate.ToShortDateString() + " - " + endDate.ToShortDateString() + " data will come from NexRad";
-            } else if (splitYear >= endDate) {
+            } else if (splitYear > endDate) {
                 // all gridio
                 this.lblDataOutput.Text = startDate.ToShortDateString() + " - " + endDate.ToShortDateString() + " data will come from GridIO";
             } else {
@@ -115,9 +115,8 @@ namespace WashGUI_ArcMap10.Forms {
                 if (this.txtPath.Text.Length > 0 && File.Exists(this.txtPath.Text)) {
 
                     string fName = Path.GetFileName(this.txtPath.Text);
-                    // Everything before the last backslash is the directory; File.Exists above
-                    // guarantees the path has one.
-                    string dName = this.txtPath.Text.Remove(this.txtPath.Text.LastIndexOf('\\'));
+                    // The directory of the path (empty for a bare file name).
+                    string dName = Path.GetDirectoryName(this.txtPath.Text);
 
                     openFile.InitialDirectory = dName;
                     openFile.FileName = fName;
