@@ -46,11 +46,13 @@ namespace WashGUI_ArcMap10.Forms
                     lstSegments.Items.Add(f.get_Value(fc.FindField("SEG_ID")));
                     f = cur.NextFeature();
                 }
+                Util.ReleaseComObject(cur);
 
                 ITable mwp = Util.GetWashModelTable(WashTable.ModelWide_Parameters);
                 int indxTransOp = mwp.FindField("TransportOption");
                 // Only the first row of the model-wide table is read.
-                IRow r = mwp.Search(null, true).NextRow();
+                ICursor mwpCursor = mwp.Search(null, true);
+                IRow r = mwpCursor.NextRow();
                 if (r != null && indxTransOp >= 0)
                 {
                     // Any text other than the three known options leaves TransportType at None,
@@ -70,6 +72,7 @@ namespace WashGUI_ArcMap10.Forms
                     }
                     lblTransOption.Text = "Current Transport Option: " + to;
                 }
+                Util.ReleaseComObject(mwpCursor);
                 // With no known transport option the transport group is hidden and the form shrunk
                 // to fit the tide group alone.
                 if (TransportType == TransportOption.None)
@@ -155,7 +158,9 @@ namespace WashGUI_ArcMap10.Forms
                 filter.WhereClause = "SEG_ID = " + SegID.ToString();
                 // A non-recycling cursor is used because the row is kept and edited after the
                 // search.
-                TransportRow = table.Search(filter, false).NextRow();
+                ICursor cursor = table.Search(filter, false);
+                TransportRow = cursor.NextRow();
+                Util.ReleaseComObject(cursor);
                 // A segment with no transport row gets one at once, stored with only SEG_ID, and
                 // all controls are cleared.
                 if (TransportRow == null)
@@ -229,6 +234,7 @@ namespace WashGUI_ArcMap10.Forms
                     txtTideFile.Text = dia.FileName;
                     optTideFilename.Checked = true;
                 }
+                dia.Dispose();
             }
             catch (Exception ex)
             {
@@ -246,6 +252,7 @@ namespace WashGUI_ArcMap10.Forms
                     txtTransFile.Text = dia.FileName;
                     optTransFilename.Checked = true;
                 }
+                dia.Dispose();
             }
             catch (Exception ex)
             {
@@ -271,6 +278,7 @@ namespace WashGUI_ArcMap10.Forms
                 {
                     optTransConstant.Checked = true;
                 }
+                dia.Dispose();
             }
             catch (Exception ex)
             {

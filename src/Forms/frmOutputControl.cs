@@ -45,6 +45,7 @@ namespace WashGUI_ArcMap10.Forms {
 
                     OutputRow = tempcursor.NextRow();
                 }
+                Util.ReleaseComObject(tempcursor);
 
                 // Reservoir Outflow is removed before Reach Segment because removing index 1 first
                 // would shift Reservoir Outflow down to index 1, so RemoveAt(2) would then throw
@@ -262,7 +263,9 @@ namespace WashGUI_ArcMap10.Forms {
                     // Adding an entry for a type and ID that already has a table row updates that
                     // row instead of creating a second one. At most one output row is kept per
                     // feature.
-                    OutputRow = OutputTable.Search(qf, false).NextRow();
+                    ICursor cursor = OutputTable.Search(qf, false);
+                    OutputRow = cursor.NextRow();
+                    Util.ReleaseComObject(cursor);
                     r = null;
 
                     if (OutputRow == null)
@@ -426,6 +429,7 @@ namespace WashGUI_ArcMap10.Forms {
                             ddlFeatureID.Items.Add(f.get_Value(fc.FindField("SEG_ID")).ToString());
                             f = c.NextFeature();
                         }
+                        Util.ReleaseComObject(c);
                     }
                     else if (ddlFeatureType.SelectedItem.ToString() == "Reservoir Outflow")
                     {
@@ -439,6 +443,7 @@ namespace WashGUI_ArcMap10.Forms {
                             ddlFeatureID.Items.Add(f.get_Value(fc.FindField("RES_ID")).ToString());
                             f = c.NextFeature();
                         }
+                        Util.ReleaseComObject(c);
                     }
                 }
             }

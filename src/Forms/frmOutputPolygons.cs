@@ -168,6 +168,7 @@ namespace WashGUI_ArcMap10.Forms
                     OutputPolygons.Add(new OutputPolygonItem(feat));
                     feat = cursor.NextFeature();
                 }
+                Util.ReleaseComObject(cursor);
 
             }
             catch (Exception ex)
@@ -595,6 +596,7 @@ namespace WashGUI_ArcMap10.Forms
                         OutputPolygons.Add(op);
                         sourceFeat = cursor.NextFeature();
                     }
+                    Util.ReleaseComObject(cursor);
                 }
                 RefreshMap(false);
             }

@@ -48,6 +48,7 @@ namespace WashGUI_ArcMap10.Forms
                     row.Tag = PtSourceRow;
                     PtSourceRow = cur.NextRow();
                 }//while
+                Util.ReleaseComObject(cur);
 
                 // Without a reaches layer, item 1 ("Reach") is removed, leaving only "Grid" at
                 // index 0, which is the index AddShape and ddlFeatureType_SelectedIndexChanged use
@@ -223,7 +224,9 @@ namespace WashGUI_ArcMap10.Forms
                     // quote cannot end the SQL literal. For example, "O'Neil" becomes 'O''Neil'.
                     qf.WhereClause = "[Feature_Type] = '" + this.ddlFeatureType.SelectedItem.ToString().Replace(" ", "_").Replace("'", "''") 
                         + "' AND [Feature_ID] = '" + this.ddlFeatureID.SelectedItem.ToString().Replace("'", "''") + "'";
-                    this.PtSourceRow = PtSourceTable.Search(qf, false).NextRow();
+                    ICursor cur = PtSourceTable.Search(qf, false);
+                    this.PtSourceRow = cur.NextRow();
+                    Util.ReleaseComObject(cur);
                     dgRow = null;
                     if (this.PtSourceRow == null)
                     {
@@ -364,6 +367,7 @@ namespace WashGUI_ArcMap10.Forms
                             this.ddlFeatureID.Items.Add((ft.get_Value(fc.FindField("SEG_ID"))).ToString());
                             ft = fcur.NextFeature();
                         }
+                        Util.ReleaseComObject(fcur);
                         break;
                 }
             }
@@ -385,6 +389,7 @@ namespace WashGUI_ArcMap10.Forms
             OpenFileDialog ofd = new OpenFileDialog();
             if (ofd.ShowDialog(WashGUI.ArcMapParent) == DialogResult.OK)
                 this.txtName.Text = ofd.FileName;
+            ofd.Dispose();
         }
 
         public bool DigitizeEnabled

@@ -104,6 +104,7 @@ namespace WashGUI_ArcMap10.Forms {
                         this.txtPath.Text = fbd.SelectedPath;
                     }
                 }
+                fbd.Dispose();
             }
             else {
                 // open file dialog
@@ -133,6 +134,7 @@ namespace WashGUI_ArcMap10.Forms {
                         this.txtPath.Text = openFile.FileName;
                     }
                 }
+                openFile.Dispose();
             }
         }
 
@@ -177,7 +179,9 @@ namespace WashGUI_ArcMap10.Forms {
                 // Only the first row is read, so the ModelWide_Parameters table is treated as
                 // holding at most one row; a new row is created when it is empty, otherwise that
                 // first row is overwritten.
-                IRow modelRow = tbl.Search(null, false).NextRow();
+                ICursor cursor = tbl.Search(null, false);
+                IRow modelRow = cursor.NextRow();
+                Util.ReleaseComObject(cursor);
 
                 if (modelRow == null) {
                     modelRow = tbl.CreateRow();

@@ -50,7 +50,9 @@ namespace WashGUI_ArcMap10.Forms
                 ITable modelParams = Util.GetWashModelTable(WashTable.ModelWide_Parameters);
                 // Only the first row of the model-wide table is used, and one is created if the
                 // table is empty.
-                IRow row = modelParams.Search(null, false).NextRow();
+                ICursor cursor = modelParams.Search(null, false);
+                IRow row = cursor.NextRow();
+                Util.ReleaseComObject(cursor);
                 if (row == null)
                 {
                     row = modelParams.CreateRow();
