@@ -45,6 +45,7 @@ namespace WashGUI_ArcMap10.Forms {
 
                     OutputRow = tempcursor.NextRow();
                 }
+                Util.ReleaseComObject(tempcursor);
 
                 // Reservoir Outflow is removed before Reach Segment because removing index 1 first
                 // would shift Reservoir Outflow down to index 1, so RemoveAt(2) would then throw
@@ -262,7 +263,9 @@ namespace WashGUI_ArcMap10.Forms {
                     // Adding an entry for a type and ID that already has a table row updates that
                     // row instead of creating a second one. At most one output row is kept per
                     // feature.
-                    OutputRow = OutputTable.Search(qf, false).NextRow();
+                    ICursor cursor = OutputTable.Search(qf, false);
+                    OutputRow = cursor.NextRow();
+                    Util.ReleaseComObject(cursor);
                     r = null;
 
                     if (OutputRow == null)
@@ -303,6 +306,9 @@ namespace WashGUI_ArcMap10.Forms {
                     r.Cells[2].Value = ddlOptions.SelectedItem;
                     r.Cells[3].Value = txtName.Text;
                     r.Tag = OutputRow;
+                    // The grid selects the first row added to it; deselecting it returns the form
+                    // to Add mode, so the next entry is added instead of written over this one.
+                    r.Selected = false;
                     // OutputRow is cleared so that no later handler keeps working on the row that
                     // was just saved.
                     OutputRow = null;
@@ -369,11 +375,14 @@ namespace WashGUI_ArcMap10.Forms {
                 }
 
                 // After a successful pick, the map tool is turned off. Any grid selection is
-                // cleared so that btnOK adds a new entry rather than updating the selected one.
+                // cleared so that btnOK adds a new entry rather than updating the selected one;
+                // clearing it empties ddlFeatureID, so the picked ID is chosen again after it.
                 if (ret) {
                     cbSelectTool.Checked = false;
+                    object picked = ddlFeatureID.SelectedItem;
                     while (gvOutputs.SelectedRows.Count > 0)
                         gvOutputs.SelectedRows[0].Selected = false;
+                    ddlFeatureID.SelectedItem = picked;
                 }
 
             }
@@ -420,6 +429,7 @@ namespace WashGUI_ArcMap10.Forms {
                             ddlFeatureID.Items.Add(f.get_Value(fc.FindField("SEG_ID")).ToString());
                             f = c.NextFeature();
                         }
+                        Util.ReleaseComObject(c);
                     }
                     else if (ddlFeatureType.SelectedItem.ToString() == "Reservoir Outflow")
                     {
@@ -433,6 +443,7 @@ namespace WashGUI_ArcMap10.Forms {
                             ddlFeatureID.Items.Add(f.get_Value(fc.FindField("RES_ID")).ToString());
                             f = c.NextFeature();
                         }
+                        Util.ReleaseComObject(c);
                     }
                 }
             }

@@ -62,7 +62,9 @@ namespace WashGUI_ArcMap10.Forms
                 {
                     if (Feat == null) return;
 
-                    Feat.set_Value(idxName, value);
+                    // A name longer than the field (20 characters) is cut to fit it.
+                    int length = Feat.Fields.get_Field(idxName).Length;
+                    Feat.set_Value(idxName, value != null && value.Length > length ? value.Substring(0, length) : value);
                     Feat.Store();
                 }
             }
@@ -166,6 +168,7 @@ namespace WashGUI_ArcMap10.Forms
                     OutputPolygons.Add(new OutputPolygonItem(feat));
                     feat = cursor.NextFeature();
                 }
+                Util.ReleaseComObject(cursor);
 
             }
             catch (Exception ex)
@@ -593,6 +596,7 @@ namespace WashGUI_ArcMap10.Forms
                         OutputPolygons.Add(op);
                         sourceFeat = cursor.NextFeature();
                     }
+                    Util.ReleaseComObject(cursor);
                 }
                 RefreshMap(false);
             }

@@ -44,7 +44,7 @@ namespace WashGUI_ArcMap10.Forms {
             } else if (splitYear <= startDate) {
                 // all nexrad
                 this.lblDataOutput.Text = startDate.ToShortDateString() + " - " + endDate.ToShortDateString() + " data will come from NexRad";
-            } else if (splitYear >= endDate) {
+            } else if (splitYear > endDate) {
                 // all gridio
                 this.lblDataOutput.Text = startDate.ToShortDateString() + " - " + endDate.ToShortDateString() + " data will come from GridIO";
             } else {
@@ -104,6 +104,7 @@ namespace WashGUI_ArcMap10.Forms {
                         this.txtPath.Text = fbd.SelectedPath;
                     }
                 }
+                fbd.Dispose();
             }
             else {
                 // open file dialog
@@ -115,9 +116,8 @@ namespace WashGUI_ArcMap10.Forms {
                 if (this.txtPath.Text.Length > 0 && File.Exists(this.txtPath.Text)) {
 
                     string fName = Path.GetFileName(this.txtPath.Text);
-                    // Everything before the last backslash is the directory; File.Exists above
-                    // guarantees the path has one.
-                    string dName = this.txtPath.Text.Remove(this.txtPath.Text.LastIndexOf('\\'));
+                    // The directory of the path (empty for a bare file name).
+                    string dName = Path.GetDirectoryName(this.txtPath.Text);
 
                     openFile.InitialDirectory = dName;
                     openFile.FileName = fName;
@@ -134,14 +134,15 @@ namespace WashGUI_ArcMap10.Forms {
                         this.txtPath.Text = openFile.FileName;
                     }
                 }
+                openFile.Dispose();
             }
         }
 
         private void btnOK_Click(object sender, EventArgs e) {
             try {
-                // The comparison uses full picker values including time of day, while only .Date
-                // is stored; equal dates are rejected, so a run spans at least two days.
-                if (this.dpStartDate.Value >= this.dpEndDate.Value){
+                // The comparison uses the picker dates without their time of day, as only .Date is
+                // stored; equal dates are rejected, so a run spans at least two days.
+                if (this.dpStartDate.Value.Date >= this.dpEndDate.Value.Date){
                     MessageBox.Show("The start date needs to be before the end date.");
                     return;
                 }
@@ -178,15 +179,17 @@ namespace WashGUI_ArcMap10.Forms {
                 // Only the first row is read, so the ModelWide_Parameters table is treated as
                 // holding at most one row; a new row is created when it is empty, otherwise that
                 // first row is overwritten.
-                IRow modelRow = tbl.Search(null, false).NextRow();
+                ICursor cursor = tbl.Search(null, false);
+                IRow modelRow = cursor.NextRow();
+                Util.ReleaseComObject(cursor);
 
                 if (modelRow == null) {
                     modelRow = tbl.CreateRow();
                 }
 
                 // always re-values, don't check if mw_params exists
-                modelRow.set_Value(tbl.FindField("Start_Date"), this.dpStartDate.Value);
-                modelRow.set_Value(tbl.FindField("End_Date"), this.dpEndDate.Value);
+                modelRow.set_Value(tbl.FindField("Start_Date"), this.dpStartDate.Value.Date);
+                modelRow.set_Value(tbl.FindField("End_Date"), this.dpEndDate.Value.Date);
                 modelRow.Store();
 
                 // add in the default pixel ID field

@@ -164,6 +164,8 @@ namespace WashGUI.Tests
                 Control<DateTimePicker>(f, "dpStartDate").Value = new DateTime(2002, 3, 1);
                 Control<DateTimePicker>(f, "dpEndDate").Value = new DateTime(2002, 3, 1);
                 Click(f, "btnOK");
+                Control<DateTimePicker>(f, "dpEndDate").Value = new DateTime(2002, 3, 1, 12, 0, 0); // the same day, later
+                Click(f, "btnOK");
                 Control<DateTimePicker>(f, "dpEndDate").Value = new DateTime(2002, 3, 3);
                 Click(f, "btnOK");
             });
@@ -184,7 +186,7 @@ namespace WashGUI.Tests
                 "Reach Segment: 7 - Tide: " + hourly + " " + hours,
                 ""
             }, summary.Split('\n').Select(l => l.TrimEnd('\r')));
-            Assert.Equal(new[] { ": The start date needs to be before the end date." }, Messages);
+            Assert.Equal(Enumerable.Repeat(": The start date needs to be before the end date.", 2), Messages);
             Assert.Equal(new DateTime(2002, 3, 3), model.EndDate);
             Assert.Contains("<StartDate>" + d(new DateTime(2002, 3, 1)) + "</StartDate>", File.ReadAllText(Path.Combine(Folder, "Model", "Summary.cid")));
             Assert.Equal(new object[] { new DateTime(2002, 3, 1), new DateTime(2002, 3, 3) }, Rows("SELECT Start_Date, End_Date FROM ModelWide_Parameters").Single());
@@ -216,7 +218,6 @@ namespace WashGUI.Tests
             Click(form, "btnOK");
             Assert.Equal(new[] { new object[] { "Grid", "2-2", file1 } }, Rows("SELECT Feature_Type, Feature_ID, FileName FROM PointSource"));
 
-            Click(form, "btnCancel"); // the new row came selected: leave it, then choose it
             grid.Rows[0].Selected = true;
             Assert.Equal(file1, Control<TextBox>(form, "txtName").Text);
             ids.SelectedItem = "1-4";
@@ -251,7 +252,6 @@ namespace WashGUI.Tests
             Assert.Empty(Rows("SELECT * FROM PointSource"));
             Set(form, "txtName", file1);
             Click(form, "btnOK");
-            Click(form, "btnCancel");
 
             ids.SelectedItem = "2";
             Set(form, "txtName", file2);
@@ -356,7 +356,6 @@ namespace WashGUI.Tests
             options.SelectedIndex = 1;
             Set(form, "txtName", "Low");
             Click(form, "btnOK");
-            Click(form, "btnCancel"); // the new row came selected: leave it
             type.SelectedItem = "Reach Segment";
             ids.SelectedItem = "4";
             options.SelectedIndex = 2;
@@ -373,6 +372,14 @@ namespace WashGUI.Tests
             grid.Rows[0].Selected = true;
             Click(form, "btnDelete");
             Assert.Equal(new[] { new object[] { "Reach_Segment", "5", 1L, "Seg4" } }, Rows(rows));
+
+            // a cell picked on the map while a row is selected: the form leaves the row and keeps the pick
+            grid.Rows[0].Selected = true;
+            type.SelectedItem = "Grid Cell";
+            Check(form, "cbSelectTool");
+            App.ClickMap(505500, 605500);
+            Assert.Equal("1-4", ids.SelectedItem);
+            Assert.Empty(grid.SelectedRows);
             AssertNoMessages();
         }
 
@@ -412,9 +419,10 @@ namespace WashGUI.Tests
             grid.Rows[0].Cells[0].Value = "Drawn";
             grid.Rows[0].Cells[1].Value = "Transport";
 
-            // a polygon layer of the user's: one polygon on the grid, one far from it
+            // a polygon layer of the user's: two polygons on the grid (one with a name longer than Output_Name takes), one far from it
             var lakes = new ESRI.ArcGIS.Carto.FeatureLayerClass { Name = "lakes" };
-            lakes.FeatureClass = Util.OpenFeatureClassFromFile(Folder, Path.GetFileName(WritePolygons(Path.Combine(Folder, "lakes.shp"), Square(505000, 602000, 1000), Square(520000, 620000, 1000))));
+            lakes.FeatureClass = Util.OpenFeatureClassFromFile(Folder, Path.GetFileName(WriteShapes(Path.Combine(Folder, "lakes.shp"), false, new[] { "Name" },
+                new object[] { "P1", Square(505000, 602000, 1000) }, new object[] { "Lake of the Upper Basin", Square(503000, 603000, 1000) }, new object[] { "P3", Square(520000, 620000, 1000) })));
             Map.AddLayer(lakes);
             var offered = new List<string>();
             Action<frmListDialog> offer = f => offered.AddRange(f.ddlField.Items.Cast<string>());
@@ -423,9 +431,10 @@ namespace WashGUI.Tests
 
             Assert.Equal(new[] { "lakes", "Name" }, offered.Where(o => o != "FID"));
             var polygons = model.Layers[WashLayerType.OutputPolygons].FeatureClass;
-            Assert.Equal(new[] { new object[] { "Drawn", 2, 4000000.0 }, new object[] { "P1", 3, 1000000.0 } }, Features(polygons, "Output_Name", "Output_Option", "Area"));
-            Assert.Equal(2, grid.Rows.Count);
-            Assert.Equal(2, Rows("SELECT * FROM OutputPolygons").Count);
+            Assert.Equal(new[] { new object[] { "Drawn", 2, 4000000.0 }, new object[] { "P1", 3, 1000000.0 }, new object[] { "Lake of the Upper Ba", 3, 1000000.0 } },
+                Features(polygons, "Output_Name", "Output_Option", "Area")); // the name cut to the field's 20 characters
+            Assert.Equal(3, grid.Rows.Count);
+            Assert.Equal(3, Rows("SELECT * FROM OutputPolygons").Count);
             AssertNoMessages();
         }
 
