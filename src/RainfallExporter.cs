@@ -140,9 +140,9 @@ namespace WashGUI_ArcMap10
                         if (temprow != null)
                         {
                             pixelID = Convert.ToInt32(temprow.get_Value(rNexRadID));
-                            IDKey[temp] = pixelID;
                             if (pixelID > 0)
                             {
+                                IDKey[temp] = pixelID;
                                 if (!uniqueIDs.Contains(pixelID))
                                     uniqueIDs.Add(pixelID);
                             }

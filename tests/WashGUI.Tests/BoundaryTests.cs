@@ -515,5 +515,44 @@ namespace WashGUI.Tests
                     index.Add(r + ", " + c + ", " + ((r < 3 ? 1 : 3) + (c < 3 ? 0 : 1)));
             Assert.Equal(index, Lines("RFmap_index.csv"));
         }
+
+        [Fact]
+        public void Export_GridIOThenNexRad_APixelWithoutNexRadIdGivesZeros()
+        {
+            // a seed whose Rainfall_Grid has no NexRad pixel (-1) for OBJECTID 6, the pixel of the basin's upper left cells
+            string seed = Path.Combine(Folder, "seed");
+            Directory.CreateDirectory(seed);
+            foreach (string file in Directory.GetFiles(Seed))
+                File.Copy(file, Path.Combine(seed, Path.GetFileName(file)));
+            using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(seed, "SeedTables.mdb")))
+            {
+                db.Open();
+                using (var cmd = db.CreateCommand())
+                {
+                    cmd.CommandText = "UPDATE Rainfall_Grid SET NEXRAD_PIXEL_ID = -1 WHERE OBJECTID = 6";
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            App.Click("WashGUI_ArcMap10_NewModelCmd");
+            Form form = OpenForm<frmNewModel>();
+            Set(form, "txtModelFolder", Path.Combine(Folder, "Model"));
+            Set(form, "txtModelName", "Dual");
+            Set(form, "txtSeedFolder", seed);
+            Set(form, "txtCellSize", "1000");
+            Set(form, "txtBasin", WritePolygons(Path.Combine(Folder, "b.shp"), Square(502600, 602600, 4000)));
+            Click(form, "btnOK");
+            string rain = Path.Combine(Folder, "rain");
+            Directory.CreateDirectory(Path.Combine(rain, "NexRad"));
+            File.WriteAllText(Path.Combine(rain, "NexRad", "189042.xml"), "<NexRad><RECORD Date=\"2006-01-01T12:30:00\" Value=\"2\" /></NexRad>");
+            Rainfall(new DateTime(2005, 12, 31), new DateTime(2006, 1, 2), 0, rain, 2006);
+            Active.TheWashGrid.SetAllValues("LULEVEL3", 110);
+
+            Export();
+
+            string[] lines = Lines("Rainfall.csv");
+            Assert.Equal("Year, Month, Day, Hour, 6, 7, 10, 11", lines[0]);
+            Assert.Equal(1 + 24 + 48, lines.Length);
+            Assert.Equal("2006, 1, 1, 12, 0, 2, 0, 0", lines[1 + 24 + 12]);
+        }
     }
 }
