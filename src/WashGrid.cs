@@ -91,6 +91,7 @@ namespace WashGUI_ArcMap10
 
         public void CreateWashGridLayer(double MinX, double MinY, double MaxX, double MaxY, double CellSize, ITopologicalOperator BasinShape)
         {
+            ProgressDialogSimplified progress = null;
             try
             {
                 Trace.WriteLine("Creating WashGrid");
@@ -110,7 +111,7 @@ namespace WashGUI_ArcMap10
                 int ColumnCount = Convert.ToInt32(Math.Ceiling((MaxX - MinX) / CellSize));
                 int RowCount = Convert.ToInt32(Math.Ceiling((MaxY - MinY) / CellSize));
 
-                ProgressDialogSimplified progress = new ProgressDialogSimplified();
+                progress = new ProgressDialogSimplified();
                 progress.Title = "Creating Shapefile " + fullpath;
                 progress.Show();
 
@@ -192,22 +193,24 @@ namespace WashGUI_ArcMap10
                     if (progress.isCanceled)
                         break;
                 }
-                // On cancel the partial feature class is dropped and the file at the grid path is
-                // deleted, and the method returns before the cell size is saved to the model.
+                // On cancel the partial feature class is deleted with all of its files and dropped,
+                // and the method returns before the cell size is saved to the model.
                 if (progress.isCanceled)
                 {
                     progress.Hide();
+                    ((IDataset)FeatureClass).Delete();
                     FeatureClass = null;
-                    System.IO.File.Delete(WashGUI.ActiveModel.ModelFolder + WashGUI.mySettings.WashGridPath);
                     return;
                 }
 
                 progress.Title = "Creating Spatial Index";
                 progress.Message = "Creating Spatial Index (this could take several minutes).";
                 IIndexEdit indexEdit = new IndexClass();
-                // The index is built over all fields of the feature class under the name "SI",
-                // after every feature is stored.
-                indexEdit.Fields_2 = FeatureClass.Fields;
+                // The spatial index is built over the shape field under the name "SI", after every
+                // feature is stored.
+                IFieldsEdit indexFields = new FieldsClass();
+                indexFields.AddField(FeatureClass.Fields.get_Field(FeatureClass.FindField(FeatureClass.ShapeFieldName)));
+                indexEdit.Fields_2 = indexFields;
                 indexEdit.Name_2 = "SI";
                 FeatureClass.AddIndex((IIndex)indexEdit);
 
@@ -236,6 +239,8 @@ namespace WashGUI_ArcMap10
             }
             catch (Exception exc)
             {
+                if (progress != null)
+                    progress.Hide();
                 Trace.WriteLine("Error in WashGrid.CreateWashGridLayer: " + WashGUI.GetError(exc));
                 Trace.WriteLine(exc.StackTrace);
                 Trace.Flush();

@@ -13,8 +13,28 @@ namespace WashGUI.Tests
         [Fact]
         public void NewModel_WritesCidGridAndDatabase_AndShowsTheGrid()
         {
-            WashModel model = NewModel("Basin1", 1000);
+            // cancelled in the grid's progress dialog: no model, and no file of the grid left
             string folder = Path.Combine(Folder, "Model");
+            App.Click("WashGUI_ArcMap10_NewModelCmd");
+            var form = OpenForm<WashGUI_ArcMap10.Forms.frmNewModel>();
+            Set(form, "txtModelFolder", folder);
+            Set(form, "txtModelName", "Cancelled");
+            Set(form, "txtSeedFolder", Seed);
+            Set(form, "txtCellSize", "100");
+            Set(form, "txtBasin", Basin);
+            var cancel = new System.Windows.Forms.Timer { Interval = 1 };
+            cancel.Tick += delegate
+            {
+                foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && f.Text.StartsWith("Creating Shapefile")).ToList())
+                    f.Controls.OfType<System.Windows.Forms.Button>().Single().PerformClick();
+            };
+            cancel.Start();
+            Click(form, "btnOK");
+            cancel.Dispose();
+            Assert.False(WashGUI_ArcMap10.WashGUI.IsModelActive);
+            Assert.Empty(Directory.GetFiles(Path.Combine(folder, "Core")));
+
+            WashModel model = NewModel("Basin1", 1000);
             Assert.Equal(folder, model.ModelFolder);
             Assert.Contains("<ModelName>Basin1</ModelName>", File.ReadAllText(Path.Combine(folder, "Basin1.cid")));
             Assert.True(File.Exists(Path.Combine(folder, "Core", "WashGrid.shp")));
