@@ -125,9 +125,9 @@ namespace WashGUI_ArcMap10
 				xw.WriteElementString("ModelFolder", ModelFolder);
 				xw.WriteElementString("SeedFolder", SeedFolder);
 
-				// ToString uses the current culture, so a decimal comma can be written here and
-				// then fail ReadElementContentAsDouble, which expects the XML invariant format.
-				xw.WriteElementString("CellSize", CellSize.ToString());
+				// Written in the XML invariant format that ReadElementContentAsDouble reads back,
+				// whatever the current culture's decimal separator.
+				xw.WriteElementString("CellSize", XmlConvert.ToString(CellSize));
 
 				xw.WriteElementString("RainfallFilePath", RainfallFilePath);
 				xw.WriteElementString("RainfallOption", RainfallOption.ToString());

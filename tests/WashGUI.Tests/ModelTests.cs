@@ -105,6 +105,22 @@ namespace WashGUI.Tests
             Assert.Same(model.TheWashGrid.MapLayer, Map.get_Layer(2));
             Assert.True(InModel(WashLayerType.Basins));
             Assert.True(InModel(WashLayerType.SoilTypes));
+
+            // a fractional cell size saved where the decimal separator is a comma opens again
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                model.CellSize = 500.5;
+                model.WriteToXML();
+                App.Click("WashGUI_ArcMap10_CloseModelCmd");
+                App.Click("WashGUI_ArcMap10_OpenModelCmd");
+                Assert.Equal(500.5, Active?.CellSize);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
             AssertNoMessages();
         }
 
