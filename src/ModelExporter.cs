@@ -1720,6 +1720,7 @@ namespace WashGUI_ArcMap10
              * The /24 option will assume an hourly file, /1 assumes a daily file
              */
 
+            StreamReader sr = null;
             try
             {
                 if (!File.Exists(path))
@@ -1727,7 +1728,7 @@ namespace WashGUI_ArcMap10
                     return "File Not Found";
                 }
 
-                StreamReader sr = new StreamReader(path);
+                sr = new StreamReader(path);
 
                 //get the first valid date
                 string line = "";
@@ -1878,6 +1879,11 @@ namespace WashGUI_ArcMap10
                 // the report rather than an exception. One bad time-series file therefore does not
                 // stop the summary.
                 return "Could not get the date information: " + WashGUI.GetError(ex);
+            }
+            finally
+            {
+                if (sr != null)
+                    sr.Close();
             }
         }
     }

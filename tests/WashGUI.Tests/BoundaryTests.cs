@@ -479,6 +479,9 @@ namespace WashGUI.Tests
             Assert.Equal("Model Name: Export", summary[1]);
             Assert.Contains("Grid Point Source: 2-1 - " + ps + " " + new DateTime(2002, 3, 1).ToShortDateString() + " - " + new DateTime(2002, 3, 2).ToShortDateString(), summary);
             Assert.StartsWith("Model Exported at ", summary.Last());
+            // the series files the summary read are closed again: each can be opened alone for writing
+            foreach (string file in new[] { rain, ps })
+                File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
 
         [Fact]
