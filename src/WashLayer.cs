@@ -398,6 +398,7 @@ namespace WashGUI_ArcMap10
         /// <param name="dialog">Reports the progress of the copy</param>
         public bool MergeIntoWashModel(ProgressDialogSimplified dialog)
         {
+            IFeatureCursor originalCursor = null, newCursor = null;
             try
             {
                 if (!CanMergeIntoWashModel)
@@ -438,8 +439,8 @@ namespace WashGUI_ArcMap10
                 filter.Geometry = WashGUI.ActiveModel.TheWashGrid.MapLayer.AreaOfInterest;
 
                 dialog.MaxRange = originalClass.FeatureCount(filter);
-                IFeatureCursor originalCursor = originalClass.Search(filter, false);
-                IFeatureCursor newCursor = newFeatureClass.Insert(true);
+                originalCursor = originalClass.Search(filter, false);
+                newCursor = newFeatureClass.Insert(true);
                 IFeature originalFeature;
                 originalFeature = originalCursor.NextFeature();
                 // A single buffer is reused for every feature, so each copied field is overwritten
@@ -487,6 +488,8 @@ namespace WashGUI_ArcMap10
                     newCursor.InsertFeature(buffer);
                     originalFeature = originalCursor.NextFeature();
                 }
+                // The insert cursor buffers its rows; Flush writes them and reports a failed insert.
+                newCursor.Flush();
                 RemoveFromMap();
                 // The backing field is set directly because the setter ignores assignments once a
                 // class is set. _MapLayer still refers to the old class.
@@ -506,6 +509,11 @@ namespace WashGUI_ArcMap10
                 Trace.WriteLine(exc.ToString());
                 Trace.Flush();
                 return false;
+            }
+            finally
+            {
+                Util.ReleaseComObject(newCursor);
+                Util.ReleaseComObject(originalCursor);
             }
         }
 
