@@ -43,9 +43,9 @@ namespace WashGUI_ArcMap10
                     }
                     else
                     {
-                        // A range that ends exactly on the split date still counts as GridIO only,
-                        // because ExportGridIO stops before its toDate.
-                        if (WashGUI.ActiveModel.EndDate <= splitDate)
+                        // A range that ends on the split date crosses it, since the split day itself
+                        // belongs to NexRad.
+                        if (WashGUI.ActiveModel.EndDate < splitDate)
                         {
                             //if the entirety of the end date is before the split date, then export only GridIO stuff.
                             ExportGridIO(WashGUI.ActiveModel.StartDate, WashGUI.ActiveModel.EndDate.AddDays(1), path, false);
@@ -174,9 +174,10 @@ namespace WashGUI_ArcMap10
                 List<XmlTextReader> readers = new List<XmlTextReader>();
                 for (int i = 0; i < uniqueIDs.Count; i++)
                 {
+                    XmlTextReader reader = null;
                     try
                     {
-                        XmlTextReader reader = new XmlTextReader(WashGUI.mySettings.RainfallFolderPath + @"\NexRad\" + uniqueIDs[i].ToString() + ".xml");
+                        reader = new XmlTextReader(WashGUI.mySettings.RainfallFolderPath + @"\NexRad\" + uniqueIDs[i].ToString() + ".xml");
                         reader.WhitespaceHandling = WhitespaceHandling.None; // <-- This ignores whitespaces
                         reader.ReadToDescendant("RECORD"); //get to the first record
 
@@ -196,6 +197,8 @@ namespace WashGUI_ArcMap10
                         Trace.WriteLine("Could not get a Reader for NexRad Pixel " + uniqueIDs[i].ToString() + ": " + WashGUI.GetError(e));
                         Trace.WriteLine(e.StackTrace);
                         Trace.Flush();
+                        if (reader != null)
+                            reader.Close();
                         // A null entry keeps readers lined up with uniqueIDs; that pixel then
                         // reports 0 for every hour.
                         readers.Add(null);
