@@ -230,6 +230,8 @@ namespace WashGUI_ArcMap10
         /// </summary>
         public static void ExportTable(string path, ITable table)
         {
+            StreamWriter sw = null;
+            ICursor cur = null;
             try
             {
                 Debug.Print("Started Export to " + path + " at " + DateTime.Now.ToLongTimeString());
@@ -239,7 +241,7 @@ namespace WashGUI_ArcMap10
                     return;
                 }
 
-                StreamWriter sw = new StreamWriter(path);
+                sw = new StreamWriter(path);
 
                 //write the header
                 StringBuilder sb = new StringBuilder();
@@ -286,7 +288,7 @@ namespace WashGUI_ArcMap10
                 sb.AppendLine();
 
                 //Write data rows
-                ICursor cur = table.Search(null, true);
+                cur = table.Search(null, true);
                 IRow row = cur.NextRow();
 
                 while (row != null)
@@ -347,6 +349,9 @@ namespace WashGUI_ArcMap10
             }
             catch (Exception ex)
             {
+                if (sw != null)
+                    sw.Close();
+                Util.ReleaseComObject(cur);
                 Trace.WriteLine("Error in ModelExporter.ExportTable: " + WashGUI.GetError(ex));
                 Trace.WriteLine(ex.StackTrace);
                 Trace.Flush();
@@ -1446,19 +1451,21 @@ namespace WashGUI_ArcMap10
         /// </summary>
         public static void CreateSummaryReport(string path)
         {
-            StreamWriter sw = new StreamWriter(path + @"\Summary.txt");
-            sw.WriteLine("WaSHGUI Version: " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
-            sw.WriteLine("Model Name: " + WashGUI.ActiveModel.ModelName);
-            sw.WriteLine("Model Description: " + WashGUI.ActiveModel.ModelDescription);
-            sw.WriteLine("Model Folder: " + WashGUI.ActiveModel.ModelFolder);
-            sw.WriteLine("Cell Size: " + WashGUI.ActiveModel.CellSize.ToString());
-            sw.WriteLine("Seed Folder: " + WashGUI.ActiveModel.SeedFolder);
-            sw.WriteLine("Start Date: " + WashGUI.ActiveModel.StartDate.ToShortDateString());
-            sw.WriteLine("End Date: " + WashGUI.ActiveModel.EndDate.ToShortDateString());
-            sw.Write(GetTimeSeriesFileReport());
-            // The export time uses a fixed format, unlike the culture-dependent dates above.
-            sw.WriteLine("Model Exported at " + DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
-            sw.Close();
+            using (StreamWriter sw = new StreamWriter(path + @"\Summary.txt"))
+            {
+                sw.WriteLine("WaSHGUI Version: " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
+                sw.WriteLine("Model Name: " + WashGUI.ActiveModel.ModelName);
+                sw.WriteLine("Model Description: " + WashGUI.ActiveModel.ModelDescription);
+                sw.WriteLine("Model Folder: " + WashGUI.ActiveModel.ModelFolder);
+                sw.WriteLine("Cell Size: " + WashGUI.ActiveModel.CellSize.ToString());
+                sw.WriteLine("Seed Folder: " + WashGUI.ActiveModel.SeedFolder);
+                sw.WriteLine("Start Date: " + WashGUI.ActiveModel.StartDate.ToShortDateString());
+                sw.WriteLine("End Date: " + WashGUI.ActiveModel.EndDate.ToShortDateString());
+                sw.Write(GetTimeSeriesFileReport());
+                // The export time uses a fixed format, unlike the culture-dependent dates above.
+                sw.WriteLine("Model Exported at " + DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
+                sw.Close();
+            }
         }
 
         public static string GetTimeSeriesFileReport()
