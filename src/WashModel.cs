@@ -112,10 +112,11 @@ namespace WashGUI_ArcMap10
 
 		public void WriteToXML()
 		{
+			XmlTextWriter xw = null;
 			try
 			{
 				// write the model .cid file
-				XmlTextWriter xw = new XmlTextWriter(ModelFolder + "\\" + ModelName + ".cid", System.Text.Encoding.Default);
+				xw = new XmlTextWriter(ModelFolder + "\\" + ModelName + ".cid", System.Text.Encoding.Default);
 				xw.Formatting = Formatting.Indented;
 				xw.WriteStartDocument();
 
@@ -151,6 +152,8 @@ namespace WashGUI_ArcMap10
 			}
 			catch (Exception ex)
 			{
+				if (xw != null)
+					xw.Close();
 				System.Diagnostics.Trace.WriteLine("Error in WashModel.WriteToXML: " + WashGUI.GetError(ex));
 				System.Diagnostics.Trace.WriteLine(ex.StackTrace);
 				System.Diagnostics.Trace.Flush();
@@ -159,9 +162,10 @@ namespace WashGUI_ArcMap10
 		}
 		public void ReadFromXML(string filename)
 		{
+			XmlTextReader xr = null;
 			try
 			{
-				XmlTextReader xr = new XmlTextReader(filename);
+				xr = new XmlTextReader(filename);
 				xr.XmlResolver = null;
 				xr.WhitespaceHandling = WhitespaceHandling.None;
 
@@ -247,6 +251,8 @@ namespace WashGUI_ArcMap10
 			}
 			catch (Exception ex)
 			{
+				if (xr != null)
+					xr.Close();
 				System.Diagnostics.Trace.WriteLine("Error in WashModel.ReadFromXML: " + WashGUI.GetError(ex));
 				System.Diagnostics.Trace.WriteLine(ex.StackTrace);
 				System.Diagnostics.Trace.Flush();
