@@ -60,10 +60,12 @@ namespace WashGUI_ArcMap10
         inputDialog.BrowseDialogText = "Locate correct path for " + System.IO.Path.GetFileName(path);
 
         System.Windows.Forms.DialogResult result = inputDialog.ShowDialog(WashGUI.ArcMapParent);
+        string chosen = inputDialog.FileName;
+        inputDialog.Dispose();
 
         if (result == System.Windows.Forms.DialogResult.OK)
         {
-          path = inputDialog.FileName;
+          path = chosen;
           return true;
         }
         else
@@ -876,6 +878,7 @@ namespace WashGUI_ArcMap10
         int nameIndex = (myRow == null) ? -1 : myRow.Fields.FindField(fieldName);
         if (nameIndex < 0)
         {
+          Util.ReleaseComObject(myCursor);
           return distinctValues;
         }
         else
@@ -938,6 +941,7 @@ namespace WashGUI_ArcMap10
               myRow = myCursor.NextRow();
             }
           }
+          Util.ReleaseComObject(myCursor);
           return distinctValues;
         }
       }

@@ -73,6 +73,7 @@ namespace WashGUI_ArcMap10
                     this.AddCellFromFeature(myRow);
                     myRow = myCursor.NextFeature();
                 }
+                Util.ReleaseComObject(myCursor);
             }
             catch (Exception ex)
             {
