@@ -112,10 +112,11 @@ namespace WashGUI_ArcMap10
 
 		public void WriteToXML()
 		{
+			XmlTextWriter xw = null;
 			try
 			{
 				// write the model .cid file
-				XmlTextWriter xw = new XmlTextWriter(ModelFolder + "\\" + ModelName + ".cid", System.Text.Encoding.Default);
+				xw = new XmlTextWriter(ModelFolder + "\\" + ModelName + ".cid", System.Text.Encoding.Default);
 				xw.Formatting = Formatting.Indented;
 				xw.WriteStartDocument();
 
@@ -125,9 +126,9 @@ namespace WashGUI_ArcMap10
 				xw.WriteElementString("ModelFolder", ModelFolder);
 				xw.WriteElementString("SeedFolder", SeedFolder);
 
-				// ToString uses the current culture, so a decimal comma can be written here and
-				// then fail ReadElementContentAsDouble, which expects the XML invariant format.
-				xw.WriteElementString("CellSize", CellSize.ToString());
+				// Written in the XML invariant format that ReadElementContentAsDouble reads back,
+				// whatever the current culture's decimal separator.
+				xw.WriteElementString("CellSize", XmlConvert.ToString(CellSize));
 
 				xw.WriteElementString("RainfallFilePath", RainfallFilePath);
 				xw.WriteElementString("RainfallOption", RainfallOption.ToString());
@@ -151,6 +152,8 @@ namespace WashGUI_ArcMap10
 			}
 			catch (Exception ex)
 			{
+				if (xw != null)
+					xw.Close();
 				System.Diagnostics.Trace.WriteLine("Error in WashModel.WriteToXML: " + WashGUI.GetError(ex));
 				System.Diagnostics.Trace.WriteLine(ex.StackTrace);
 				System.Diagnostics.Trace.Flush();
@@ -159,9 +162,10 @@ namespace WashGUI_ArcMap10
 		}
 		public void ReadFromXML(string filename)
 		{
+			XmlTextReader xr = null;
 			try
 			{
-				XmlTextReader xr = new XmlTextReader(filename);
+				xr = new XmlTextReader(filename);
 				xr.XmlResolver = null;
 				xr.WhitespaceHandling = WhitespaceHandling.None;
 
@@ -247,6 +251,8 @@ namespace WashGUI_ArcMap10
 			}
 			catch (Exception ex)
 			{
+				if (xr != null)
+					xr.Close();
 				System.Diagnostics.Trace.WriteLine("Error in WashModel.ReadFromXML: " + WashGUI.GetError(ex));
 				System.Diagnostics.Trace.WriteLine(ex.StackTrace);
 				System.Diagnostics.Trace.Flush();
