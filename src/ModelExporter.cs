@@ -1451,21 +1451,19 @@ namespace WashGUI_ArcMap10
         /// </summary>
         public static void CreateSummaryReport(string path)
         {
-            using (StreamWriter sw = new StreamWriter(path + @"\Summary.txt"))
-            {
-                sw.WriteLine("WaSHGUI Version: " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
-                sw.WriteLine("Model Name: " + WashGUI.ActiveModel.ModelName);
-                sw.WriteLine("Model Description: " + WashGUI.ActiveModel.ModelDescription);
-                sw.WriteLine("Model Folder: " + WashGUI.ActiveModel.ModelFolder);
-                sw.WriteLine("Cell Size: " + WashGUI.ActiveModel.CellSize.ToString());
-                sw.WriteLine("Seed Folder: " + WashGUI.ActiveModel.SeedFolder);
-                sw.WriteLine("Start Date: " + WashGUI.ActiveModel.StartDate.ToShortDateString());
-                sw.WriteLine("End Date: " + WashGUI.ActiveModel.EndDate.ToShortDateString());
-                sw.Write(GetTimeSeriesFileReport());
-                // The export time uses a fixed format, unlike the culture-dependent dates above.
-                sw.WriteLine("Model Exported at " + DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
-                sw.Close();
-            }
+            using StreamWriter sw = new StreamWriter(path + @"\Summary.txt");
+            sw.WriteLine("WaSHGUI Version: " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
+            sw.WriteLine("Model Name: " + WashGUI.ActiveModel.ModelName);
+            sw.WriteLine("Model Description: " + WashGUI.ActiveModel.ModelDescription);
+            sw.WriteLine("Model Folder: " + WashGUI.ActiveModel.ModelFolder);
+            sw.WriteLine("Cell Size: " + WashGUI.ActiveModel.CellSize.ToString());
+            sw.WriteLine("Seed Folder: " + WashGUI.ActiveModel.SeedFolder);
+            sw.WriteLine("Start Date: " + WashGUI.ActiveModel.StartDate.ToShortDateString());
+            sw.WriteLine("End Date: " + WashGUI.ActiveModel.EndDate.ToShortDateString());
+            sw.Write(GetTimeSeriesFileReport());
+            // The export time uses a fixed format, unlike the culture-dependent dates above.
+            sw.WriteLine("Model Exported at " + DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
+            sw.Close();
         }
 
         public static string GetTimeSeriesFileReport()
