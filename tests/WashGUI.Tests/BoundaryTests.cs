@@ -541,18 +541,13 @@ namespace WashGUI.Tests
                 db.Open();
                 using (var cmd = db.CreateCommand())
                 {
-                    cmd.CommandText = "UPDATE Rainfall_Grid SET NEXRAD_PIXEL_ID = -1 WHERE OBJECTID = 6";
+                    cmd.CommandText = "UPDATE Rainfall_Grid SET NEXRAD_PIXEL_ID = @id WHERE OBJECTID = @oid";
+                    cmd.Parameters.AddWithValue("@id", -1);
+                    cmd.Parameters.AddWithValue("@oid", 6);
                     cmd.ExecuteNonQuery();
                 }
             }
-            App.Click("WashGUI_ArcMap10_NewModelCmd");
-            Form form = OpenForm<frmNewModel>();
-            Set(form, "txtModelFolder", Path.Combine(Folder, "Model"));
-            Set(form, "txtModelName", "Dual");
-            Set(form, "txtSeedFolder", seed);
-            Set(form, "txtCellSize", "1000");
-            Set(form, "txtBasin", WritePolygons(Path.Combine(Folder, "b.shp"), Square(502600, 602600, 4000)));
-            Click(form, "btnOK");
+            NewModel("Dual", 1000, WritePolygons(Path.Combine(Folder, "b.shp"), Square(502600, 602600, 4000)), seed);
             string rain = Path.Combine(Folder, "rain");
             Directory.CreateDirectory(Path.Combine(rain, "NexRad"));
             File.WriteAllText(Path.Combine(rain, "NexRad", "189042.xml"), "<NexRad><RECORD Date=\"2006-01-01T12:30:00\" Value=\"2\" /></NexRad>");

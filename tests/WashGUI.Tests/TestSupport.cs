@@ -124,15 +124,15 @@ namespace WashGUI.Tests
             return WriteShapes(shpPath, false, new[] { "Name" }, rings.Select((r, i) => new object[] { "P" + (i + 1), r }).ToArray());
         }
 
-        /// <summary>Model > New Model: frmNewModel filled with Folder\Model, name, description, Seed, cell size and basin; OK.</summary>
-        public WashModel NewModel(string name = "Test", double cellSize = 1000, string basin = null)
+        /// <summary>Model > New Model: frmNewModel filled with Folder\Model, name, description, seed folder (Seed), cell size and basin; OK.</summary>
+        public WashModel NewModel(string name = "Test", double cellSize = 1000, string basin = null, string seed = null)
         {
             App.Click("WashGUI_ArcMap10_NewModelCmd");
             Form form = OpenForm<frmNewModel>();
             Set(form, "txtModelFolder", Path.Combine(Folder, "Model"));
             Set(form, "txtModelName", name);
             Set(form, "txtDescription", name + " description");
-            Set(form, "txtSeedFolder", Seed);
+            Set(form, "txtSeedFolder", seed ?? Seed);
             Set(form, "txtCellSize", cellSize.ToString());
             Set(form, "txtBasin", basin ?? Basin);
             Click(form, "btnOK");
