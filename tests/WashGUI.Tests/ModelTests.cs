@@ -15,13 +15,7 @@ namespace WashGUI.Tests
         {
             // cancelled in the grid's progress dialog: no model, and no file of the grid left
             string folder = Path.Combine(Folder, "Model");
-            App.Click("WashGUI_ArcMap10_NewModelCmd");
-            var form = OpenForm<WashGUI_ArcMap10.Forms.frmNewModel>();
-            Set(form, "txtModelFolder", folder);
-            Set(form, "txtModelName", "Cancelled");
-            Set(form, "txtSeedFolder", Seed);
-            Set(form, "txtCellSize", "100");
-            Set(form, "txtBasin", Basin);
+            var form = NewModelForm("Cancelled", 100);
             var cancel = new System.Windows.Forms.Timer { Interval = 1 };
             cancel.Tick += delegate
             {

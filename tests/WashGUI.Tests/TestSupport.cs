@@ -127,6 +127,15 @@ namespace WashGUI.Tests
         /// <summary>Model > New Model: frmNewModel filled with Folder\Model, name, description, seed folder (Seed), cell size and basin; OK.</summary>
         public WashModel NewModel(string name = "Test", double cellSize = 1000, string basin = null, string seed = null)
         {
+            Form form = NewModelForm(name, cellSize, basin, seed);
+            Click(form, "btnOK");
+            Assert.True(WashGUI_ArcMap10.WashGUI.IsModelActive, "no model made: " + string.Join("; ", Messages));
+            return Active;
+        }
+
+        /// <summary>Model > New Model: frmNewModel filled as NewModel fills it, before OK.</summary>
+        public Form NewModelForm(string name, double cellSize, string basin = null, string seed = null)
+        {
             App.Click("WashGUI_ArcMap10_NewModelCmd");
             Form form = OpenForm<frmNewModel>();
             Set(form, "txtModelFolder", Path.Combine(Folder, "Model"));
@@ -135,9 +144,7 @@ namespace WashGUI.Tests
             Set(form, "txtSeedFolder", seed ?? Seed);
             Set(form, "txtCellSize", cellSize.ToString());
             Set(form, "txtBasin", basin ?? Basin);
-            Click(form, "btnOK");
-            Assert.True(WashGUI_ArcMap10.WashGUI.IsModelActive, "no model made: " + string.Join("; ", Messages));
-            return Active;
+            return form;
         }
 
         public static WashModel Active
