@@ -1793,54 +1793,54 @@ namespace WashGUI_ArcMap10
                     lineCount += 1;
                 }
                 arr = line.Replace(',', ' ').Replace('\t', ' ').Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                // Despite its name, isValid is true when the line does NOT parse as a year, month
-                // and day. It is used that way again for the second-to-last line.
-                bool isValid = false;
+                // isInvalid is true when the line does NOT parse as a year, month and day. It is
+                // used that way again for the second-to-last line.
+                bool isInvalid = false;
                 if (arr.Length < 3)
                 {
-                    isValid = true;
+                    isInvalid = true;
                 }
                 else if (!int.TryParse(arr[0], out jYear))
                 {
-                    isValid = true;
+                    isInvalid = true;
                 }
                 else if (!int.TryParse(arr[1], out jMonth))
                 {
-                    isValid = true;
+                    isInvalid = true;
                 }
                 else if (!int.TryParse(arr[2], out jDay))
                 {
-                    isValid = true;
+                    isInvalid = true;
                 }
 
                 // A last line that does not parse, such as a trailing blank line, is not counted.
                 // The line before it is tried instead, and only one step back is taken.
-                if (isValid)
+                if (isInvalid)
                 {
-                    isValid = false;
+                    isInvalid = false;
                     lineCount -= 1;
                     arr = lastLine.Replace(',', ' ').Replace('\t', ' ').Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     if (arr.Length < 3)
                     {
-                        isValid = true;
+                        isInvalid = true;
                     }
                     else if (!int.TryParse(arr[0], out jYear))
                     {
-                        isValid = true;
+                        isInvalid = true;
                     }
                     else if (!int.TryParse(arr[1], out jMonth))
                     {
-                        isValid = true;
+                        isInvalid = true;
                     }
                     else if (!int.TryParse(arr[2], out jDay))
                     {
-                        isValid = true;
+                        isInvalid = true;
                     }
                 }
 
                 // When neither of the last two lines parses, the end date is reported as unknown
                 // and no gap check is done. endFoundDate then stays at MinValue.
-                if (isValid)
+                if (isInvalid)
                 {
                     sb.Append("[Unknown Date]");
                 }
@@ -1855,13 +1855,13 @@ namespace WashGUI_ArcMap10
                 if (startFoundDate > DateTime.MinValue && endFoundDate > DateTime.MinValue && dayfactor > 0)
                 {
                     //are there extra or missing days?
-                    double extraDays = lineCount / dayfactor;
+                    double countedDays = lineCount / dayfactor;
                     TimeSpan ts = endFoundDate - startFoundDate;
                     // missing is the span between the dates minus the days counted from lines. For
                     // example, start 1/1 and end 1/11 is 10 days. With 8 daily lines after the
                     // first, missing is 2. With 12 lines it is -2, reported as 2 extra days.
                     // Differences under one day are not reported.
-                    double missing = ts.TotalDays - extraDays;
+                    double missing = ts.TotalDays - countedDays;
                     if (missing >= 1)
                     {
                         sb.AppendFormat(" (file is missing {0} days)", missing);
