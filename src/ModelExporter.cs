@@ -618,8 +618,8 @@ namespace WashGUI_ArcMap10
                 IFeature f;
                 IQueryFilter qf = new QueryFilterClass();
 
-                ITable culvert = Util.GetWashModelTable(WashTable.Structure_Culvert);
-                ICursor c = culvert.Search(null, true);
+                ITable structTable = Util.GetWashModelTable(WashTable.Structure_Culvert);
+                ICursor c = structTable.Search(null, true);
                 IRow row = c.NextRow();
 
                 // The header is written only when the table has at least one row. An empty table
@@ -634,7 +634,7 @@ namespace WashGUI_ArcMap10
                     // Each detail row is matched to its structure feature by STRUCT_NAME. Single
                     // quotes are doubled so that names containing an apostrophe still form a valid
                     // where clause.
-                    qf.WhereClause = "STRUCT_NAME = '" + row.get_Value(culvert.FindField("STRUCT_NAME")).ToString().Replace("'", "''") + "'";
+                    qf.WhereClause = "STRUCT_NAME = '" + row.get_Value(structTable.FindField("STRUCT_NAME")).ToString().Replace("'", "''") + "'";
                     fc = structures.Search(qf, true);
                     f = fc.NextFeature();
 
@@ -664,10 +664,10 @@ namespace WashGUI_ArcMap10
                 //Export Gates
                 sw = new StreamWriter(path + @"\Structures_Gates.csv");
 
-                // The variable named culvert is reused for the gate, pump and weir tables, and
-                // every STRUCT_NAME lookup goes against whichever table is current.
-                culvert = Util.GetWashModelTable(WashTable.Structure_Gate);
-                c = culvert.Search(null, true);
+                // structTable is reused for the gate, pump and weir tables, and every STRUCT_NAME
+                // lookup goes against whichever table is current.
+                structTable = Util.GetWashModelTable(WashTable.Structure_Gate);
+                c = structTable.Search(null, true);
                 row = c.NextRow();
 
                 if (row != null)
@@ -677,7 +677,7 @@ namespace WashGUI_ArcMap10
 
                 while (row != null)
                 {
-                    qf.WhereClause = "STRUCT_NAME = '" + row.get_Value(culvert.FindField("STRUCT_NAME")).ToString().Replace("'", "''") + "'";
+                    qf.WhereClause = "STRUCT_NAME = '" + row.get_Value(structTable.FindField("STRUCT_NAME")).ToString().Replace("'", "''") + "'";
                     fc = structures.Search(qf, true);
                     f = fc.NextFeature();
 
@@ -695,7 +695,7 @@ namespace WashGUI_ArcMap10
                         // When the constant flag is "Y" (compared after upper-casing), the single
                         // constant value fills all twelve monthly columns. Otherwise the per-month
                         // fields are used. This applies to each of the three elevation groups.
-                        if (row.get_Value(culvert.FindField("IS_UP_OPEN_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
+                        if (row.get_Value(structTable.FindField("IS_UP_OPEN_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
                         {
                             sw.Write(FormatField(row, "UP_OPEN_ELEV_CONSTANT") + ", ");
                             sw.Write(FormatField(row, "UP_OPEN_ELEV_CONSTANT") + ", ");
@@ -725,7 +725,7 @@ namespace WashGUI_ArcMap10
                             sw.Write(FormatField(row, "UP_OPEN_ELEV_NOV") + ", ");
                             sw.Write(FormatField(row, "UP_OPEN_ELEV_DEC") + ", ");
                         }
-                        if (row.get_Value(culvert.FindField("IS_DOWN_OPEN_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
+                        if (row.get_Value(structTable.FindField("IS_DOWN_OPEN_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
                         {
                             sw.Write(FormatField(row, "DOWN_OPEN_ELEV_CONSTANT") + ", ");
                             sw.Write(FormatField(row, "DOWN_OPEN_ELEV_CONSTANT") + ", ");
@@ -755,7 +755,7 @@ namespace WashGUI_ArcMap10
                             sw.Write(FormatField(row, "DOWN_OPEN_ELEV_NOV") + ", ");
                             sw.Write(FormatField(row, "DOWN_OPEN_ELEV_DEC") + ", ");
                         }
-                        if (row.get_Value(culvert.FindField("IS_UP_CLOSE_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
+                        if (row.get_Value(structTable.FindField("IS_UP_CLOSE_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
                         {
                             sw.Write(FormatField(row, "UP_CLOSE_ELEV_CONSTANT") + ", ");
                             sw.Write(FormatField(row, "UP_CLOSE_ELEV_CONSTANT") + ", ");
@@ -801,8 +801,8 @@ namespace WashGUI_ArcMap10
                 //Export Pumps
                 sw = new StreamWriter(path + @"\Structures_Pumps.csv");
 
-                culvert = Util.GetWashModelTable(WashTable.Structure_Pump);
-                c = culvert.Search(null, true);
+                structTable = Util.GetWashModelTable(WashTable.Structure_Pump);
+                c = structTable.Search(null, true);
                 row = c.NextRow();
 
                 if (row != null)
@@ -812,7 +812,7 @@ namespace WashGUI_ArcMap10
 
                 while (row != null)
                 {
-                    qf.WhereClause = "STRUCT_NAME = '" + row.get_Value(culvert.FindField("STRUCT_NAME")).ToString().Replace("'", "''") + "'";
+                    qf.WhereClause = "STRUCT_NAME = '" + row.get_Value(structTable.FindField("STRUCT_NAME")).ToString().Replace("'", "''") + "'";
                     fc = structures.Search(qf, true);
                     f = fc.NextFeature();
 
@@ -824,7 +824,7 @@ namespace WashGUI_ArcMap10
                         sw.Write(FormatField(f, "DOWNSTREAM_SEG_ID") + ", ");
                         // A rate whose IS_ flag is not "Y" is written as 0 rather than taken from
                         // the field.
-                        if (row.get_Value(culvert.FindField("IS_UP_PUMP_RATE")).ToString().ToUpper() == "Y")
+                        if (row.get_Value(structTable.FindField("IS_UP_PUMP_RATE")).ToString().ToUpper() == "Y")
                         {
                             sw.Write(FormatField(row, "UP_PUMP_RATE") + ", ");
                         }
@@ -832,7 +832,7 @@ namespace WashGUI_ArcMap10
                         {
                             sw.Write("0, ");
                         }
-                        if (row.get_Value(culvert.FindField("IS_DOWN_PUMP_RATE")).ToString().ToUpper() == "Y")
+                        if (row.get_Value(structTable.FindField("IS_DOWN_PUMP_RATE")).ToString().ToUpper() == "Y")
                         {
                             sw.Write(FormatField(row, "DOWN_PUMP_RATE") + ", ");
                         }
@@ -841,7 +841,7 @@ namespace WashGUI_ArcMap10
                             sw.Write("0, ");
                         }
 
-                        if (row.get_Value(culvert.FindField("IS_UP_UP_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
+                        if (row.get_Value(structTable.FindField("IS_UP_UP_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
                         {
                             sw.Write(FormatField(row, "UP_UP_ELEV_CONSTANT") + ", ");
                             sw.Write(FormatField(row, "UP_UP_ELEV_CONSTANT") + ", ");
@@ -871,7 +871,7 @@ namespace WashGUI_ArcMap10
                             sw.Write(FormatField(row, "UP_UP_ELEV_NOV") + ", ");
                             sw.Write(FormatField(row, "UP_UP_ELEV_DEC") + ", ");
                         }
-                        if (row.get_Value(culvert.FindField("IS_UP_DOWN_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
+                        if (row.get_Value(structTable.FindField("IS_UP_DOWN_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
                         {
                             sw.Write(FormatField(row, "UP_DOWN_ELEV_CONSTANT") + ", ");
                             sw.Write(FormatField(row, "UP_DOWN_ELEV_CONSTANT") + ", ");
@@ -901,7 +901,7 @@ namespace WashGUI_ArcMap10
                             sw.Write(FormatField(row, "UP_DOWN_ELEV_NOV") + ", ");
                             sw.Write(FormatField(row, "UP_DOWN_ELEV_DEC") + ", ");
                         }
-                        if (row.get_Value(culvert.FindField("IS_DOWN_UP_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
+                        if (row.get_Value(structTable.FindField("IS_DOWN_UP_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
                         {
                             sw.Write(FormatField(row, "DOWN_UP_ELEV_CONSTANT") + ", ");
                             sw.Write(FormatField(row, "DOWN_UP_ELEV_CONSTANT") + ", ");
@@ -931,7 +931,7 @@ namespace WashGUI_ArcMap10
                             sw.Write(FormatField(row, "DOWN_UP_ELEV_NOV") + ", ");
                             sw.Write(FormatField(row, "DOWN_UP_ELEV_DEC") + ", ");
                         }
-                        if (row.get_Value(culvert.FindField("IS_DOWN_DOWN_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
+                        if (row.get_Value(structTable.FindField("IS_DOWN_DOWN_ELEV_CONSTANT")).ToString().ToUpper() == "Y")
                         {
                             sw.Write(FormatField(row, "DOWN_DOWN_ELEV_CONSTANT") + ", ");
                             sw.Write(FormatField(row, "DOWN_DOWN_ELEV_CONSTANT") + ", ");
@@ -974,8 +974,8 @@ namespace WashGUI_ArcMap10
                 //Export Weirs
                 sw = new StreamWriter(path + @"\Structures_Weirs.csv");
 
-                culvert = Util.GetWashModelTable(WashTable.Structure_Weir);
-                c = culvert.Search(null, true);
+                structTable = Util.GetWashModelTable(WashTable.Structure_Weir);
+                c = structTable.Search(null, true);
                 row = c.NextRow();
 
                 if (row != null)
@@ -985,7 +985,7 @@ namespace WashGUI_ArcMap10
 
                 while (row != null)
                 {
-                    qf.WhereClause = "STRUCT_NAME = '" + row.get_Value(culvert.FindField("STRUCT_NAME")).ToString().Replace("'", "''") + "'";
+                    qf.WhereClause = "STRUCT_NAME = '" + row.get_Value(structTable.FindField("STRUCT_NAME")).ToString().Replace("'", "''") + "'";
                     fc = structures.Search(qf, true);
                     f = fc.NextFeature();
 
@@ -998,7 +998,7 @@ namespace WashGUI_ArcMap10
                         sw.Write(FormatField(row, "WEIR_WIDTH") + ", ");
                         // The constant case reads WEIR_HEIGHT, and the per-month case reads fields
                         // named HT_*, even though the header uses WEIR_HEIGHT_*.
-                        if (row.get_Value(culvert.FindField("IS_HEIGHT_CONSTANT")).ToString().ToUpper() == "Y")
+                        if (row.get_Value(structTable.FindField("IS_HEIGHT_CONSTANT")).ToString().ToUpper() == "Y")
                         {
                             sw.Write(FormatField(row, "WEIR_HEIGHT") + ", ");
                             sw.Write(FormatField(row, "WEIR_HEIGHT") + ", ");
