@@ -287,7 +287,7 @@ namespace WashGUI_ArcMap10
 			try
 			{
 				// copy the wash model folder in its entirety
-				var destination = ModelFolder;
+				var source = ModelFolder;
 				if (mergeAllLayers)
 				{
 					// merge every temporary layer we can
@@ -350,17 +350,17 @@ namespace WashGUI_ArcMap10
 					}
 				}
 				// copy the entire folder
-				Util.CopyFiles(destination + "\\Core", destPath + "\\Core");
+				Util.CopyFiles(source + "\\Core", destPath + "\\Core");
 
 				// read the copied version to create a WashModel to return
 				var configFileName = Path.Combine(destPath, newName + ".cid");
-				var configFileCopy = Path.Combine(destination, ModelName + ".cid");
+				var configFileCopy = Path.Combine(source, ModelName + ".cid");
 
 				// read the code contents and replace the names
 				var contents = File.ReadAllText(configFileCopy);
 				// Every occurrence of the source folder path in the .cid text is rewritten to the
 				// destination, for example C:\A\core becomes D:\B\core.
-				contents = contents.Replace(destination, destPath);
+				contents = contents.Replace(source, destPath);
 				File.WriteAllText(configFileName, contents);
 
 				// set the new model name and description
