@@ -134,14 +134,14 @@ namespace WashGUI_ArcMap10
                   // intersection length. The branches below read aIArea or IPolyLine to match, so
                   // both variables carry over from earlier features and are not reset.
                   aIArea = (IArea)IntersectFeatures(
-                          (IFeature)aCell.GridCellShape,
+                          aCell.GridCellShape,
                           aFeature, esriGeometryDimension.esriGeometry2Dimension);
                 }
                 else if (aFeature.Shape.GeometryType == esriGeometryType.esriGeometryPolyline
                   || aFeature.Shape.GeometryType == esriGeometryType.esriGeometryLine)
                 {
                   IPolyLine = (IPolyline)IntersectFeatures(
-                          (IFeature)aCell.GridCellShape,
+                          aCell.GridCellShape,
                           aFeature, esriGeometryDimension.esriGeometry1Dimension);
                 }
                 // Canals add all their lengths under one fixed key, so the cell's CAN_LENGTH comes
