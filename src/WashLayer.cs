@@ -112,9 +112,9 @@ namespace WashGUI_ArcMap10
                     // A new map layer is created for the feature class and named after the layer
                     // type, and the type's legend is then applied to it.
                     _MapLayer = new FeatureLayerClass();
-                    ((IFeatureLayer)_MapLayer).FeatureClass = _FeatureClass;
+                    _MapLayer.FeatureClass = _FeatureClass;
 
-                    ((IFeatureLayer)_MapLayer).Name = WashLayer.GetLayerName(_LayerType);
+                    _MapLayer.Name = WashLayer.GetLayerName(_LayerType);
                     //Each one of the sections in the below switch loads the legend file for that type of layer.
                     switch (LayerType)
                     {
