@@ -2,7 +2,7 @@ using System;
 using ESRI.ArcGIS.Desktop.AddIns;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Display;
-using Stock = WashGUI_ArcMap10.Forms;
+using WashGUI_ArcMap10.Forms;
 
 namespace WashGUI_ArcMap10.ModelMenu
 {
@@ -20,7 +20,7 @@ namespace WashGUI_ArcMap10.ModelMenu
         {
             try
             {
-                Stock.frmListDialog dlg = new Stock.frmListDialog();
+                frmListDialog dlg = new frmListDialog();
 
                 // Water symbology is always offered; the land use and soil choices appear only
                 // when the model holds those layers.
