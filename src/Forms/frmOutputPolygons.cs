@@ -573,7 +573,7 @@ namespace WashGUI_ArcMap10.Forms
                 {
                     ISpatialFilter sf = new SpatialFilterClass();
                     sf.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
-                    sf.Geometry = AOI as IGeometry;
+                    sf.Geometry = AOI;
 
                     // The spatial filter does the area of interest test here, in place of the
                     // disjoint check used for selected features.
