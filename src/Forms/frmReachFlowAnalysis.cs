@@ -334,11 +334,11 @@ namespace WashGUI_ArcMap10.Forms
 			try
 			{
 				// Check for nearby Outflow, if so, change to regular endvalue
-				IFeature inflow = Util.GetFeatureClosestToShape(WashGUI.ActiveModel.Layers[WashLayerType.ReachEndPoints].FeatureClass, shape);
-				if (inflow != null)
+				IFeature endPoint = Util.GetFeatureClosestToShape(WashGUI.ActiveModel.Layers[WashLayerType.ReachEndPoints].FeatureClass, shape);
+				if (endPoint != null)
 				{
 					// Confirm this is an endpoint/endvalue feature
-					int statusIdx = inflow.Fields.FindField("Status");
+					int statusIdx = endPoint.Fields.FindField("Status");
 					// Returns quietly when the nearest feature has no Status field.
 					if (statusIdx < 0)
 					{
@@ -347,16 +347,16 @@ namespace WashGUI_ArcMap10.Forms
 
 					// Clicking toggles the nearest end point between "outflow" and null. Clicking
 					// the same point twice undoes the tag.
-					if (inflow.get_Value(statusIdx).ToString().Equals("outflow"))
+					if (endPoint.get_Value(statusIdx).ToString().Equals("outflow"))
 					{
 						// Switch the outflow to a 'normal' endpoint
-						inflow.set_Value(statusIdx, null);
+						endPoint.set_Value(statusIdx, null);
 					}
 					else
 					{
-						inflow.set_Value(statusIdx, "outflow");
+						endPoint.set_Value(statusIdx, "outflow");
 					}
-					inflow.Store();
+					endPoint.Store();
 					ArcMap.Document.ActiveView.Refresh();
 				}
 			}
