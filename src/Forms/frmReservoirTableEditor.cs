@@ -223,8 +223,8 @@ namespace WashGUI_ArcMap10.Forms
 
                 DataGridViewRow NewRow;
 
-                ICursor curtis = ReservoirDataTable.Search(null, true);
-                IRow row = curtis.NextRow();
+                ICursor cursor = ReservoirDataTable.Search(null, true);
+                IRow row = cursor.NextRow();
                 while (row != null)
                 {
                     NewRow = GridView.Rows[GridView.Rows.Add(1)];
@@ -243,9 +243,9 @@ namespace WashGUI_ArcMap10.Forms
                         NewRow.Cells[ColIndex].Value = row.get_Value(TableIndex);
                     }
 
-                    row = curtis.NextRow();
+                    row = cursor.NextRow();
                 }
-                Util.ReleaseComObject(curtis);
+                Util.ReleaseComObject(cursor);
                 // The linker is built only after every row exists, so it sees the full grid.
                 indexLinker = new IndexLinker(GridView);
             }
@@ -434,15 +434,15 @@ namespace WashGUI_ArcMap10.Forms
                 //Update the reservoir layer's table
 
                 //Ask the user which field they want to update.  This returns a value from the table's field array
-                frmListDialog jakie=new frmListDialog();
+                frmListDialog dlg=new frmListDialog();
                 FieldNameCollection AllFields = GetFields(false);
-                for (int i = 0; i < AllFields.Count; i++) { jakie.ddlField.Items.Add(AllFields[i]); }
-                jakie.lblInfo.Text = "Select which field you want to update:\n\n(Make sure that you do not chose Python as the language in the following dialog)";
+                for (int i = 0; i < AllFields.Count; i++) { dlg.ddlField.Items.Add(AllFields[i]); }
+                dlg.lblInfo.Text = "Select which field you want to update:\n\n(Make sure that you do not chose Python as the language in the following dialog)";
  
                 // Cancelling the field choice ends the update before anything is changed.
-                if (jakie.ShowDialog(this) != DialogResult.OK) { return; }
+                if (dlg.ShowDialog(this) != DialogResult.OK) { return; }
                 
-                string fieldName = jakie.ddlField.SelectedItem.ToString();
+                string fieldName = dlg.ddlField.SelectedItem.ToString();
 
                 int arrIndTable = ReservoirDataTable.FindField(fieldName);
                 if (arrIndTable < 0) { return; }
@@ -452,61 +452,61 @@ namespace WashGUI_ArcMap10.Forms
                 if (arrIndGrid < 0) { return; }
 
                 //Display the field calculator dialog
-                ICalculatorUI2 KamenRider = new CalculatorUIClass();
-                KamenRider.Table = ReservoirDataTable;
-                KamenRider.Field = fieldName;
+                ICalculatorUI2 calcUI = new CalculatorUIClass();
+                calcUI.Table = ReservoirDataTable;
+                calcUI.Field = fieldName;
 
-                ISelectionSet2 jaques=null;
+                ISelectionSet2 selSet=null;
                 // The calculator is limited to the selected grid rows, using the OIDs stored in
                 // each row's Tag.
                 if (GridView.SelectedRows.Count > 0)
                 {
-                    jaques = (ISelectionSet2)ReservoirDataTable.Select(null, esriSelectionType.esriSelectionTypeIDSet, esriSelectionOption.esriSelectionOptionEmpty, null);
+                    selSet = (ISelectionSet2)ReservoirDataTable.Select(null, esriSelectionType.esriSelectionTypeIDSet, esriSelectionOption.esriSelectionOptionEmpty, null);
                
                     for (int i = 0; i < GridView.SelectedRows.Count; i++)
                     {
                         //GridView.SelectedRows[i] - 0 indexed
                         DataGridViewRow r = GridView.SelectedRows[i];
-                        jaques.Add((int)r.Tag);
+                        selSet.Add((int)r.Tag);
                     }
 
-                    KamenRider.SelectionSet = jaques;
+                    calcUI.SelectionSet = selSet;
                 }
 
-                KamenRider.DoModal(ArcMap.Application.hWnd);
+                calcUI.DoModal(ArcMap.Application.hWnd);
                 // An empty expression means the calculator dialog was cancelled, so nothing is
                 // written.
-                if (string.IsNullOrWhiteSpace(KamenRider.Expression))
+                if (string.IsNullOrWhiteSpace(calcUI.Expression))
                     return;
 
                 ICalculator calc = new CalculatorClass();
 
                 //Ask whether the change applies to the selected rows only or to the whole table
-                if (jaques != null)
+                if (selSet != null)
                 {
-                    jakie.ddlField.Items.Clear();
-                    jakie.lblInfo.Text = string.Format("Do you want to apply the following change to all rows or only the selected rows?\n\n[{0}] = {1}", fieldName, KamenRider.Expression);
-                    jakie.ddlField.Items.Add("Selected Rows");
-                    jakie.ddlField.Items.Add("All Rows");
-                    jakie.ddlField.SelectedIndex = 0;
+                    dlg.ddlField.Items.Clear();
+                    dlg.lblInfo.Text = string.Format("Do you want to apply the following change to all rows or only the selected rows?\n\n[{0}] = {1}", fieldName, calcUI.Expression);
+                    dlg.ddlField.Items.Add("Selected Rows");
+                    dlg.ddlField.Items.Add("All Rows");
+                    dlg.ddlField.SelectedIndex = 0;
 
-                    if (jakie.ShowDialog(this) != DialogResult.OK) { return; }
+                    if (dlg.ShowDialog(this) != DialogResult.OK) { return; }
                     // A null set here means the whole table is updated.
-                    if (jakie.ddlField.SelectedIndex == 1) jaques = null;
+                    if (dlg.ddlField.SelectedIndex == 1) selSet = null;
                 }
 
                 ICursor updateCursor;
                 // A null cursor filter updates every row; otherwise only the IDs in the selection
                 // set are updated.
-                if (jaques == null)
+                if (selSet == null)
                     updateCursor = ReservoirDataTable.Update(null, true);
                 else
-                    jaques.Update(null, true, out updateCursor);
+                    selSet.Update(null, true, out updateCursor);
 
                 calc.Cursor = updateCursor;
                 calc.Field = fieldName;
-                calc.PreExpression = KamenRider.PreExpression;
-                calc.Expression = KamenRider.Expression;
+                calc.PreExpression = calcUI.PreExpression;
+                calc.Expression = calcUI.Expression;
 
                 try
                 {
@@ -529,12 +529,12 @@ namespace WashGUI_ArcMap10.Forms
                 //Update the grid with the updated table
                 blnIgnoreUpdate = true;
                 int updateCount = 0;
-                using (ProgressDialogSimplified Wnwn = new ProgressDialogSimplified())
+                using (ProgressDialogSimplified progress = new ProgressDialogSimplified())
                 {
-                    Wnwn.CancelEnabled = false;
-                    Wnwn.Message = "Checking for updated data.";
-                    Wnwn.MaxRange = GridView.Rows.Count;
-                    Wnwn.Show();
+                    progress.CancelEnabled = false;
+                    progress.Message = "Checking for updated data.";
+                    progress.MaxRange = GridView.Rows.Count;
+                    progress.Show();
 
                     // While the grid cells are refreshed from the table, this flag stops
                     // CellValueChanged from writing them back.
@@ -544,17 +544,17 @@ namespace WashGUI_ArcMap10.Forms
                     int isCustomIndex = ReservoirDataTable.FindField("isCustom");   
                     for (int i = 0; i < GridView.Rows.Count; i++)
                     {
-                        Wnwn.Position = i;
-                        DataGridViewRow ItsMorphinTime = GridView.Rows[i];
-                        newRowData = ReservoirDataTable.GetRow((int)ItsMorphinTime.Tag);
+                        progress.Position = i;
+                        DataGridViewRow gridRow = GridView.Rows[i];
+                        newRowData = ReservoirDataTable.GetRow((int)gridRow.Tag);
                  
                         object newValue = newRowData.get_Value(arrIndTable);
                         // Values are compared as text, so only rows whose shown value changed are
                         // counted and flagged as custom. For example, if 3 of 10 rows changed, the
                         // message reads "Updated 3 Rows".
-                        if (ItsMorphinTime.Cells[fieldName].Value.ToString() != newValue.ToString())
+                        if (gridRow.Cells[fieldName].Value.ToString() != newValue.ToString())
                         {
-                            ItsMorphinTime.Cells[fieldName].Value = newValue;
+                            gridRow.Cells[fieldName].Value = newValue;
 
                             newRowData.set_Value(isCustomIndex, "Y");    //tells users this row has been customized for standalone use
                             newRowData.Store();
