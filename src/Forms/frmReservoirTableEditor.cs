@@ -213,12 +213,12 @@ namespace WashGUI_ArcMap10.Forms
 
                 // The list without isCustom decides which columns can be edited. isCustom is
                 // absent from it, so its column is shown but read-only.
-                FieldNameCollection AllFields = GetFields(false);
+                FieldNameCollection editableFields = GetFields(false);
                 for (int i = 0; i < ActiveFields.Count; i++)
                 {
                     DataGridViewColumn NewCol = GridView.Columns[GridView.Columns.Add(ActiveFields[i], ActiveFields[i])];
                     NewCol.ToolTipText = ActiveFields.Keys[i];
-                    NewCol.ReadOnly = AllFields[ActiveFields.Keys[i]]==null;
+                    NewCol.ReadOnly = editableFields[ActiveFields.Keys[i]]==null;
                 }
 
                 DataGridViewRow NewRow;
@@ -311,9 +311,9 @@ namespace WashGUI_ArcMap10.Forms
 
                 // The Tag is the row's table OID, set in PopulateGridView. It is not a grid
                 // position.
-                int gridIndex = (int)GridView.Rows[e.RowIndex].Tag;
+                int oid = (int)GridView.Rows[e.RowIndex].Tag;
 
-                IRow singleRow = ReservoirDataTable.GetRow(gridIndex);
+                IRow singleRow = ReservoirDataTable.GetRow(oid);
                 if (singleRow == null)
                 {
                     return;
@@ -435,8 +435,8 @@ namespace WashGUI_ArcMap10.Forms
 
                 //Ask the user which field they want to update.  This returns a value from the table's field array
                 frmListDialog dlg=new frmListDialog();
-                FieldNameCollection AllFields = GetFields(false);
-                for (int i = 0; i < AllFields.Count; i++) { dlg.ddlField.Items.Add(AllFields[i]); }
+                FieldNameCollection editableFields = GetFields(false);
+                for (int i = 0; i < editableFields.Count; i++) { dlg.ddlField.Items.Add(editableFields[i]); }
                 dlg.lblInfo.Text = "Select which field you want to update:\n\n(Make sure that you do not chose Python as the language in the following dialog)";
  
                 // Cancelling the field choice ends the update before anything is changed.
