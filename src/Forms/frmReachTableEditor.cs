@@ -207,12 +207,12 @@ namespace WashGUI_ArcMap10.Forms
 
                 enumIds = featSel.SelectionSet.IDs;
 
-                int id1 = enumIds.Next();
+                int fid = enumIds.Next();
 
                 // IEnumIDs.Next returns a negative value once the IDs are exhausted.
-                while (id1 >= 0)
+                while (fid >= 0)
                 {
-                    rowID = (int)indexLinker.FindByFeatureIndex(id1).GridIndex;
+                    rowID = (int)indexLinker.FindByFeatureIndex(fid).GridIndex;
 
                     if (rowID >= 0)
                     {
@@ -224,7 +224,7 @@ namespace WashGUI_ArcMap10.Forms
                             row.Selected = true;
                     }
 
-                    id1 = enumIds.Next();
+                    fid = enumIds.Next();
                 }
             }
             catch (Exception ex)
@@ -262,7 +262,7 @@ namespace WashGUI_ArcMap10.Forms
 
                 //Populate the data grid with the data
 
-                FieldNameCollection allFlds = GetFields(false);
+                FieldNameCollection editableFlds = GetFields(false);
 
                 DataGridViewColumn col;
 
@@ -274,7 +274,7 @@ namespace WashGUI_ArcMap10.Forms
 
                     // A column is editable only if its field survives GetFields(false), so
                     // isCustom always shows as read-only.
-                    col.ReadOnly = allFlds[ActiveFields.Keys[i]] == null;
+                    col.ReadOnly = editableFlds[ActiveFields.Keys[i]] == null;
                 }
 
                 DataGridViewRow dgRow;
@@ -295,7 +295,7 @@ namespace WashGUI_ArcMap10.Forms
 
                     for (int i = 0; i < ActiveFields.Count; i++)
                     {
-                        int fieldIndex = GridView.Columns[ActiveFields[i]].Index;
+                        int columnIndex = GridView.Columns[ActiveFields[i]].Index;
 
                         int modelFieldIndex = ReachDataTable.FindField(ActiveFields[i]);
 
@@ -303,11 +303,11 @@ namespace WashGUI_ArcMap10.Forms
                         {
                             // A listed field missing from the table shows as the text "Error"
                             // instead of failing the whole load.
-                            dgRow.Cells[fieldIndex].Value = "Error";
+                            dgRow.Cells[columnIndex].Value = "Error";
                         }
                         else
                         {
-                            dgRow.Cells[fieldIndex].Value = row.get_Value(modelFieldIndex);
+                            dgRow.Cells[columnIndex].Value = row.get_Value(modelFieldIndex);
                         }
                     }
 
@@ -527,11 +527,11 @@ namespace WashGUI_ArcMap10.Forms
             {
                 frmListDialog dlg = new frmListDialog();
 
-                FieldNameCollection allFlds = GetFields(false);
+                FieldNameCollection editableFlds = GetFields(false);
 
-                for (int i = 0; i < allFlds.Count; i++)
+                for (int i = 0; i < editableFlds.Count; i++)
                 {
-                    dlg.ddlField.Items.Add(allFlds[i]);
+                    dlg.ddlField.Items.Add(editableFlds[i]);
                 }
 
                 dlg.lblInfo.Text = "Select which field you want to update:\n\n" +
@@ -675,14 +675,14 @@ namespace WashGUI_ArcMap10.Forms
 
                         row = ReachDataTable.GetRow((int)dgRow.Tag);
 
-                        object exists = row.get_Value(fldIndex);
+                        object existVal = row.get_Value(fldIndex);
 
                         // Rows are compared as text; every row whose grid value differs from the
                         // recalculated table value is refreshed in the grid and flagged isCustom,
                         // and only those rows are counted.
-                        if (dgRow.Cells[fldName].Value.ToString() != exists.ToString())
+                        if (dgRow.Cells[fldName].Value.ToString() != existVal.ToString())
                         {
-                            dgRow.Cells[fldName].Value = exists;
+                            dgRow.Cells[fldName].Value = existVal;
                             row.set_Value(modCustId, "Y");
                             row.Store();
                             cnt++;
@@ -727,11 +727,11 @@ namespace WashGUI_ArcMap10.Forms
         /// </summary>
         private void btnSelectByTool_Click(object sender, EventArgs e)
         {
-            ICommandItem itName;
+            ICommandItem selectTool;
 
-            itName = ArcMap.Application.Document.CommandBars.Find(ThisAddIn.ToUID("esriArcMapUI.SelectFeaturesTool"), false, false);
+            selectTool = ArcMap.Application.Document.CommandBars.Find(ThisAddIn.ToUID("esriArcMapUI.SelectFeaturesTool"), false, false);
 
-            if (itName == null)
+            if (selectTool == null)
                 return;
 
             IMap map;
@@ -750,7 +750,7 @@ namespace WashGUI_ArcMap10.Forms
 
             MyWashLayer.MapLayer.Selectable = true;
 
-            ArcMap.Application.CurrentTool = itName;
+            ArcMap.Application.CurrentTool = selectTool;
         }
     }
 }
