@@ -889,7 +889,7 @@ namespace WashGUI_ArcMap10.Forms
         {
             try
             {
-                int rrcCol = CellDataTable.FindField(KeyFieldName);
+                int keyFieldIndex = CellDataTable.FindField(KeyFieldName);
 
                 FieldNameCollection editableFields = GetFields(false);
 
@@ -912,11 +912,11 @@ namespace WashGUI_ArcMap10.Forms
                     r = GridView.Rows[GridView.Rows.Add(1)];
                     r.Tag = tr.OID;
 
-                    r.Cells[0].Value = tr.get_Value(rrcCol);
+                    r.Cells[0].Value = tr.get_Value(keyFieldIndex);
 
                     for (int x = 0; x < ActiveFields.Count; x++)
                     {
-                        int rowIndex = GridView.Columns[ActiveFields[x]].Index;
+                        int cellIndex = GridView.Columns[ActiveFields[x]].Index;
                         int colIndex = CellDataTable.FindField(ActiveFields[x]);
 
                         if (colIndex < 0)
@@ -924,11 +924,11 @@ namespace WashGUI_ArcMap10.Forms
                             // A field missing from the table shows "Error" instead of throwing.
                             // CellValidating and CellValueChanged ignore that column because
                             // FindField returns -1.
-                            r.Cells[rowIndex].Value = "Error";
+                            r.Cells[cellIndex].Value = "Error";
                         }
                         else
                         {
-                            r.Cells[rowIndex].Value = tr.get_Value(colIndex);
+                            r.Cells[cellIndex].Value = tr.get_Value(colIndex);
                         }
                     }
                     tr = c2.NextRow();
