@@ -212,7 +212,7 @@ namespace WashGUI_ArcMap10.Forms
                 // IEnumIDs.Next returns a negative value once the IDs are exhausted.
                 while (fid >= 0)
                 {
-                    rowID = (int)indexLinker.FindByFeatureIndex(fid).GridIndex;
+                    rowID = indexLinker.FindByFeatureIndex(fid).GridIndex;
 
                     if (rowID >= 0)
                     {

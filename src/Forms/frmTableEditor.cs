@@ -748,7 +748,7 @@ namespace WashGUI_ArcMap10.Forms
                         // Rows the user has customised (isCustom is not "N") keep their parameter
                         // values. Only the descriptive columns above are refreshed for them. New
                         // rows always count as configurable.
-                        if (inConfig && (object)SeedTable != null)
+                        if (inConfig && SeedTable != null)
                         {
                             sr = GetSeedRow(lu, st, SeedTable);
 
@@ -815,22 +815,22 @@ namespace WashGUI_ArcMap10.Forms
                                 System.Diagnostics.Trace.WriteLine(ArcMap.Document.FocusMap.get_Layer(x).Name);
                             }
 
-                            Util.ReleaseComObject((object)tr);
-                            Util.ReleaseComObject((object)tableCursor);
-                            Util.ReleaseComObject((object)fet);
-                            Util.ReleaseComObject((object)feats);
+                            Util.ReleaseComObject(tr);
+                            Util.ReleaseComObject(tableCursor);
+                            Util.ReleaseComObject(fet);
+                            Util.ReleaseComObject(feats);
                             throw;
                         }
 
                         // Each COM row, cursor and feature is released on every iteration. Without
                         // this, a full grid pass would hold thousands of COM references until
                         // finalisation.
-                        Util.ReleaseComObject((object)tr);
-                        Util.ReleaseComObject((object)tableCursor);
-                        Util.ReleaseComObject((object)fet);
+                        Util.ReleaseComObject(tr);
+                        Util.ReleaseComObject(tableCursor);
+                        Util.ReleaseComObject(fet);
                     }
 
-                    Util.ReleaseComObject((object)feats);
+                    Util.ReleaseComObject(feats);
 
                 }
                 catch
@@ -866,7 +866,7 @@ namespace WashGUI_ArcMap10.Forms
                 ICursor c = SeedTable.Search(filter, false);
                 IRow ret = c.NextRow();
 
-                Util.ReleaseComObject((object)c);
+                Util.ReleaseComObject(c);
 
                 return ret;
             }
@@ -934,7 +934,7 @@ namespace WashGUI_ArcMap10.Forms
                     tr = c2.NextRow();
                 }
 
-                Util.ReleaseComObject((object)c2);
+                Util.ReleaseComObject(c2);
 
                 indexLinker = new IndexLinker(GridView);
             }
