@@ -146,7 +146,7 @@ namespace WashGUI_ArcMap10.Forms
                         polyline = new PolylineClass();
                         polyline.FromPoint = GetCenterPoint(featConnectingFeature.Shape);
                         polyline.ToPoint = GetCenterPoint(SelectedReservoir.Shape);
-                        featConnection = AddNewConnection((IGeometry)polyline);
+                        featConnection = AddNewConnection(polyline);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 1);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Inflow from Reach");
                         // The reach is referenced by its SEG_ID copied from the reach feature, not
@@ -157,7 +157,7 @@ namespace WashGUI_ArcMap10.Forms
                         frmProps = new frmConnectionProperties(featConnection, ConnectionType.InflowFromReach);
                         // The properties form is modeless and owned by this form, so drawing can
                         // continue while it is open.
-                        frmProps.Show((IWin32Window)this); 
+                        frmProps.Show(this); 
                         cbInflowFromReach.Checked = false;
                     }
                     else if (cbIrrigationReleaseToReach.Checked)
@@ -168,14 +168,14 @@ namespace WashGUI_ArcMap10.Forms
                         polyline = new PolylineClass();
                         polyline.FromPoint = GetCenterPoint(SelectedReservoir.Shape);
                         polyline.ToPoint = GetCenterPoint(featConnectingFeature.Shape);
-                        featConnection = AddNewConnection((IGeometry)polyline);
+                        featConnection = AddNewConnection(polyline);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 2);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Irrigation Release to Reach");
                         featConnection.set_Value(featConnection.Fields.FindField("SEG_ID"), featConnectingFeature.get_Value(featConnectingFeature.Fields.FindField("SEG_ID")));
                         featConnection.Store();
                         ArcMap.Document.ActiveView.Refresh();
                         frmProps = new frmConnectionProperties(featConnection, ConnectionType.IrrigationReleaseToReach);
-                        frmProps.Show((IWin32Window)this);
+                        frmProps.Show(this);
                         cbIrrigationReleaseToReach.Checked = false;
                     }
                     else if (cbEmergencyReleaseToReach.Checked)
@@ -186,14 +186,14 @@ namespace WashGUI_ArcMap10.Forms
                         polyline = new PolylineClass();
                         polyline.FromPoint = GetCenterPoint(SelectedReservoir.Shape);
                         polyline.ToPoint = GetCenterPoint(featConnectingFeature.Shape);
-                        featConnection = AddNewConnection((IGeometry)polyline);
+                        featConnection = AddNewConnection(polyline);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 3);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Emergency Release to Reach");
                         featConnection.set_Value(featConnection.Fields.FindField("SEG_ID"), featConnectingFeature.get_Value(featConnectingFeature.Fields.FindField("SEG_ID")));
                         featConnection.Store();
                         ArcMap.Document.ActiveView.Refresh();
                         frmProps = new frmConnectionProperties(featConnection, ConnectionType.EmergencyReleaseToReach);
-                        frmProps.Show((IWin32Window)this);
+                        frmProps.Show(this);
                         cbEmergencyReleaseToReach.Checked = false;
                     }
                     else if (cbSeepageFlowsToReach.Checked)
@@ -204,14 +204,14 @@ namespace WashGUI_ArcMap10.Forms
                         polyline = new PolylineClass();
                         polyline.FromPoint = GetCenterPoint(SelectedReservoir.Shape);
                         polyline.ToPoint = GetCenterPoint(featConnectingFeature.Shape);
-                        featConnection = AddNewConnection((IGeometry)polyline);
+                        featConnection = AddNewConnection(polyline);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 4);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Seepage Flow to Reach");
                         featConnection.set_Value(featConnection.Fields.FindField("SEG_ID"), featConnectingFeature.get_Value(featConnectingFeature.Fields.FindField("SEG_ID")));
                         featConnection.Store();
                         ArcMap.Document.ActiveView.Refresh();
                         frmProps = new frmConnectionProperties(featConnection, ConnectionType.SeepageFlowToReach);
-                        frmProps.Show((IWin32Window)this);
+                        frmProps.Show(this);
                         cbSeepageFlowsToReach.Checked = false;
                     }
                     else if (cbOutflowToReach.Checked)
@@ -222,14 +222,14 @@ namespace WashGUI_ArcMap10.Forms
                         polyline = new PolylineClass();
                         polyline.FromPoint = GetCenterPoint(SelectedReservoir.Shape);
                         polyline.ToPoint = GetCenterPoint(featConnectingFeature.Shape);
-                        featConnection = AddNewConnection((IGeometry)polyline);
+                        featConnection = AddNewConnection(polyline);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 5);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Outflow to Reach");
                         featConnection.set_Value(featConnection.Fields.FindField("SEG_ID"), featConnectingFeature.get_Value(featConnectingFeature.Fields.FindField("SEG_ID")));
                         featConnection.Store();
                         ArcMap.Document.ActiveView.Refresh();
                         frmProps = new frmConnectionProperties(featConnection, ConnectionType.OutflowToReach);
-                        frmProps.Show((IWin32Window)this); 
+                        frmProps.Show(this); 
                         cbOutflowToReach.Checked = false;
                     }
                     else if (cbDischargeToReservoir.Checked)
@@ -242,14 +242,14 @@ namespace WashGUI_ArcMap10.Forms
                         polyline = new PolylineClass();
                         polyline.FromPoint = GetCenterPoint(SelectedReservoir.Shape);
                         polyline.ToPoint = GetCenterPoint(featConnectingReservoir.Shape);
-                        featConnection = AddNewConnection((IGeometry)polyline);
+                        featConnection = AddNewConnection(polyline);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 6);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Discharge to Reservoir");
                         featConnection.set_Value(featConnection.Fields.FindField("RES_ID2"), featConnectingReservoir.get_Value(featConnectingReservoir.Fields.FindField("RES_ID")));
                         featConnection.Store();
                         ArcMap.Document.ActiveView.Refresh();
                         frmProps = new frmConnectionProperties(featConnection, ConnectionType.DischargeToReservoir);
-                        frmProps.Show((IWin32Window)this);
+                        frmProps.Show(this);
                         cbDischargeToReservoir.Checked = false;
                     }
                     else if (cbEditConnection.Checked)
@@ -268,7 +268,7 @@ namespace WashGUI_ArcMap10.Forms
                             if (cID < 1 || cID > 6)
                                 return;
                             frmProps = new frmConnectionProperties(featConnection2, (ConnectionType)cID);
-                            frmProps.Show((IWin32Window)this);
+                            frmProps.Show(this);
                             cbEditConnection.Checked = false;
                         }
                     }
@@ -659,10 +659,10 @@ namespace WashGUI_ArcMap10.Forms
                     // shape.
                     for(int i=pColl.PointCount-1;i >=0; i--)
                         newShape.AddPoint(pColl.get_Point(i),ref missing, ref missing);
-                    p = (IPolygon)newShape;
+                    p = newShape;
                     area = (IArea)p;
                 }
-                feat.Shape = (IGeometry)p;
+                feat.Shape = p;
                 // RES_ID is derived from the new feature's OID rather than taken from it. For
                 // example, OID 7 gives RES_ID 8 and the name "Res8". Connections and the delete
                 // query match on this value, not on the OID.
@@ -762,7 +762,7 @@ namespace WashGUI_ArcMap10.Forms
             try
             {
                 GxDialogClass dlg = new GxDialogClass();
-                dlg.AddFilter((IGxObjectFilter)new GxFilterFeatureClassesClass(), true);
+                dlg.AddFilter(new GxFilterFeatureClassesClass(), true);
                 dlg.AllowMultiSelect = false;
                 IEnumGxObject enumObject;
                 bool okPressed = dlg.DoModalOpen(ArcMap.Application.hWnd, out enumObject);
@@ -785,7 +785,7 @@ namespace WashGUI_ArcMap10.Forms
                 {
                     // Each imported shape gets a new RES_ID, name and defaults as if drawn. Source
                     // fields are matched by name below and copied only when present.
-                    IFeature newReservoir = AddNewReservoir((IGeometry)fImportReservoir.Shape);
+                    IFeature newReservoir = AddNewReservoir(fImportReservoir.Shape);
                     int fPos = fImportReservoir.Fields.FindField("botElev");
                     if (fPos >= 0) newReservoir.set_Value(newReservoir.Fields.FindField("botElev"), fImportReservoir.get_Value(fPos));
                     fPos = fImportReservoir.Fields.FindField("conduct");
@@ -841,8 +841,8 @@ namespace WashGUI_ArcMap10.Forms
                     if (blnPass)
                     {
                         SelectedReservoir.set_Value(SelectedReservoir.Fields.FindField("ResName"), txtResName.Text);
-                        SelectedReservoir.set_Value(SelectedReservoir.Fields.FindField("botElev"), (object)botElev);
-                        SelectedReservoir.set_Value(SelectedReservoir.Fields.FindField("conduct"), (object)conduct);
+                        SelectedReservoir.set_Value(SelectedReservoir.Fields.FindField("botElev"), botElev);
+                        SelectedReservoir.set_Value(SelectedReservoir.Fields.FindField("conduct"), conduct);
                         SelectedReservoir.Store();
                     }
                 }
