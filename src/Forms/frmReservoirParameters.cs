@@ -147,7 +147,7 @@ namespace WashGUI_ArcMap10.Forms
                         polyline.FromPoint = GetCenterPoint(featConnectingFeature.Shape);
                         polyline.ToPoint = GetCenterPoint(SelectedReservoir.Shape);
                         featConnection = AddNewConnection(polyline);
-                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 1);
+                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), (int)ConnectionType.InflowFromReach);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Inflow from Reach");
                         // The reach is referenced by its SEG_ID copied from the reach feature, not
                         // by its OID.
@@ -169,7 +169,7 @@ namespace WashGUI_ArcMap10.Forms
                         polyline.FromPoint = GetCenterPoint(SelectedReservoir.Shape);
                         polyline.ToPoint = GetCenterPoint(featConnectingFeature.Shape);
                         featConnection = AddNewConnection(polyline);
-                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 2);
+                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), (int)ConnectionType.IrrigationReleaseToReach);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Irrigation Release to Reach");
                         featConnection.set_Value(featConnection.Fields.FindField("SEG_ID"), featConnectingFeature.get_Value(featConnectingFeature.Fields.FindField("SEG_ID")));
                         featConnection.Store();
@@ -187,7 +187,7 @@ namespace WashGUI_ArcMap10.Forms
                         polyline.FromPoint = GetCenterPoint(SelectedReservoir.Shape);
                         polyline.ToPoint = GetCenterPoint(featConnectingFeature.Shape);
                         featConnection = AddNewConnection(polyline);
-                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 3);
+                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), (int)ConnectionType.EmergencyReleaseToReach);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Emergency Release to Reach");
                         featConnection.set_Value(featConnection.Fields.FindField("SEG_ID"), featConnectingFeature.get_Value(featConnectingFeature.Fields.FindField("SEG_ID")));
                         featConnection.Store();
@@ -205,7 +205,7 @@ namespace WashGUI_ArcMap10.Forms
                         polyline.FromPoint = GetCenterPoint(SelectedReservoir.Shape);
                         polyline.ToPoint = GetCenterPoint(featConnectingFeature.Shape);
                         featConnection = AddNewConnection(polyline);
-                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 4);
+                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), (int)ConnectionType.SeepageFlowToReach);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Seepage Flow to Reach");
                         featConnection.set_Value(featConnection.Fields.FindField("SEG_ID"), featConnectingFeature.get_Value(featConnectingFeature.Fields.FindField("SEG_ID")));
                         featConnection.Store();
@@ -223,7 +223,7 @@ namespace WashGUI_ArcMap10.Forms
                         polyline.FromPoint = GetCenterPoint(SelectedReservoir.Shape);
                         polyline.ToPoint = GetCenterPoint(featConnectingFeature.Shape);
                         featConnection = AddNewConnection(polyline);
-                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 5);
+                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), (int)ConnectionType.OutflowToReach);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Outflow to Reach");
                         featConnection.set_Value(featConnection.Fields.FindField("SEG_ID"), featConnectingFeature.get_Value(featConnectingFeature.Fields.FindField("SEG_ID")));
                         featConnection.Store();
@@ -243,7 +243,7 @@ namespace WashGUI_ArcMap10.Forms
                         polyline.FromPoint = GetCenterPoint(SelectedReservoir.Shape);
                         polyline.ToPoint = GetCenterPoint(featConnectingReservoir.Shape);
                         featConnection = AddNewConnection(polyline);
-                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), 6);
+                        featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE_ID"), (int)ConnectionType.DischargeToReservoir);
                         featConnection.set_Value(featConnection.Fields.FindField("CONNECTION_TYPE"), "Discharge to Reservoir");
                         featConnection.set_Value(featConnection.Fields.FindField("RES_ID2"), featConnectingReservoir.get_Value(featConnectingReservoir.Fields.FindField("RES_ID")));
                         featConnection.Store();
@@ -265,7 +265,7 @@ namespace WashGUI_ArcMap10.Forms
                             // The accepted values 1 to 6 are exactly the CONNECTION_TYPE_ID values
                             // written by the creation branches above. Any other stored value would
                             // have no valid ConnectionType cast, so it is ignored.
-                            if (cID < 1 || cID > 6)
+                            if (cID < (int)ConnectionType.InflowFromReach || cID > (int)ConnectionType.DischargeToReservoir)
                                 return;
                             frmProps = new frmConnectionProperties(featConnection2, (ConnectionType)cID);
                             frmProps.Show(this);
