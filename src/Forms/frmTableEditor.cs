@@ -1135,8 +1135,6 @@ namespace WashGUI_ArcMap10.Forms
                 }
                 else
                 {
-                    IEnumerable<DataGridViewRow> rows = GridView.Rows.Cast<DataGridViewRow>();
-
                     while (row != null)
                     {
                         var link = indexLinker.FindByTableIndex(row.OID);
