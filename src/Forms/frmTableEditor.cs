@@ -748,7 +748,7 @@ namespace WashGUI_ArcMap10.Forms
                         // Rows the user has customised (isCustom is not "N") keep their parameter
                         // values. Only the descriptive columns above are refreshed for them. New
                         // rows always count as configurable.
-                        if (inConfig && (object)SeedTable != null)
+                        if (inConfig && SeedTable != null)
                         {
                             sr = GetSeedRow(lu, st, SeedTable);
 
@@ -815,22 +815,22 @@ namespace WashGUI_ArcMap10.Forms
                                 System.Diagnostics.Trace.WriteLine(ArcMap.Document.FocusMap.get_Layer(x).Name);
                             }
 
-                            Util.ReleaseComObject((object)tr);
-                            Util.ReleaseComObject((object)tableCursor);
-                            Util.ReleaseComObject((object)fet);
-                            Util.ReleaseComObject((object)feats);
+                            Util.ReleaseComObject(tr);
+                            Util.ReleaseComObject(tableCursor);
+                            Util.ReleaseComObject(fet);
+                            Util.ReleaseComObject(feats);
                             throw;
                         }
 
                         // Each COM row, cursor and feature is released on every iteration. Without
                         // this, a full grid pass would hold thousands of COM references until
                         // finalisation.
-                        Util.ReleaseComObject((object)tr);
-                        Util.ReleaseComObject((object)tableCursor);
-                        Util.ReleaseComObject((object)fet);
+                        Util.ReleaseComObject(tr);
+                        Util.ReleaseComObject(tableCursor);
+                        Util.ReleaseComObject(fet);
                     }
 
-                    Util.ReleaseComObject((object)feats);
+                    Util.ReleaseComObject(feats);
 
                 }
                 catch
@@ -866,7 +866,7 @@ namespace WashGUI_ArcMap10.Forms
                 ICursor c = SeedTable.Search(filter, false);
                 IRow ret = c.NextRow();
 
-                Util.ReleaseComObject((object)c);
+                Util.ReleaseComObject(c);
 
                 return ret;
             }
@@ -889,7 +889,7 @@ namespace WashGUI_ArcMap10.Forms
         {
             try
             {
-                int rrcCol = CellDataTable.FindField(KeyFieldName);
+                int keyFieldIndex = CellDataTable.FindField(KeyFieldName);
 
                 FieldNameCollection editableFields = GetFields(false);
 
@@ -912,11 +912,11 @@ namespace WashGUI_ArcMap10.Forms
                     r = GridView.Rows[GridView.Rows.Add(1)];
                     r.Tag = tr.OID;
 
-                    r.Cells[0].Value = tr.get_Value(rrcCol);
+                    r.Cells[0].Value = tr.get_Value(keyFieldIndex);
 
                     for (int x = 0; x < ActiveFields.Count; x++)
                     {
-                        int rowIndex = GridView.Columns[ActiveFields[x]].Index;
+                        int cellIndex = GridView.Columns[ActiveFields[x]].Index;
                         int colIndex = CellDataTable.FindField(ActiveFields[x]);
 
                         if (colIndex < 0)
@@ -924,17 +924,17 @@ namespace WashGUI_ArcMap10.Forms
                             // A field missing from the table shows "Error" instead of throwing.
                             // CellValidating and CellValueChanged ignore that column because
                             // FindField returns -1.
-                            r.Cells[rowIndex].Value = "Error";
+                            r.Cells[cellIndex].Value = "Error";
                         }
                         else
                         {
-                            r.Cells[rowIndex].Value = tr.get_Value(colIndex);
+                            r.Cells[cellIndex].Value = tr.get_Value(colIndex);
                         }
                     }
                     tr = c2.NextRow();
                 }
 
-                Util.ReleaseComObject((object)c2);
+                Util.ReleaseComObject(c2);
 
                 indexLinker = new IndexLinker(GridView);
             }
@@ -1135,8 +1135,6 @@ namespace WashGUI_ArcMap10.Forms
                 }
                 else
                 {
-                    IEnumerable<DataGridViewRow> rows = GridView.Rows.Cast<DataGridViewRow>();
-
                     while (row != null)
                     {
                         var link = indexLinker.FindByTableIndex(row.OID);
